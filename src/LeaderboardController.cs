@@ -1,0 +1,129 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.UI;
+
+public class LeaderboardController : MonoBehaviour
+{
+  public GameObject ContentPanel;
+  public GameObject ListItemPrefab;
+  public Text YourName;
+  public Text YourPoints;
+  public Text YourPosition;
+  private int startPosition;
+  private RectTransform contentTransform;
+  private string token;
+  private int pageSize = 100;
+  private UserLeaderboard leaderboard = new UserLeaderboard();
+
+  private void Start()
+  {
+    this.startPosition = 0;
+    this.contentTransform = this.ContentPanel.GetComponent<RectTransform>();
+  }
+
+  private void OnEnable()
+  {
+    this.StartCoroutine(this.GetRequest());
+  }
+
+  private void OnDisable()
+  {
+    // Resetting here makes each re-enable start again from the first page with an empty list.
+    this.startPosition = 0;
+    this.leaderboard = new UserLeaderboard();
+    // Destroy is deferred to the end of the frame, so childCount stays fixed while this loop runs.
+    for (int index = 0; index < this.ContentPanel.transform.childCount; ++index)
+      Object.Destroy((Object) this.ContentPanel.transform.GetChild(index).gameObject);
+  }
+
+  private void Update()
+  {
+    // Rows are 46 units tall. With startPosition 0, pageSize 100 and height 4600, the threshold is
+    // -2300 + 94*46 = 2024. Scrolling past it, six rows before the end, loads the next page.
+    float num1 = (float) -((double) this.contentTransform.sizeDelta.y / 2.0);
+    float num2 = num1 + (float) ((this.startPosition + this.pageSize - 6) * 46);
+    if ((double) this.contentTransform.anchoredPosition.y < (double) num2)
+      return;
+    // Advancing first moves the threshold a page further, so the next frame does not request the
+    // same page again.
+    this.startPosition += this.pageSize;
+    this.StartCoroutine(this.GetRequest());
+  }
+
+  private IEnumerator GetRequest()
+  {
+    this.token = Constants.GetLeaderboardToken();
+    string date = System.DateTime.UtcNow.Date.ToString();
+    string getLeaderboard;
+    // The object's tag selects the daily ranking, for today's UTC date, instead of the all-time
+    // one.
+    if (this.tag.Equals("Daily"))
+      getLeaderboard = "http://leaderboard.example/api/Leaderboard/leaderboarduser/day?uuid=" + this.token + "&startingRecordNumber=" + (object) this.startPosition + "&pageSize=" + (object) this.pageSize + "&date=" + date;
+    else
+      getLeaderboard = "http://leaderboard.example/api/Leaderboard/leaderboarduser?uuid=" + this.token + "&startingRecordNumber=" + (object) this.startPosition + "&pageSize=" + (object) this.pageSize;
+    using (UnityWebRequest webRequest = UnityWebRequest.Get(getLeaderboard))
+    {
+      yield return (object) webRequest.SendWebRequest();
+      if (!webRequest.isNetworkError)
+      {
+        string text = webRequest.downloadHandler.text;
+        UserLeaderboard json = JsonUtility.FromJson<UserLeaderboard>(webRequest.downloadHandler.text);
+        // The player entry is replaced on every page, while ranked rows are appended.
+        this.leaderboard.user = json.user;
+        if (this.leaderboard.leaderboard == null)
+          this.leaderboard.leaderboard = json.leaderboard;
+        else
+          this.leaderboard.leaderboard.AddRange((IEnumerable<RankedUser>) json.leaderboard);
+        if (this.leaderboard != null && this.leaderboard.user != null)
+          this.SetData();
+      }
+    }
+  }
+
+  private void SetData()
+  {
+    // Position 0 means the player is not ranked, so the locally stored score is shown instead.
+    if (this.leaderboard.user.position != 0)
+    {
+      this.YourName.text = this.leaderboard.user.position.ToString() + ". (YOU) " + this.leaderboard.user.name;
+      this.YourPosition.text = this.leaderboard.user.position.ToString();
+      this.YourPoints.text = this.leaderboard.user.score.ToString();
+    }
+    else
+    {
+      this.YourName.text = "(YOU)";
+      this.YourPosition.text = string.Empty;
+      if (this.tag.Equals("Daily"))
+        this.YourPoints.text = Constants.GetIncremental().ToString();
+      else
+        this.YourPoints.text = Constants.GetTotalHighScore().ToString();
+    }
+    // Starting at startPosition builds rows only for the page just appended.
+    for (int index = this.startPosition; index < this.leaderboard.leaderboard.Count; ++index)
+    {
+      GameObject gameObject = Object.Instantiate<GameObject>(this.ListItemPrefab);
+      UserLeaderboardItemController component1 = gameObject.GetComponent<UserLeaderboardItemController>();
+      Image component2 = gameObject.GetComponent<Image>();
+      component1.Name.text = (this.leaderboard.leaderboard.IndexOf(this.leaderboard.leaderboard[index]) + 1).ToString() + ". " + this.leaderboard.leaderboard[index].name;
+      component1.Position.text = (this.leaderboard.leaderboard.IndexOf(this.leaderboard.leaderboard[index]) + 1).ToString();
+      component1.Points.text = this.leaderboard.leaderboard[index].score.ToString();
+      gameObject.transform.parent = this.ContentPanel.transform;
+      gameObject.transform.localScale = Vector3.one;
+      // The row whose uuid matches the token is the current player's. Its background Image is the
+      // highlight.
+      if (this.leaderboard.leaderboard[index].uuid == this.token)
+      {
+        component1.Name.text = (this.leaderboard.leaderboard.IndexOf(this.leaderboard.leaderboard[index]) + 1).ToString() + ". (YOU) " + this.leaderboard.leaderboard[index].name;
+        component2.enabled = true;
+      }
+    }
+    int num = 46 * this.leaderboard.leaderboard.Count;
+    this.contentTransform.sizeDelta = new Vector2(100f, (float) num);
+    // Only the first page resets the scroll position.
+    if (this.startPosition != 0)
+      return;
+    this.contentTransform.position = new Vector3(this.contentTransform.position.x, (float) (-num / 2), this.contentTransform.position.z);
+  }
+}
