@@ -1,0 +1,16 @@
+/// <summary>
+/// The profile store of the previous version's save, opened by name and password at boot.
+/// </summary>
+public static class ProfileManagerOld
+{
+    public static string storeName;
+    private static string storePassword;
+
+    /// <summary>Opens the store; nothing is left to wait for when it returns.</summary>
+    public static object init(string name, string password)
+    {
+        storeName = name;
+        storePassword = password;
+        return null;
+    }
+}

@@ -1,0 +1,132 @@
+// Stand-in for Unity's runtime statics: Time (advanced by Engine frames), Input (keys the host pressed
+// this frame), Debug (to stdout), Application (language from GAME_LANGUAGE, Quit ends the host) and the
+// SerializeField attribute.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        private static double scaledTime;
+
+        public static float time
+        {
+            get { return (float)scaledTime; }
+        }
+
+        public static float deltaTime { get; private set; }
+        public static float timeScale = 1f;
+        public static int frameCount { get; private set; }
+
+        internal static void Advance(float dt)
+        {
+            frameCount++;
+            deltaTime = dt * timeScale;
+            scaledTime += (double)dt * timeScale;
+        }
+
+        internal static void Reset()
+        {
+            scaledTime = 0;
+            deltaTime = 0;
+            timeScale = 1f;
+            frameCount = 0;
+        }
+    }
+
+    public enum KeyCode
+    {
+        None,
+        Space,
+        Escape
+    }
+
+    public static class Input
+    {
+        private static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
+
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return down.Contains(key);
+        }
+
+        /// <summary>Stand-in only: the key is down for the next frame.</summary>
+        public static void Press(KeyCode key)
+        {
+            down.Add(key);
+        }
+
+        internal static void EndFrame()
+        {
+            down.Clear();
+        }
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            Console.WriteLine(message);
+        }
+
+        public static void LogError(object message)
+        {
+            Console.WriteLine("Error: " + message);
+        }
+    }
+
+    public enum SystemLanguage
+    {
+        Chinese,
+        English,
+        French,
+        Indonesian,
+        Japanese,
+        Vietnamese,
+        ChineseSimplified,
+        ChineseTraditional,
+        Unknown
+    }
+
+    public static class Application
+    {
+        public static int targetFrameRate = -1;
+
+        public static SystemLanguage systemLanguage
+        {
+            get
+            {
+                SystemLanguage language;
+                string setting = Environment.GetEnvironmentVariable("GAME_LANGUAGE");
+                if (string.IsNullOrEmpty(setting)) return SystemLanguage.English;
+                return Enum.TryParse(setting, true, out language) ? language : SystemLanguage.Unknown;
+            }
+        }
+
+        public static string persistentDataPath
+        {
+            get
+            {
+                string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+                if (string.IsNullOrEmpty(dir)) dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-data");
+                System.IO.Directory.CreateDirectory(dir);
+                return dir;
+            }
+        }
+
+        /// <summary>Sends OnApplicationQuit, writes PlayerPrefs and ends the host.</summary>
+        public static void Quit()
+        {
+            if (Engine.QuitRequested) return;
+            Engine.QuitRequested = true;
+            Engine.Broadcast("OnApplicationQuit");
+            PlayerPrefs.Save();
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the game through the host's own commands, each test on a fresh data folder (a new player).
+/// </summary>
+public abstract class HostTest : IDisposable
+{
+    protected readonly string dataDir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+
+    protected HostTest()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+        Environment.SetEnvironmentVariable("GAME_LANGUAGE", null);
+    }
+
+    /// <summary>Starts the host on the first scene; returns what it printed.</summary>
+    protected string Start(string scene = "Lobby")
+    {
+        return Capture(() => GameHost.Start(scene));
+    }
+
+    /// <summary>Runs host commands, one a line; returns what they printed.</summary>
+    protected string Run(params string[] commands)
+    {
+        return Capture(() =>
+        {
+            foreach (string command in commands) GameHost.Execute(command);
+        });
+    }
+
+    protected static T Find<T>(string name) where T : Component
+    {
+        foreach (GameObject go in Engine.Objects())
+            if (go.name == name && go.GetComponents<T>().Length > 0) return go.GetComponents<T>()[0];
+        return null;
+    }
+
+    private static string Capture(Action action)
+    {
+        TextWriter old = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        return output.ToString();
+    }
+
+    public void Dispose()
+    {
+        Engine.Reset();
+        Environment.SetEnvironmentVariable("GAME_LANGUAGE", null);
+        if (Directory.Exists(dataDir)) Directory.Delete(dataDir, true);
+    }
+}
