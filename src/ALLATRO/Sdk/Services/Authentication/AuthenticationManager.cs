@@ -80,7 +80,7 @@ namespace ALLATRO.Sdk.Services.Authentication
         /// <param name="onFail"></param>
         public void RegisterAuthenticationListener(Action<string, long> onSuccess, Action<int, string> onFail)
         {
-
+            authenByTokenHelper.RegisterAuthenticationListener(onSuccess, onFail);
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace ALLATRO.Sdk.Services.Authentication
         /// <param name="isRefresh">Force refresh token on every fire</param>
         public void AuthenticateAccount(AuthenticationProvider provider, string providerKey, bool isRefresh = false)
         {
-
+            authenByTokenHelper.AuthenticateAccount(provider, providerKey, isRefresh);
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace ALLATRO.Sdk.Services.Authentication
         /// <param name="onFail">Function used when action is fail</param>
         public void RegisterLinkAccountListener(Action onSuccess, Action<int, string> onFail)
         {
-           
+            linkAccountHelper.RegisterLinkAccountListener(onSuccess, onFail);
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace ALLATRO.Sdk.Services.Authentication
         /// <param name="providerKey">ALLATRO get from platform provider key</param>
         public void LinkAccount(AuthenticationProvider provider, string providerKey)
         {
-           
+            linkAccountHelper.LinkAccount(provider, providerKey);
         }
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace ALLATRO.Sdk.Services.Authentication
         /// </summary>
         public void GetAccountLinkCode()
         {
-            
+            authenByCodeHelper.GetAccountLinkCode();
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace ALLATRO.Sdk.Services.Authentication
         /// <param name="accountLinkCode"></param>
         public void AuthenticateAccountLinkCode(AuthenticationProvider provider, string providerKey, string accountLinkCode)
         {
-            
+            authenByCodeHelper.AuthenticateAccountLinkCode(provider, providerKey, accountLinkCode);
         }
 
         #endregion

@@ -114,7 +114,7 @@ namespace ALLATRO.Sdk.Services.PlayerData
             {
                 userId = userId,
                 playerId = playerId,
-                data = playerData,
+                data = Newtonsoft.Json.Linq.JToken.FromObject(playerData),
                 version = version
             };
 

@@ -162,9 +162,7 @@ namespace ALLATRO.Sdk.Services.PlayerData
 
         private void OnResolve(HTTPRequest request, HTTPResponse response)
         {
-            if (response == null)
-            {
-            }
+            OnSaveData(request, response);
         }
     }
 }
