@@ -1,4 +1,4 @@
-// The start: plays the engine's part. Loads the first scene (default "Lobby") with the persistent
+// The start: plays the engine's part. Starts the stand-in server, loads the first scene (default "Lobby") with the persistent
 // managers, runs frames, then reads one command a line on stdin (the commands are in README.md).
 using System;
 using System.Collections;
@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using Standin;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -24,9 +25,26 @@ public static class Program
 /// <summary>The host's commands, also used by the tests to drive the game as a player would.</summary>
 public static class GameHost
 {
+    private static string server;
+    private static readonly Dictionary<string, string> sceneValues = new Dictionary<string, string>();
+
+    /// <summary>
+    /// Starts the stand-in server once per process (unless STANDIN_SERVER already names one) and the first scene.
+    /// </summary>
     public static void Start(string firstScene)
     {
+        if (server == null)
+        {
+            server = Environment.GetEnvironmentVariable("STANDIN_SERVER");
+            if (string.IsNullOrEmpty(server))
+            {
+                server = Server.Start();
+                Console.WriteLine("Stand-in server: " + server);
+            }
+        }
+        Environment.SetEnvironmentVariable("STANDIN_SERVER", server);
         Engine.Reset();
+        sceneValues.Clear();
         Scenes.Register();
         Engine.LoadScene(firstScene, Scenes.Persistent);
         Engine.Frame();
@@ -49,7 +67,7 @@ public static class GameHost
                 case "hit": Trigger(words[1], words[2], "OnTriggerEnter2D"); break;
                 case "stay": Trigger(words[1], words[2], "OnTriggerStay2D"); break;
                 case "wait": Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); return;
-                case "scene": Engine.LoadScene(words[1]); break;
+                case "scene": LoadScene(words[1]); break;
                 case "show": Show(); return;
                 case "prefs": Prefs(); return;
                 case "pref": Pref(words[1], rest.Substring(words[1].Length).Trim()); break;
@@ -157,6 +175,15 @@ public static class GameHost
         Component script = Script(target.Substring(0, dot));
         FieldInfo field = Engine.FieldOf(script, target.Substring(dot + 1));
         field.SetValue(script, Convert(value, field.FieldType));
+        sceneValues[target] = value;
+    }
+
+    /// <summary>Loads a scene; the values set so far are the scene's inspector values, so its new scripts get them before Start.</summary>
+    private static void LoadScene(string name)
+    {
+        Engine.LoadScene(name);
+        foreach (KeyValuePair<string, string> value in sceneValues.ToArray())
+            if (Components().Any(c => c.GetType().Name == value.Key.Substring(0, value.Key.LastIndexOf('.')))) Set(value.Key, value.Value);
     }
 
     private static void Trigger(string name, string tag, string message)

@@ -2,6 +2,8 @@
 // inactive and the array sizes that are data. Scene objects and fields not named here are filled by the
 // engine stand-in (see Engine.Fill).
 using ALLATRO.Sdk.Services.Ads;
+using ALLATRO.Sdk.Services.Authentication;
+using ALLATRO.Sdk.Services.PlayerData;
 using UnityEngine;
 
 public static class Scenes
@@ -12,6 +14,7 @@ public static class Scenes
         Engine.RegisterScene("Splash", Splash);
         Engine.RegisterScene("Loading", Loading);
         Engine.RegisterScene("Menu", Menu);
+        Engine.RegisterScene("SdkTest", SdkTest);
     }
 
     /// <summary>The managers kept across scenes, built with the first scene.</summary>
@@ -19,6 +22,8 @@ public static class Scenes
     {
         Engine.Resize(Engine.Add<SoundController>(), "sounds", 10);
         Engine.Add<AdManager>();
+        Engine.Add<AuthenticationManager>();
+        Engine.Add<PlayerDataManager>();
     }
 
     private static void Lobby()
@@ -39,5 +44,12 @@ public static class Scenes
 
     private static void Menu()
     {
+    }
+
+    /// <summary>The SDK's own scene helpers: their public methods are the buttons.</summary>
+    private static void SdkTest()
+    {
+        Engine.Add<AuthenticationTest>();
+        Engine.Add<PlayerDataManagerTest>();
     }
 }
