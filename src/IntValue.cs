@@ -1,3 +1,6 @@
+// == and != are only defined against Constants.Level and Constants.PlaneName; two IntValues still
+// compare as references, so Equals and GetHashCode keep the object's own.
+#pragma warning disable CS0660, CS0661
 /// <summary>
 /// A live int of Constants (lastCoin, currentPlane ...): read through Value or as a plain int.
 /// </summary>
@@ -18,5 +21,25 @@ public class IntValue
     public override string ToString()
     {
         return Value.ToString();
+    }
+
+    public static bool operator ==(IntValue v, Constants.Level level)
+    {
+        return v.Value == (int)level;
+    }
+
+    public static bool operator !=(IntValue v, Constants.Level level)
+    {
+        return v.Value != (int)level;
+    }
+
+    public static bool operator ==(IntValue v, Constants.PlaneName plane)
+    {
+        return v.Value == (int)plane;
+    }
+
+    public static bool operator !=(IntValue v, Constants.PlaneName plane)
+    {
+        return v.Value != (int)plane;
     }
 }
