@@ -19,6 +19,7 @@ public static class Scenes
     {
         Engine.Resize(Engine.Add<SoundController>(), "sounds", 10);
         Engine.Add<AdManager>();
+        Engine.Add<GetData>();
     }
 
     private static void Lobby()
