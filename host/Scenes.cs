@@ -24,6 +24,7 @@ public static class Scenes
         Engine.Add<AdManager>();
         Engine.Add<AuthenticationManager>();
         Engine.Add<PlayerDataManager>();
+        Engine.Add<GetData>();
     }
 
     private static void Lobby()
