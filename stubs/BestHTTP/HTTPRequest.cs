@@ -54,7 +54,7 @@ namespace BestHTTP
         {
             HTTPResponse response = null;
             if (answer != null)
-                response = new HTTPResponse((int)answer.StatusCode, answer.ReasonPhrase, answer.Content.ReadAsStringAsync().Result);
+                response = new HTTPResponse((int)answer.StatusCode, answer.ReasonPhrase, answer.Content.ReadAsByteArrayAsync().Result);
             if (callback != null) callback(this, response);
         }
     }

@@ -1,4 +1,6 @@
-// Stand-in for BestHTTP's HTTPResponse: the status and the body text of an answer.
+// Stand-in for BestHTTP's HTTPResponse: the status and the body (bytes and text) of an answer.
+using System.Text;
+
 namespace BestHTTP
 {
     public class HTTPResponse
@@ -12,11 +14,14 @@ namespace BestHTTP
             get { return StatusCode >= 200 && StatusCode < 300; }
         }
 
-        internal HTTPResponse(int statusCode, string message, string dataAsText)
+        public byte[] Data { get; private set; }
+
+        internal HTTPResponse(int statusCode, string message, byte[] data)
         {
             StatusCode = statusCode;
             Message = message;
-            DataAsText = dataAsText;
+            Data = data;
+            DataAsText = Encoding.UTF8.GetString(data);
         }
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.UI: Button (onClick, interactable), Text and InputField as plain state.
+// Stand-in for UnityEngine.UI: Button (onClick, interactable), Text, InputField and a graphic's colour as plain
+// state.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -26,6 +27,7 @@ namespace UnityEngine.UI
 
     public class Graphic : MonoBehaviour
     {
+        public Color color = Color.white;
     }
 
     public class Text : Graphic

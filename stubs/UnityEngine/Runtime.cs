@@ -1,6 +1,6 @@
 // Stand-in for Unity's runtime statics: Time (advanced by Engine frames), Input (keys the host pressed
-// this frame), Debug (to stdout), Application (language from GAME_LANGUAGE, Quit ends the host) and the
-// SerializeField attribute.
+// this frame), Debug (to stdout), Application (language from GAME_LANGUAGE, Quit ends the host, OpenURL
+// prints the URL, an advertising id per data folder) and the SerializeField attribute.
 using System;
 using System.Collections.Generic;
 
@@ -60,6 +60,12 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             down.Clear();
+        }
+
+        /// <summary>The host has no pointer: the screen's origin.</summary>
+        public static Vector3 mousePosition
+        {
+            get { return new Vector3(0, 0, 0); }
         }
     }
 
@@ -122,6 +128,23 @@ namespace UnityEngine
             Engine.QuitRequested = true;
             Engine.Broadcast("OnApplicationQuit");
             PlayerPrefs.Save();
+        }
+
+        /// <summary>Opens a URL in the device's browser or store: the stand-in prints it.</summary>
+        public static void OpenURL(string url)
+        {
+            Console.WriteLine("Open URL: " + url);
+        }
+
+        public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
+
+        /// <summary>The device's advertising id (one per data folder, tracking enabled), handed over on the next frame.</summary>
+        public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback delegateMethod)
+        {
+            byte[] hash = System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes("ads:" + persistentDataPath));
+            string id = new Guid(hash).ToString();
+            Engine.RunOnMainThread(() => delegateMethod(id, true, string.Empty));
+            return true;
         }
     }
 
