@@ -125,7 +125,7 @@ namespace Standin
             return ServerReply.Text(401, "Missing, unknown or expired X-Auth-Token");
         }
 
-        private static ServerReply Answer(int code, object data)
+        internal static ServerReply Answer(int code, object data)
         {
             return ServerReply.Json(new { code = code, data = data });
         }

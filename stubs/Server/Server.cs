@@ -19,6 +19,10 @@ namespace Standin
             { "POST auth/provider/link", SdkRoutes.LinkProvider },
             { "GET player", SdkRoutes.LoadPlayer },
             { "POST player", SdkRoutes.SavePlayer },
+            { "POST sdk/app/activity", TrackingRoutes.Activity },
+            { "GET ads/bubble", AdRoutes.Bubble },
+            { "GET ads/moregame", AdRoutes.MoreGames },
+            { "GET image", ImageRoutes.BlankPng },
         };
 
         private static string url;
