@@ -181,6 +181,7 @@ namespace ALLATRO.Sdk.Services.Ads
         public void ClickAd(string bundleId)
         {
             BubbleAdData bubbleAd = cacheBubbleAd.ListAdData.First(a => a.BundleId == bundleId);
+            Application.OpenURL(bubbleAd.StoreUrl);
 
             onLeavingApplication?.Invoke();
             // Clears the shown ids, so the next drag fades the panel in again.

@@ -75,7 +75,7 @@ namespace ALLATRO.Sdk.Services.Manager
 
         public void LogPaymentEvent(int amount)
         {
-            g2Tracker.LogEvent(ActivityType.OTHER, Constants.PAYMENT_TYPE_EXTEND, amount);
+            g2Tracker.LogEvent(ActivityType.OTHER, Tracking.Constants.PAYMENT_TYPE_EXTEND, amount);
         }
 
         /// <summary>
