@@ -3,6 +3,7 @@
 // engine stand-in (see Engine.Fill).
 using ALLATRO.Sdk.Services.Ads;
 using ALLATRO.Sdk.Services.Authentication;
+using ALLATRO.Sdk.Services.Manager;
 using ALLATRO.Sdk.Services.PlayerData;
 using UnityEngine;
 
@@ -24,6 +25,28 @@ public static class Scenes
         Engine.Add<AdManager>();
         Engine.Add<AuthenticationManager>();
         Engine.Add<PlayerDataManager>();
+        Engine.Add<TrackingManager>();
+        MoreGameManager moreGames = Engine.Add<MoreGameManager>();
+        Engine.Resize(moreGames, "listItem", 6);
+        Engine.Inactive(moreGames.panelMoreGame);
+        foreach (MoreGameItem row in moreGames.listItem)
+        {
+            row.transform.SetParent(moreGames.panelMoreGame.transform, false);
+            row.btPlay.onClick.AddListener(row.OpenGame);
+        }
+        // After MoreGameManager, whose ImageLoader (kept across scenes) it shares.
+        BubbleAdManager bubbleAds = Engine.Add<BubbleAdManager>();
+        Engine.Resize(bubbleAds, "listAdItem", 3);
+        Engine.Inactive(bubbleAds.bubbleGroup, bubbleAds.panelAd);
+        bubbleAds.imagePanelAd.color = new Color(0, 0, 0, 0);
+        foreach (BubbleAdItem bubble in bubbleAds.listAdItem)
+        {
+            bubble.transform.SetParent(bubbleAds.bubbleGroup.transform, false);
+            Object.DestroyImmediate(bubble.thisGameObject);
+            Object.DestroyImmediate(bubble.thisTransform.gameObject);
+            bubble.thisGameObject = bubble.gameObject;
+            bubble.thisTransform = bubble.transform;
+        }
     }
 
     private static void Lobby()
@@ -51,5 +74,6 @@ public static class Scenes
     {
         Engine.Add<AuthenticationTest>();
         Engine.Add<PlayerDataManagerTest>();
+        Engine.Add<ALLATRO.Sdk.Services.Tracking.Test>();
     }
 }

@@ -40,6 +40,14 @@ public abstract class HostTest : IDisposable
         return null;
     }
 
+    /// <summary>Points the network at a closed port; returns the live server's address. The next Start restores it.</summary>
+    protected static string ServerDown()
+    {
+        string live = Environment.GetEnvironmentVariable("STANDIN_SERVER");
+        Environment.SetEnvironmentVariable("STANDIN_SERVER", "http://127.0.0.1:1");
+        return live;
+    }
+
     private static string Capture(Action action)
     {
         TextWriter old = Console.Out;

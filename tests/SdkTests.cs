@@ -154,14 +154,6 @@ public class SdkTests : HostTest
         return long.Parse(PlayerPrefs.GetString("ALLATRO.Sdk.Services.Authentication_user_id", "0"));
     }
 
-    /// <summary>Points the network at a closed port; returns the live server's address. The next Start restores it.</summary>
-    private static string ServerDown()
-    {
-        string live = Environment.GetEnvironmentVariable("STANDIN_SERVER");
-        Environment.SetEnvironmentVariable("STANDIN_SERVER", "http://127.0.0.1:1");
-        return live;
-    }
-
     /// <summary>Starts the SdkTest scene on another device (data folder).</summary>
     private void OnDevice(string name)
     {
