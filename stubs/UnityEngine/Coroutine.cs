@@ -1,5 +1,6 @@
-// Stand-in for Unity's coroutines: Coroutine, YieldInstruction, WaitForSeconds (scaled time) and
-// AsyncOperation. A coroutine runs until its first yield when started, then on the engine's frames.
+// Stand-in for Unity's coroutines: Coroutine, YieldInstruction, WaitForSeconds (scaled time),
+// AsyncOperation and CustomYieldInstruction. A coroutine runs until its first yield when started, then on
+// the engine's frames.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -87,6 +88,26 @@ namespace UnityEngine
                 if (yielded is WaitForSeconds wait) resumeTime = Time.time + wait.seconds;
                 return;
             }
+        }
+    }
+
+    /// <summary>A wait that lasts while keepWaiting is true (WWW); as in Unity it is a routine that yields each frame.</summary>
+    public abstract class CustomYieldInstruction : IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+
+        public object Current
+        {
+            get { return null; }
+        }
+
+        public bool MoveNext()
+        {
+            return keepWaiting;
+        }
+
+        public void Reset()
+        {
         }
     }
 }
