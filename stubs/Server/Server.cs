@@ -19,6 +19,9 @@ namespace Standin
             { "POST auth/provider/link", SdkRoutes.LinkProvider },
             { "GET player", SdkRoutes.LoadPlayer },
             { "POST player", SdkRoutes.SavePlayer },
+            { "GET api/User/user", GameRoutes.LeaderboardUser },
+            { "GET galaxy/login", GameRoutes.Login },
+            { "GET ", GameRoutes.Probe },
         };
 
         private static string url;

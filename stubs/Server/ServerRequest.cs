@@ -2,6 +2,7 @@
 using System.Collections.Specialized;
 using System.IO;
 using System.Net;
+using System.Text.RegularExpressions;
 using System.Web;
 
 namespace Standin
@@ -9,7 +10,7 @@ namespace Standin
     public class ServerRequest
     {
         public readonly string Method;
-        /// <summary>The path without the leading slash and the query, e.g. "auth/token".</summary>
+        /// <summary>The path without the query and the outer slashes, repeated slashes as one, e.g. "auth/token".</summary>
         public readonly string Path;
         public readonly NameValueCollection Query;
         public readonly NameValueCollection Headers;
@@ -20,7 +21,7 @@ namespace Standin
         public ServerRequest(HttpListenerRequest request)
         {
             Method = request.HttpMethod;
-            Path = request.Url.AbsolutePath.TrimStart('/');
+            Path = Regex.Replace(request.Url.AbsolutePath, "/+", "/").Trim('/');
             Query = HttpUtility.ParseQueryString(request.Url.Query);
             Headers = request.Headers;
             using (StreamReader reader = new StreamReader(request.InputStream))
