@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Events: UnityAction and UnityEvent (listeners added in code or by the scene).
+// Stand-in for UnityEngine.Events: UnityAction and UnityEvent, also with one argument (listeners added in
+// code or by the scene).
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -22,6 +23,28 @@ namespace UnityEngine.Events
         public void Invoke()
         {
             foreach (UnityAction call in listeners.ToArray()) call();
+        }
+    }
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public abstract class UnityEvent<T0>
+    {
+        private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call)
+        {
+            listeners.Add(call);
+        }
+
+        public void RemoveAllListeners()
+        {
+            listeners.Clear();
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> call in listeners.ToArray()) call(arg0);
         }
     }
 }

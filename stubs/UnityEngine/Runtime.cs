@@ -1,6 +1,6 @@
 // Stand-in for Unity's runtime statics: Time (advanced by Engine frames), Input (keys the host pressed
 // this frame), Debug (to stdout), Application (language from GAME_LANGUAGE, Quit ends the host) and the
-// SerializeField attribute.
+// SerializeField and HideInInspector attributes.
 using System;
 using System.Collections.Generic;
 
@@ -127,6 +127,12 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute
+    {
+    }
+
+    /// <summary>Keeps a public field out of the inspector (an editor hint; nothing reads it at run time).</summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
     {
     }
 }
