@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.UI: Button (onClick, interactable), Text and InputField as plain state.
+// Stand-in for UnityEngine.UI: Button (onClick, interactable), Text and InputField as plain state; a
+// graphic's color.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -26,11 +27,20 @@ namespace UnityEngine.UI
 
     public class Graphic : MonoBehaviour
     {
+        public Color color = new Color(1, 1, 1, 1);
     }
 
     public class Text : Graphic
     {
         public string text = "";
+
+        private const float LineHeight = 16f;
+
+        /// <summary>The height the text needs: 16 units a line (Unity's default 14-point font), lines split at newlines.</summary>
+        public float preferredHeight
+        {
+            get { return text.Split('\n').Length * LineHeight; }
+        }
     }
 
     public class InputField : Selectable

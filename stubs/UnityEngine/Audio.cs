@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.AudioSource and Animator: plain state (playing or not, animator parameters).
+// Stand-in for UnityEngine.AudioSource, AudioListener and Animator: plain state (playing or not, paused
+// or not, animator parameters and the state played).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -32,5 +33,23 @@ namespace UnityEngine
             bool value;
             return bools.TryGetValue(name, out value) && value;
         }
+
+        internal string playing;
+
+        public void Play(string stateName)
+        {
+            playing = stateName;
+        }
+
+        /// <summary>A trigger is a bool parameter that stays set (the stand-in has no state machine to use it up).</summary>
+        public void SetTrigger(string name)
+        {
+            bools[name] = true;
+        }
+    }
+
+    public static class AudioListener
+    {
+        public static bool pause;
     }
 }

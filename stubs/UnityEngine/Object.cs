@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Object: names, destruction (a destroyed object compares equal to null),
-// DontDestroyOnLoad and Instantiate (copies the object's hierarchy, name, tag and components).
+// DontDestroyOnLoad and Instantiate (copies the object's hierarchy, name, tag and components; placed at a
+// position when given one; the stand-in's transforms keep no rotation).
 namespace UnityEngine
 {
     public class Object
@@ -66,6 +67,14 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Engine.Clone(original);
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            T copy = Instantiate(original);
+            GameObject go = copy as GameObject ?? (copy as Component)?.gameObject;
+            go.transform.position = position;
+            return copy;
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's runtime statics: Time (advanced by Engine frames), Input (keys the host pressed
-// this frame), Debug (to stdout), Application (language from GAME_LANGUAGE, Quit ends the host) and the
-// SerializeField and HideInInspector attributes.
+// this frame), Debug (to stdout), Application (language from GAME_LANGUAGE, platform Android, Quit ends the
+// host) and the SerializeField and HideInInspector attributes.
 using System;
 using System.Collections.Generic;
 
@@ -89,6 +89,12 @@ namespace UnityEngine
         Unknown
     }
 
+    public enum RuntimePlatform
+    {
+        Android,
+        IPhonePlayer
+    }
+
     public static class Application
     {
         public static int targetFrameRate = -1;
@@ -122,6 +128,17 @@ namespace UnityEngine
             Engine.QuitRequested = true;
             Engine.Broadcast("OnApplicationQuit");
             PlayerPrefs.Save();
+        }
+
+        public static RuntimePlatform platform
+        {
+            get { return RuntimePlatform.Android; }
+        }
+
+        /// <summary>The old scene API: loads the scene as SceneManager.LoadScene does.</summary>
+        public static void LoadLevel(string name)
+        {
+            SceneManagement.SceneManager.LoadScene(name);
         }
     }
 

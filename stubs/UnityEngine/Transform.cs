@@ -1,10 +1,12 @@
-// Stand-in for UnityEngine.Transform and RectTransform: parent and children, positions (a child's world
-// position is its parent's plus its local one), scale, and the rect size UI code sets.
+// Stand-in for UnityEngine.Transform and RectTransform: parent and children (a foreach over a transform
+// visits its children), positions (a child's world position is its parent's plus its local one), scale,
+// rotation angles as set, and the rect a UI element has (its size and position, centred on its pivot).
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component
+    public class Transform : Component, IEnumerable
     {
         internal readonly List<Transform> children = new List<Transform>();
         private Transform parentTransform;
@@ -62,10 +64,30 @@ namespace UnityEngine
             get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
             set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
         }
+
+        public Vector3 localEulerAngles;
+
+        public IEnumerator GetEnumerator()
+        {
+            return children.ToArray().GetEnumerator();
+        }
     }
 
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta;
+        public Vector2 anchoredPosition;
+
+        /// <summary>The rect's corners in world space: bottom left, top left, top right, bottom right.</summary>
+        public void GetWorldCorners(Vector3[] fourCornersArray)
+        {
+            Vector3 p = position;
+            float w = sizeDelta.x / 2;
+            float h = sizeDelta.y / 2;
+            fourCornersArray[0] = new Vector3(p.x - w, p.y - h, p.z);
+            fourCornersArray[1] = new Vector3(p.x - w, p.y + h, p.z);
+            fourCornersArray[2] = new Vector3(p.x + w, p.y + h, p.z);
+            fourCornersArray[3] = new Vector3(p.x + w, p.y - h, p.z);
+        }
     }
 }
