@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.UI: Button (onClick, interactable), Text and InputField as plain state; a
-// graphic's color.
+// Stand-in for UnityEngine.UI: Button (onClick, interactable), Text, InputField and a graphic's colour as plain
+// state.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -27,7 +27,7 @@ namespace UnityEngine.UI
 
     public class Graphic : MonoBehaviour
     {
-        public Color color = new Color(1, 1, 1, 1);
+        public Color color = Color.white;
     }
 
     public class Text : Graphic

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Random: Range (an int max is exclusive, a float max inclusive) and value.
+// Stand-in for UnityEngine.Random: random numbers from one generator (an int max is exclusive).
 namespace UnityEngine
 {
     public static class Random
@@ -10,9 +10,10 @@ namespace UnityEngine
             return max <= min ? min : generator.Next(min, max);
         }
 
+        /// <summary>A float from min to max, both included.</summary>
         public static float Range(float min, float max)
         {
-            return min + (max - min) * value;
+            return min + (float)generator.NextDouble() * (max - min);
         }
 
         /// <summary>A number from 0 to 1.</summary>
