@@ -7,6 +7,12 @@ namespace UnityEngine.UI
     public class Selectable : MonoBehaviour
     {
         public bool interactable = true;
+
+        /// <summary>The Image the control draws with (its own object's).</summary>
+        public Image image
+        {
+            get { return GetComponent<Image>(); }
+        }
     }
 
     public class Button : Selectable
