@@ -1,6 +1,7 @@
 // Stand-in for the game's web servers: a small HttpListener server on 127.0.0.1 (a free port) that the host
 // and the tests start in-process. It keeps its state in memory, computed from the requests; each route is one
-// line of the table below (method and path, without the query, to a handler).
+// line of the table below (method and path, without the query, to a handler; a "*" first segment stands for
+// any one, such as a user id).
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -26,6 +27,7 @@ namespace Standin
             { "GET api/User/user", GameRoutes.LeaderboardUser },
             { "GET galaxy/login", GameRoutes.Login },
             { "GET ", GameRoutes.Probe },
+            { "GET */picture", ImageRoutes.BlankPng },
         };
 
         private static string url;
@@ -61,7 +63,9 @@ namespace Standin
                     Func<ServerRequest, ServerReply> handler;
                     lock (routes)
                     {
+                        int slash = request.Path.IndexOf('/');
                         reply = routes.TryGetValue(request.Method + " " + request.Path, out handler)
+                            || (slash > 0 && routes.TryGetValue(request.Method + " *" + request.Path.Substring(slash), out handler))
                             ? handler(request) : ServerReply.Text(404, "No route " + request.Method + " " + request.Path);
                     }
                 }
