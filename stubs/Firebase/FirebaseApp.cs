@@ -19,6 +19,7 @@ namespace Firebase
             public bool repaired;
         }
 
+        private const int ContinuationTime = 50;
         private static readonly FirebaseApp defaultInstance = new FirebaseApp();
 
         internal string databaseUrl;
@@ -37,7 +38,10 @@ namespace Firebase
             }
         }
 
-        /// <summary>Repairs the dependencies off the main thread; the next frame waits for the repair.</summary>
+        /// <summary>
+        /// Repairs the dependencies off the main thread. The app's continuation of the task also runs off the
+        /// main thread and cannot be waited for, so the next frame waits for the repair and a short while after it.
+        /// </summary>
         public static Task<DependencyStatus> FixDependenciesAsync()
         {
             Device device = StandinDevice.State<Device>();
@@ -49,7 +53,7 @@ namespace Firebase
                 }
                 return DependencyStatus.Available;
             });
-            Engine.AddPending(fix);
+            Engine.AddPending(fix.ContinueWith(_ => Task.Delay(ContinuationTime)).Unwrap());
             return fix;
         }
     }

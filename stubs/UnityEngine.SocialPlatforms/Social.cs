@@ -77,24 +77,26 @@ namespace UnityEngine
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
             LocalUser user = User;
-            if (user.authenticated)
+            bool accepted = user.authenticated;
+            if (accepted)
             {
                 double old;
                 user.progress[achievementID] = user.progress.TryGetValue(achievementID, out old) ? Math.Max(old, progress) : progress;
             }
-            Engine.RunOnMainThread(() => callback(user.authenticated));
+            Engine.RunOnMainThread(() => callback(accepted));
         }
 
         /// <summary>Kept while signed in; the callback gets false when not signed in.</summary>
         public static void ReportScore(long score, string board, Action<bool> callback)
         {
             LocalUser user = User;
-            if (user.authenticated)
+            bool accepted = user.authenticated;
+            if (accepted)
             {
                 long old;
                 user.scores[board] = user.scores.TryGetValue(board, out old) ? Math.Max(old, score) : score;
             }
-            Engine.RunOnMainThread(() => callback(user.authenticated));
+            Engine.RunOnMainThread(() => callback(accepted));
         }
 
         /// <summary>The platform's achievements screen: prints the progress of each achievement.</summary>
