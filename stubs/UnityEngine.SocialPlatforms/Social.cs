@@ -76,26 +76,21 @@ namespace UnityEngine
         /// <summary>Kept while signed in; the callback gets false when not signed in.</summary>
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
-            LocalUser user = User;
-            bool accepted = user.authenticated;
-            if (accepted)
-            {
-                double old;
-                user.progress[achievementID] = user.progress.TryGetValue(achievementID, out old) ? Math.Max(old, progress) : progress;
-            }
-            Engine.RunOnMainThread(() => callback(accepted));
+            Report(User.progress, achievementID, progress, callback);
         }
 
         /// <summary>Kept while signed in; the callback gets false when not signed in.</summary>
         public static void ReportScore(long score, string board, Action<bool> callback)
         {
-            LocalUser user = User;
-            bool accepted = user.authenticated;
-            if (accepted)
-            {
-                long old;
-                user.scores[board] = user.scores.TryGetValue(board, out old) ? Math.Max(old, score) : score;
-            }
+            Report(User.scores, board, score, callback);
+        }
+
+        /// <summary>Keeps the higher of the value and the one kept for the id.</summary>
+        private static void Report<T>(Dictionary<string, T> kept, string id, T value, Action<bool> callback) where T : IComparable<T>
+        {
+            bool accepted = User.authenticated;
+            T old;
+            if (accepted) kept[id] = kept.TryGetValue(id, out old) && old.CompareTo(value) > 0 ? old : value;
             Engine.RunOnMainThread(() => callback(accepted));
         }
 

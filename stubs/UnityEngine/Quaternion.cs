@@ -1,24 +1,12 @@
-// Stand-in for UnityEngine.Quaternion: a rotation's components (plain state).
+// Stand-in for UnityEngine.Quaternion: a rotation. The stand-in's transforms keep none, so the game's only
+// rotation is the identity.
 namespace UnityEngine
 {
     public struct Quaternion
     {
-        public float x;
-        public float y;
-        public float z;
-        public float w;
-
-        public Quaternion(float x, float y, float z, float w)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-            this.w = w;
-        }
-
         public static Quaternion identity
         {
-            get { return new Quaternion(0, 0, 0, 1); }
+            get { return new Quaternion(); }
         }
     }
 }
