@@ -26,7 +26,7 @@ namespace com.miralio.sdkminigame
             public List<string> to;
         }
 
-        /// <summary>The player's friends (id, name); their scores pack score, level and plane as the game does.</summary>
+        /// <summary>The player's friends (id, name, score); a score packs score, level and plane as the game does.</summary>
         private static readonly string[][] friends =
         {
             new[] { "100002", "Anna", "12000101" },
