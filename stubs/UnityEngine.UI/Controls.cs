@@ -7,6 +7,12 @@ namespace UnityEngine.UI
     public class Selectable : MonoBehaviour
     {
         public bool interactable = true;
+
+        /// <summary>The Image the control draws with (its own object's).</summary>
+        public Image image
+        {
+            get { return GetComponent<Image>(); }
+        }
     }
 
     public class Button : Selectable
@@ -33,6 +39,14 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
+
+        private const float LineHeight = 16f;
+
+        /// <summary>The height the text needs: 16 units a line (Unity's default 14-point font), lines split at newlines.</summary>
+        public float preferredHeight
+        {
+            get { return text.Split('\n').Length * LineHeight; }
+        }
     }
 
     public class InputField : Selectable

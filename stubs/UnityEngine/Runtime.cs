@@ -1,6 +1,7 @@
 // Stand-in for Unity's runtime statics: Time (advanced by Engine frames), Input (keys the host pressed
-// this frame), Debug (to stdout), Application (language from GAME_LANGUAGE, Quit ends the host, OpenURL
-// prints the URL, an advertising id per data folder) and the SerializeField attribute.
+// this frame), Debug (to stdout), Application (language from GAME_LANGUAGE, platform Android, Quit ends the
+// host, OpenURL prints the URL, an advertising id per data folder) and the SerializeField and HideInInspector
+// attributes.
 using System;
 using System.Collections.Generic;
 
@@ -95,6 +96,12 @@ namespace UnityEngine
         Unknown
     }
 
+    public enum RuntimePlatform
+    {
+        Android,
+        IPhonePlayer
+    }
+
     public static class Application
     {
         public static int targetFrameRate = -1;
@@ -130,6 +137,17 @@ namespace UnityEngine
             PlayerPrefs.Save();
         }
 
+        public static RuntimePlatform platform
+        {
+            get { return RuntimePlatform.Android; }
+        }
+
+        /// <summary>The old scene API: loads the scene as SceneManager.LoadScene does.</summary>
+        public static void LoadLevel(string name)
+        {
+            SceneManagement.SceneManager.LoadScene(name);
+        }
+
         /// <summary>Opens a URL in the device's browser or store: the stand-in prints it.</summary>
         public static void OpenURL(string url)
         {
@@ -150,6 +168,12 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute
+    {
+    }
+
+    /// <summary>Keeps a public field out of the inspector (an editor hint; nothing reads it at run time).</summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
     {
     }
 }
