@@ -15,6 +15,7 @@ public static class Scenes
         Engine.RegisterScene("Splash", Splash);
         Engine.RegisterScene("Loading", Loading);
         Engine.RegisterScene("Menu", Menu);
+        Engine.RegisterScene("SelectLevel", SelectLevel);
         Engine.RegisterScene("SdkTest", SdkTest);
     }
 
@@ -48,6 +49,57 @@ public static class Scenes
             bubble.thisGameObject = bubble.gameObject;
             bubble.thisTransform = bubble.transform;
         }
+        Social();
+        Engine.Add<FIRhelper>();
+        Tutorial();
+        Engine.Add<LoadJson>();
+        Engine.Add<LoadJsonUpgrade>();
+        Engine.Add<LoadJsonAchievement>();
+        Engine.Add<LoadJsonQuest>();
+    }
+
+    /// <summary>The social manager's canvas: its panels, the message dialog and the level offer popup.</summary>
+    private static void Social()
+    {
+        SocialController social = Engine.Add<SocialController>();
+        Engine.Resize(social, "_listObjItemInvite", 10);
+        Under(social.panelInviteFriendsRandom, social.ScoreScrollListInviteRandom.transform);
+        foreach (GameObject row in social._listObjItemInvite) Under(social.ScoreScrollListInviteRandom, row.transform);
+        Under(social.panelShareScore, social.txtShareScore);
+        Under(social.panelEnoughRecommend, social.txtTitleEnough, social.txtContentEnough1, social.txtContentEngouh2, social.txtCostInApp,
+            social.imgEnough, social.btnVideo.transform, social.btnInApp.transform);
+        Engine.Inactive(social.panelLeaderBoard, social.panelQRcode, social.panelShareShootScreen, social.panelShareScore,
+            social.panelShareImage, social.panelChoseShareFeed, social.panelLoading, social.panelEnoughRecommend,
+            social.popupReward, social.panelShareTwitter, social.panelInviteFriendsRandom, social.uiLevelOffer.panelLeveOffer);
+        Engine.Attach<PopupOfferController>(social.uiLevelOffer.gameObject);
+        Engine.Attach<HandlePanelLeaderBoard>(social.panelLeaderBoard);
+        Engine.Attach<LoadingSocial>(social.panelLoading);
+        DialogSocial dialog = Engine.Attach<DialogSocial>(social.gameObject);
+        Under(dialog.dialog, dialog.txtContent);
+        Engine.Inactive(dialog.dialog);
+    }
+
+    /// <summary>The menu tutorials: the controller and its overlay (hint panels closed).</summary>
+    private static void Tutorial()
+    {
+        TutorialController tutorial = Engine.Add<TutorialController>();
+        UITutorialController overlay = Engine.Attach<UITutorialController>(tutorial.gameObject);
+        Engine.Resize(overlay, "stepTutorialFirst", 3);
+        Engine.Resize(overlay, "stepTutorialLevel2", 7);
+        Engine.Resize(overlay, "stepTutorialLevel3", 6);
+        Engine.Resize(overlay, "txtFirst", 3);
+        Engine.Resize(overlay, "txtUpgradeItem", 5);
+        Engine.Resize(overlay, "txtUpgradePlane", 5);
+        for (int i = 0; i < 5; i++)
+        {
+            if (i < 3) Under(overlay.stepTutorialFirst[i], overlay.txtFirst[i]);
+            Under(overlay.stepTutorialLevel2[i], overlay.txtUpgradeItem[i]);
+            Under(overlay.stepTutorialLevel3[i], overlay.txtUpgradePlane[i]);
+        }
+        Engine.Inactive(overlay.panelDark);
+        Engine.Inactive(overlay.stepTutorialFirst);
+        Engine.Inactive(overlay.stepTutorialLevel2);
+        Engine.Inactive(overlay.stepTutorialLevel3);
     }
 
     private static void Lobby()
@@ -68,6 +120,79 @@ public static class Scenes
 
     private static void Menu()
     {
+        MenuEventListener menu = Engine.Add<MenuEventListener>();
+        Engine.Resize(menu, "listRank", 5);
+        Engine.Resize(menu, "listSpriteCard", 12);
+        Engine.Resize(menu, "mainUpdate", 12);
+        foreach (GameObject plane in menu.mainUpdate) Under(menu.LastUpgradeCanvas, plane.transform);
+        Engine.Resize(menu, "mainObject", 12);
+        for (int i = 0; i < menu.mainObject.Length; i++)
+        {
+            menu.mainObject[i].id = i + 1;
+        }
+        // The gems unlock button's price label is its first child.
+        new GameObject("txtPriceGems").transform.SetParent(menu.unlockgems_f.transform, false);
+        Engine.Attach<IndexPlane>(menu.showCanvas);
+        Engine.Attach<IndexPlaneUpdate>(menu.LastUpgradeCanvas);
+        UIUpgradeControl upgrade = Engine.Attach<UIUpgradeControl>(menu.LastUpgradeCanvas);
+        Object.DestroyImmediate(upgrade.groupWaitUpgrade);
+        upgrade.groupWaitUpgrade = menu.groupWaitUpgrade;
+        Engine.Attach<UIUpgradeItem>(menu.panelUpgradeItem);
+        Engine.Attach<PanelInfo>(menu.panelInfo);
+        SpinWheel wheel = Engine.Attach<SpinWheel>(menu.spinWheelObject);
+        Engine.Resize(wheel, "groupItem", 12);
+        Engine.Inactive(wheel.popupClose, wheel.bgHand, wheel.hand, wheel.popupGetPlane, wheel.popupNotiSpin, wheel.popupOkStart,
+            wheel.blackSpin, wheel.successEff);
+        UpgradeRankController rank = Engine.Attach<UpgradeRankController>(menu.panelUpgradeRank);
+        Engine.Resize(rank, "listPlane", 12);
+        Engine.Resize(rank, "listRank", 5);
+        Engine.Resize(rank, "listButtonTab", 4);
+        Engine.Resize(rank, "listContentRank", 4);
+        Engine.Inactive(rank.listPlane.ToArray());
+        Engine.Inactive(rank.listRank.ToArray());
+        Engine.Inactive(rank.be, rank.fxUpgradeRank);
+        Object.DestroyImmediate(menu.panelQuestDaily);
+        menu.panelQuestDaily = menu.dailyMissionPanel.gameObject;
+        Engine.Resize(menu.dailyMissionPanel, "missionItemList", 5);
+        Engine.Inactive(menu.dailyMissionPanel.missionReward);
+        DailyMissionController missions = Engine.Add<DailyMissionController>();
+        Under(missions.notificationBG, missions.notiText);
+        UIListItem shop = Engine.Add<UIListItem>();
+        Engine.Resize(shop, "listPackOffer", 6);
+        Under(shop.popupSuccess, shop.txtSuccessContent);
+        Under(shop.popupSuccess10, shop.txtSuccessContent10);
+        Engine.Add<TestLike>();
+        MyEventControl news = Engine.Add<MyEventControl>();
+        Under(news.dia, news.txttitle, news.txtmessage);
+        DialogNoticeControl notice = Engine.Add<DialogNoticeControl>();
+        Under(notice.dia, notice.txttitle, notice.txtmessage);
+        Under(menu.popupRecommend, menu.txtPriceEnergy, menu.txtContentInvite, menu.txtContentVideo, menu.iconEnergy.transform);
+        Under(menu.popupUnlockPlane, menu.txtContentUnlock, menu.txtDetailUnlock);
+        Under(menu.popupNotiLock, menu.txtNotiLock);
+        Under(menu.popupNotEnoughBuy, menu.txtPopupNotBuy);
+        Under(menu.panelTurn, menu.txtTurn);
+        Engine.Inactive(missions.notificationBG, shop.popupSuccess, shop.popupSuccess10, shop.popupNotEnough, shop.reduce10Percent,
+            news.dia, notice.diachoose, Engine.Add<RateAppControl>().popup, Engine.Add<PopupManager>().popup);
+        Engine.Inactive(menu.itemCanvas, menu.LastUpgradeCanvas, menu.archiementPanel, menu.panelInfo, menu.panelSetting,
+            menu.panelSkipTime, menu.dailyOfferPanel, menu.dailyRewardPanel, menu.boxPanel, menu.marketPanel, menu.leaderboardPanel,
+            menu.dailyLeaderboardPanel, menu.registerPanel, menu.popupUnlockPlane, menu.popupNotiLock, menu.popupBuyPlane,
+            menu.popupNotEnoughBuy, menu.popupSuccess10, menu.groupWaitUpgrade, menu.upgradeExplosion, menu.rewardPanelDaily,
+            menu.quitPanel, menu.panelOnlineGift, menu.panelQuestDaily, menu.panelInviteRandom, menu.popupRecommend,
+            menu.popupConfirmSpin, menu.panelTurn, menu.luckyWheel, menu.panelUpgradeItem, menu.popupGetPlane,
+            menu.popupLoadSaved, menu.popUpConflict, menu.bgShop, menu.popupNotEnough, menu.panelKyNiem, menu.cardRewardBox,
+            menu.panelGiftCode, menu.spinWheelObject, menu.panelUpgradeRank);
+    }
+
+    /// <summary>Puts scene objects under a panel, as the scene nests them: they show and hide with it.</summary>
+    private static void Under(GameObject panel, params Component[] children)
+    {
+        foreach (Component child in children) child.transform.SetParent(panel.transform, false);
+    }
+
+    /// <summary>The level select (the fight button's target); its level buttons come with the gameplay scene.</summary>
+    private static void SelectLevel()
+    {
+        Engine.Add<SelectLevelControl>();
     }
 
     /// <summary>The SDK's own scene helpers: their public methods are the buttons.</summary>

@@ -863,9 +863,7 @@ public class SocialController : MonoBehaviour {
                             strSecond = second.ToString();
                         }
                     }
-                    // txtTimeGift is read even when MenuEventListener.instance is null. The
-                    // zero-padding above only runs when that instance exists.
-                    if(MenuEventListener.instance.txtTimeGift != null) {
+                    if(MenuEventListener.instance != null && MenuEventListener.instance.txtTimeGift != null) {
                         MenuEventListener.instance.txtTimeGift.text = strMinute + ":" + strSecond;
                     }
                 }
@@ -926,7 +924,7 @@ public class SocialController : MonoBehaviour {
                 }
             }
         } else {
-            if(MenuEventListener.instance.txtTimeSpin != null) {
+            if(MenuEventListener.instance != null && MenuEventListener.instance.txtTimeSpin != null) {
                 MenuEventListener.instance.txtTimeSpin.text = string.Empty;
             }
         }

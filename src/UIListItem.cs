@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Firebase.Analytics;
 using ALLATRO.Sdk.Services.Ads;
-using Com.Galnolix.GalacticWar.Constant;
 
 public class UIListItem : MonoBehaviour {
     public static UIListItem instance;

@@ -1,0 +1,7 @@
+/// <summary>
+/// The text of one rank (LoadJsonUpgrade.GetRankContent, index = rank).
+/// </summary>
+public class RankContent
+{
+    public string content;
+}
