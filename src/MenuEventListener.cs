@@ -463,7 +463,7 @@ public class MenuEventListener : MonoBehaviour
                 int num = listChosen[UnityEngine.Random.Range(0, listChosen.Count)];
                 int result = Constants.GetCardCollectPlane(num) + 15;
                 Constants.SetCardCollectPlane(num, result);
-                DialogSocial.instance.ShowDialog("[7h-10h] Receiced 15 " + LoadJsonUpgrade.instance.namePlane[num] + " cards successful!");
+                DialogSocial.instance.ShowDialog("[17h-20h] Receiced 15 " + LoadJsonUpgrade.instance.namePlane[num] + " cards successful!");
                 CheckItemContent();
                 Constants.SetReceiveCard2(1);
             }
