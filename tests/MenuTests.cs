@@ -103,6 +103,7 @@ public class MenuTests : HostTest
         Run("call ScrollSnapRect.SetPage 2", "click unlockgems_f");
         Assert.Equal(1, Constants.GetLockPlane(2));
         Assert.Equal(50, Constants.GetCrystal());
+        Assert.Equal("50", Text("txtCrystal"));
 
         Run("call ScrollSnapRect.SetPage 3", "click unlockgems_f");
         Assert.Equal("Not enough crystal to unlock!", Text("txtContent"));
