@@ -72,7 +72,7 @@ public static class Scenes
             social.panelShareImage, social.panelChoseShareFeed, social.panelLoading, social.panelEnoughRecommend,
             social.popupReward, social.panelShareTwitter, social.panelInviteFriendsRandom, social.uiLevelOffer.panelLeveOffer);
         Engine.Attach<PopupOfferController>(social.uiLevelOffer.gameObject);
-        Engine.Attach<HandlePanelLeaderBoard>(social.panelLeaderBoard);
+        Engine.Resize(Engine.Attach<HandlePanelLeaderBoard>(social.panelLeaderBoard), "rows", 10);
         Engine.Attach<LoadingSocial>(social.panelLoading);
         DialogSocial dialog = Engine.Attach<DialogSocial>(social.gameObject);
         Under(dialog.dialog, dialog.txtContent);
@@ -138,6 +138,7 @@ public static class Scenes
         Object.DestroyImmediate(upgrade.groupWaitUpgrade);
         upgrade.groupWaitUpgrade = menu.groupWaitUpgrade;
         Engine.Attach<UIUpgradeItem>(menu.panelUpgradeItem);
+        OnlineGift(menu);
         Engine.Attach<PanelInfo>(menu.panelInfo);
         SpinWheel wheel = Engine.Attach<SpinWheel>(menu.spinWheelObject);
         Engine.Resize(wheel, "groupItem", 12);
@@ -181,6 +182,23 @@ public static class Scenes
             menu.popupConfirmSpin, menu.panelTurn, menu.luckyWheel, menu.panelUpgradeItem, menu.popupGetPlane,
             menu.popupLoadSaved, menu.popUpConflict, menu.bgShop, menu.popupNotEnough, menu.panelKyNiem, menu.cardRewardBox,
             menu.panelGiftCode, menu.spinWheelObject, menu.panelUpgradeRank);
+    }
+
+    /// <summary>The online gift: the menu's gift button opens the menu's gift panel, with its six slots.</summary>
+    private static void OnlineGift(MenuEventListener menu)
+    {
+        ReceiveEvent gifts = Engine.Add<ReceiveEvent>();
+        Object.DestroyImmediate(gifts.gift.gameObject);
+        Object.DestroyImmediate(gifts.panelOnlineGift);
+        gifts.gift = menu.onlineGift;
+        gifts.panelOnlineGift = menu.panelOnlineGift;
+        foreach (string slots in new[] { "btGift", "itemGift", "bgReceived" })
+        {
+            Engine.Resize(gifts, slots, 6);
+            foreach (GameObject slot in (GameObject[])Engine.Field(gifts, slots)) Under(menu.panelOnlineGift, slot.transform);
+        }
+        Engine.Inactive(gifts.btGift);
+        Engine.Inactive(gifts.bgReceived);
     }
 
     /// <summary>Puts scene objects under a panel, as the scene nests them: they show and hide with it.</summary>

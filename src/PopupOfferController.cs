@@ -42,10 +42,9 @@ public class PopupOfferController : MonoBehaviour
             if (GetOfferActived(i) == 0 && Constants.GetLevelCompleted() >= OFFER_LEVEL[i])
             {
                 PlayerPrefs.SetInt("offer_actived_" + i, 1);
-                PlayerPrefs.SetString("offer_time_" + i, DateTime.Now.Ticks.ToString(CultureInfo.InvariantCulture));
+                PlayerPrefs.SetString("offer_end_" + i, DateTime.Now.AddHours(OFFER_HOURS).Ticks.ToString(CultureInfo.InvariantCulture));
             }
-            else if (GetOfferActived(i) == 1
-                && DateTime.Now - new DateTime(long.Parse(PlayerPrefs.GetString("offer_time_" + i), CultureInfo.InvariantCulture)) >= TimeSpan.FromHours(OFFER_HOURS))
+            else if (GetOfferActived(i) == 1 && DateTime.Now.Ticks >= long.Parse(PlayerPrefs.GetString("offer_end_" + i), CultureInfo.InvariantCulture))
             {
                 PlayerPrefs.SetInt("offer_actived_" + i, 2);
             }

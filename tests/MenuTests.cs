@@ -19,12 +19,8 @@ public class MenuTests : HostTest
     /// <summary>A returning player (past the first tutorial) taps to play after these lobby commands; returns the output.</summary>
     private string OpenMenu(params string[] lobby)
     {
-        // A new run of the game starts on the first plane with the online gift's first timer (the earlier
-        // tests' runs share the static state; the gift's receiver comes with the online gift panel).
+        // A new run of the game starts on the first plane (the earlier tests' runs share the static state).
         Constants.currentPlane.Value = 1;
-        ParaSocial.timeCountNow = 0;
-        ParaSocial.processCountTime = true;
-        ParaSocial.sendGift = false;
         string output = Start() + Run("pref TutorialFirst 1") + Run(lobby) + Run("wait 1", "click tapToPlay", "wait 1");
         Assert.Equal("Menu", Engine.ActiveScene);
         Assert.True(!output.Contains("Exception"), output);
@@ -67,6 +63,9 @@ public class MenuTests : HostTest
         Assert.Contains("txtPriceGems: 100", screen);
         Assert.True(Shown(Menu.lockPlane) && Shown(Menu.buyPlane.gameObject) && Shown(Menu.unlockgems_f.gameObject));
         Assert.False(Shown(Menu.fight.gameObject));
+
+        // The menu runs on past the first online gift's time (one minute).
+        Assert.DoesNotContain("Exception", Run("wait 61"));
     }
 
     [Fact]
