@@ -170,7 +170,7 @@ public static class Constants
     /// <summary>1 when the plane is unlocked; plane index 0 is always playable.</summary>
     public static int GetLockPlane(int plane)
     {
-        return PlayerPrefs.GetInt("lock_plane_" + plane, 0);
+        return PlayerPrefs.GetInt("lock_plane_" + plane, plane == 0 ? 1 : 0);
     }
 
     public static void SetLockPlane(int plane, int value)
