@@ -30,5 +30,21 @@ namespace UnityEngine.Purchasing
         {
             StandinDevice.State<Device>().paid.Add(sku);
         }
+
+        /// <summary>The store's catalog: the price it shows for each sku it sells (the daily offer's packs).</summary>
+        private static readonly Dictionary<string, string> prices = new Dictionary<string, string>
+        {
+            { "daily_offer_1", "$0.99" },
+            { "daily_offer_2", "$1.99" },
+            { "daily_offer_3", "$2.99" },
+            { "daily_offer_unlock_all", "$9.99" }
+        };
+
+        /// <summary>The sku's price as the store shows it; empty for a sku the store does not sell.</summary>
+        public static string Price(string sku)
+        {
+            string price;
+            return prices.TryGetValue(sku, out price) ? price : string.Empty;
+        }
     }
 }
