@@ -6,6 +6,7 @@ using ALLATRO.Sdk.Services.Authentication;
 using ALLATRO.Sdk.Services.Manager;
 using ALLATRO.Sdk.Services.PlayerData;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -142,6 +143,7 @@ public static class Scenes
         Engine.Attach<PanelInfo>(menu.panelInfo);
         SpinWheel wheel = Engine.Attach<SpinWheel>(menu.spinWheelObject);
         Engine.Resize(wheel, "groupItem", 12);
+        for (int i = 0; i < wheel.groupItem.Length; i++) wheel.groupItem[i].localEulerAngles = new Vector3(0, 0, 30 * i);
         Engine.Inactive(wheel.popupClose, wheel.bgHand, wheel.hand, wheel.popupGetPlane, wheel.popupNotiSpin, wheel.popupOkStart,
             wheel.blackSpin, wheel.successEff);
         UpgradeRankController rank = Engine.Attach<UpgradeRankController>(menu.panelUpgradeRank);
@@ -156,8 +158,17 @@ public static class Scenes
         menu.panelQuestDaily = menu.dailyMissionPanel.gameObject;
         Engine.Resize(menu.dailyMissionPanel, "missionItemList", 5);
         Engine.Inactive(menu.dailyMissionPanel.missionReward);
+        Button claimMissions = Engine.Attach<Button>(menu.dailyMissionPanel.claimButton);
+        claimMissions.onClick.AddListener(menu.dailyMissionPanel.ClaimReward);
+        Engine.Attach<DailyMissionReward>(menu.dailyMissionPanel.missionReward);
+        Object.DestroyImmediate(menu.rewardPanelDaily);
+        menu.rewardPanelDaily = menu.dailyMissionPanel.missionReward;
+        Opener(menu, "btnDailyMission", menu.panelQuestDaily);
+        Engine.Add<PlayerPrefController>();
         DailyMissionController missions = Engine.Add<DailyMissionController>();
         Under(missions.notificationBG, missions.notiText);
+        DailyBonus(menu);
+        DailyOffer(menu);
         UIListItem shop = Engine.Add<UIListItem>();
         Engine.Resize(shop, "listPackOffer", 6);
         Under(shop.popupSuccess, shop.txtSuccessContent);
@@ -199,6 +210,54 @@ public static class Scenes
         }
         Engine.Inactive(gifts.btGift);
         Engine.Inactive(gifts.bgReceived);
+    }
+
+    /// <summary>The daily reward panel holds the 7-day calendar; each day's claim button claims it.</summary>
+    private static void DailyBonus(MenuEventListener menu)
+    {
+        DailyBonus bonus = Engine.Attach<DailyRewardController>(menu.dailyRewardPanel).dailyBonus;
+        Engine.Resize(bonus, "dailyBonusList", 7);
+        for (int i = 0; i < bonus.dailyBonusList.Length; i++)
+        {
+            DailyBonusItem day = bonus.dailyBonusList[i];
+            Under(bonus.panel, day.transform);
+            day.claimButton.gameObject.name = "claimButton[" + i + "]";
+            day.claimButton.onClick.AddListener(day.ClaimBonus);
+            Under(day.itemListGO, day.itemList);
+            Engine.Inactive(day.icon.gameObject);
+        }
+    }
+
+    /// <summary>The daily offer: three rotating packs and the unlock-all pack, each with its picture (listObjDisplay, by id).</summary>
+    private static void DailyOffer(MenuEventListener menu)
+    {
+        DailyBonusOffer offer = Engine.Attach<DailyBonusOffer>(menu.dailyOfferPanel);
+        Engine.Resize(offer, "listObjDisplay", 4);
+        Engine.Inactive(offer.listObjDisplay.ToArray());
+        Pack(offer.listPackDailyOffer[0], 1, "GOLD PACK", "50000 gold", "daily_offer_1", 50000, 0);
+        Pack(offer.listPackDailyOffer[1], 2, "CRYSTAL PACK", "300 crystals", "daily_offer_2", 0, 300);
+        Pack(offer.listPackDailyOffer[2], 3, "STARTER PACK", "20000 gold and 100 crystals", "daily_offer_3", 20000, 100);
+        Pack(offer.PackUnlockAllPlan, 4, "ALL PLANES", "Unlock every plane", "daily_offer_unlock_all", 0, 0).unlockAllPlanes = true;
+        Opener(menu, "btnDailyOffer", menu.dailyOfferPanel);
+    }
+
+    private static DailyOffer Pack(DailyOffer pack, int id, string name, string info, string sku, int gold, int crystal)
+    {
+        pack.id = id;
+        pack.namePackage = name;
+        pack.infoPackage = info;
+        pack.sku = sku;
+        pack.gold = gold;
+        pack.crystal = crystal;
+        return pack;
+    }
+
+    /// <summary>A menu button that the scene wires to open a panel (no script opens it).</summary>
+    private static void Opener(MenuEventListener menu, string name, GameObject panel)
+    {
+        Button button = new GameObject(name).AddComponent<Button>();
+        button.onClick.AddListener(() => panel.SetActive(true));
+        Under(menu.LastCanvas, button);
     }
 
     /// <summary>Puts scene objects under a panel, as the scene nests them: they show and hide with it.</summary>

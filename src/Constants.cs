@@ -466,7 +466,8 @@ public static class Constants
         PlayerPrefs.SetString(key + "_date", Today());
     }
 
-    private static string Today()
+    /// <summary>The local date, as the daily values store it.</summary>
+    public static string Today()
     {
         return DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
     }

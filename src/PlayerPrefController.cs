@@ -5,9 +5,21 @@ using UnityEngine;
 /// </summary>
 public class PlayerPrefController : Singleton<PlayerPrefController>
 {
-    /// <summary>Stores a new set of missions: how many, each one's template and its progress.</summary>
+    /// <summary>
+    /// Missions stored on an earlier day are not today's: DailyMissionController then makes new ones.
+    /// </summary>
+    private void OnEnable()
+    {
+        if (PlayerPrefs.GetString("dailymissionDay", string.Empty) != Constants.Today())
+        {
+            PlayerPrefs.SetInt("hasTodayMission", 0);
+        }
+    }
+
+    /// <summary>Stores a new set of missions: the day, how many, each one's template and its progress.</summary>
     public void SaveMissionData()
     {
+        PlayerPrefs.SetString("dailymissionDay", Constants.Today());
         PlayerPrefs.SetInt("dailymissionNo", Constants.todayMissions.Length);
         for (int i = 0; i < Constants.todayMissions.Length; i++)
         {
