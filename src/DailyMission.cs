@@ -106,7 +106,8 @@ public class DailyMission : MonoBehaviour
 	/// </summary>
 	public void ClaimReward ()
 	{
-		// Nothing here marks the reward as taken; the flag is set only in ClosePanelAfterReceived.
+		// The flag is set only in ClosePanelAfterReceived; hiding the button makes the claim once.
+		claimButton.SetActive(false);
 		Constants.AddCoin(template.gold);
 		Constants.AddCrystal(template.crystal);
 

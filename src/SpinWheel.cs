@@ -97,7 +97,7 @@ public class SpinWheel : MonoBehaviour {
     }
     void OnDisable()
     {
-        MenuEventListener.instance.btnMarket.gameObject.SetActive(false);
+        MenuEventListener.instance.btnMarket.gameObject.SetActive(true);
     }
     public void UpdateText()
     {
@@ -409,7 +409,8 @@ public class SpinWheel : MonoBehaviour {
     void OnAdReward(int reward)
     {
         Debug.Log("OnAdReward " + reward);
-        Constants.countSpin++;
+        // The free spin (-1) stays with the new one: two turns.
+        Constants.countSpin = Constants.countSpin == -1 ? 2 : Constants.countSpin + 1;
         Constants.SetCountSpin(Constants.countSpin);
         UpdateText();
         StartCoroutine(ShowNotice());
