@@ -10,10 +10,9 @@ using Xunit;
 /// </summary>
 public class DailyTests : HostTest
 {
-    /// <summary>A returning player taps to play after these lobby commands, in a new run of the game.</summary>
-    private string OpenMenu(params string[] lobby)
+    /// <summary>The menu in a new run of the game: the day's session values start over.</summary>
+    private string Open(params string[] lobby)
     {
-        Constants.currentPlane.Value = 1;
         Constants.isMissionLoaded = false;
         Constants.getTodayMissionReward = 0;
         Constants.socialShareToday = 0;
@@ -21,10 +20,7 @@ public class DailyTests : HostTest
         Constants.isRandomPackDailyOffer = false;
         Constants.isX2Coin = false;
         Constants.currentTimeX2Coin = 0;
-        string output = Start() + Run("pref TutorialFirst 1") + Run(lobby) + Run("wait 1", "click tapToPlay", "wait 1");
-        Assert.Equal("Menu", Engine.ActiveScene);
-        Assert.DoesNotContain("Exception", output);
-        return output;
+        return OpenMenu(lobby);
     }
 
     private static MenuEventListener Menu
@@ -42,7 +38,7 @@ public class DailyTests : HostTest
     [Fact]
     public void TheBonusCalendarReadiesTheStoredDayAndItsClaimGrantsConfirmsAdvancesAndCloses()
     {
-        OpenMenu("pref loginDayInRow 3", "pref gold 100");
+        Open("pref loginDayInRow 3", "pref gold 100");
         Run("call MenuEventListener.ShowDailyBonus", "wait 1");
         Assert.Equal("DAY 1,DAY 2,DAY 3,DAY 4,DAY 5,DAY 6,DAY 7", string.Join(",", DailyBonus.instance.dailyBonusList.Select(d => d.dayText.text)));
         Assert.Equal("claimed,claimed,claimed,readyToClaim,notClaim,notClaim,notClaim", string.Join(",", DailyBonus.instance.dailyBonusList.Select(d => d.status)));
@@ -72,7 +68,7 @@ public class DailyTests : HostTest
     [InlineData(6, "lock_plane_6", 1)]
     public void EachBonusRewardGoesToItsPlace(int day, string key, int gained)
     {
-        OpenMenu("pref loginDayInRow " + day, "pref energy 50");
+        Open("pref loginDayInRow " + day, "pref energy 50");
         Run("call MenuEventListener.ShowDailyBonus", "wait 1");
         int before = PlayerPrefs.GetInt(key, 0);
         Run("click claimButton[" + day + "]");
@@ -89,7 +85,7 @@ public class DailyTests : HostTest
     [InlineData("GOLD PACK", "pref TimeSHowDaily 3", "pref IDLAST 1")]
     public void TheDailyOfferShowsThePackOfTheStoredStep(string pack, params string[] step)
     {
-        OpenMenu(step);
+        Open(step);
         Run("click btnDailyOffer", "wait 1");
         Assert.Equal(pack, DailyBonusOffer.instance.txtTilePack.text);
     }
@@ -97,7 +93,7 @@ public class DailyTests : HostTest
     [Fact]
     public void OnceAllPlanesAreBoughtEachShowingDrawsANewPackAndStoresItsStep()
     {
-        OpenMenu("pref daily_offer_pack_2 1");
+        Open("pref daily_offer_pack_2 1");
         PlayerPrefs.SetInt("Check purchase unlock all", 1);
         Run("click btnDailyOffer", "wait 1");
         int drawn = PlayerPrefs.GetInt("daily_offer_pack_1");
@@ -110,7 +106,7 @@ public class DailyTests : HostTest
     [Fact]
     public void TheOfferCountsDownToMidnight()
     {
-        OpenMenu();
+        Open();
         Run("click btnDailyOffer", "wait 1");
         int[] hms = DailyBonusOffer.instance.txtTime.text.Split(':').Select(int.Parse).ToArray();
         double left = (DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
@@ -121,7 +117,7 @@ public class DailyTests : HostTest
     [Fact]
     public void BuyingAnUnpaidOfferGrantsNothing()
     {
-        OpenMenu();
+        Open();
         string output = Run("click btnDailyOffer", "wait 1", "call DailyBonusOffer.BuyPackage", "wait 1");
         Assert.Contains("Billing: buy daily_offer_unlock_all: not paid", output);
         Assert.Equal(0, PlayerPrefs.GetInt("lock_plane_11") + PlayerPrefs.GetInt("Check purchase unlock all"));
@@ -133,7 +129,7 @@ public class DailyTests : HostTest
     [InlineData("daily_offer_1", "gold", 50100, "pref TimeSHowDaily 1", "pref daily_offer_pack_1 1")]
     public void APaidOfferIsGrantedAndSaysSo(string sku, string key, int value, params string[] step)
     {
-        OpenMenu(step.Concat(new[] { "pref gold 100" }).ToArray());
+        Open(step.Concat(new[] { "pref gold 100" }).ToArray());
         Billing.MarkPaid(sku);
         Run("click btnDailyOffer", "wait 1", "call DailyBonusOffer.BuyPackage", "wait 1");
         Assert.Equal(value, PlayerPrefs.GetInt(key));
@@ -150,7 +146,7 @@ public class DailyTests : HostTest
     [InlineData(54, 5)]
     public void NewMissionsNumberByLevelsCompletedWithOneOfEachTypeAndAreStoredForToday(int levels, int count)
     {
-        OpenMenu("pref level_completed " + levels);
+        Open("pref level_completed " + levels);
         Assert.Equal(count, Constants.todayMissions.Length);
         Assert.Equal(count, Constants.todayMissions.Select(m => m.missionTemplate.type).Distinct().Count());
         Assert.Equal(new object[] { 1, count, Constants.Today() },
@@ -162,7 +158,7 @@ public class DailyTests : HostTest
     [InlineData(false)]
     public void TodaysMissionsAreKeptAndANewDayBringsNewOnes(bool today)
     {
-        OpenMenu("pref level_completed 60", "pref hasTodayMission 1", "pref dailymissionNo 2", "pref dailymissionList0TemplateIndex 8",
+        Open("pref level_completed 60", "pref hasTodayMission 1", "pref dailymissionNo 2", "pref dailymissionList0TemplateIndex 8",
             "pref dailymissionList1TemplateIndex 5", "pref dailymissionDay " + (today ? Constants.Today() : "2000-01-01"));
         if (today) Assert.Equal(new[] { 8, 5 }, Constants.todayMissions.Select(m => m.templateIndex));
         else Assert.Equal(5, Constants.todayMissions.Length);
@@ -176,7 +172,7 @@ public class DailyTests : HostTest
     [Fact]
     public void SharingAndOpeningGiftsAdvanceTheirMissionsAndTheBadge()
     {
-        OpenMenu(ShareAndGifts);
+        Open(ShareAndGifts);
         Run("call SocialController.btShare", "wait 1", "call ReceiveEvent.btRcveiveGift 0");
         Assert.Equal(new[] { 1, 1 }, Constants.todayMissions.Select(m => m.doneCount));
         Assert.Equal("1", DailyMissionController.instance.notiText.text);
@@ -188,7 +184,7 @@ public class DailyTests : HostTest
     [Fact]
     public void WhenAllMissionsAreCompleteTheClaimPaysTheTiersGoldAndCrystalsOnce()
     {
-        OpenMenu(ShareAndGifts.Concat(new[] { "pref gold 0", "pref crystal 0" }).ToArray());
+        Open(ShareAndGifts.Concat(new[] { "pref gold 0", "pref crystal 0" }).ToArray());
         Constants.socialShareToday = 1;
         Constants.onlineGiftOpenedToday.Value = 2;
         Run("scene Menu", "click btnDailyMission", "wait 1", "click claimButton");
@@ -209,7 +205,7 @@ public class DailyTests : HostTest
     [Fact]
     public void TheWheelShowsTheFreeSpinAndASpinUsesItTurnsToTheDrawnPrizeAndPaysIt()
     {
-        OpenMenu();
+        Open();
         Run("click spinWheel");
         Assert.Equal("FREE", Menu.txtTurn.text);
         Assert.False(Menu.btnMarket.gameObject.activeSelf);
@@ -241,7 +237,7 @@ public class DailyTests : HostTest
     [InlineData(12, "crystal", 20)]
     public void EachWheelPrizePaysWhatItSays(int prize, string key, int gained)
     {
-        OpenMenu("pref energy 50");
+        Open("pref energy 50");
         Run("click spinWheel");
         float before = Stored(key);
         Engine.FieldOf(SpinWheel.instance, "indexItem").SetValue(SpinWheel.instance, prize);
@@ -262,7 +258,7 @@ public class DailyTests : HostTest
     [InlineData(0, "1 TURN")]
     public void ARewardedVideoAddsATurnAndKeepsTheFreeSpin(int spins, string turns)
     {
-        OpenMenu("pref spin_count " + spins);
+        Open("pref spin_count " + spins);
         Run("click spinWheel", "call SpinWheel.ShowVideo", "wait 2");
         Assert.Equal(turns, Menu.txtTurn.text);
         Assert.Equal(spins == -1 ? 2 : 1, PlayerPrefs.GetInt("spin_count"));
@@ -272,7 +268,7 @@ public class DailyTests : HostTest
     [Fact]
     public void ClosingTheWheelRestoresTheMenuAndTheMarketButton()
     {
-        OpenMenu();
+        Open();
         Run("click spinWheel", "click spinWheel");
         Assert.False(Menu.spinWheelObject.activeSelf || Menu.panelTurn.activeSelf || Menu.luckyWheel.activeSelf);
         Assert.True(Menu.LastCanvas.activeSelf && Menu.showCanvas.activeSelf && Menu.btnMarket.gameObject.activeSelf);
@@ -283,7 +279,7 @@ public class DailyTests : HostTest
     [Fact]
     public void UpgradingTheRankSpendsTheCardsElseSaysTheyAreShort()
     {
-        OpenMenu("pref cards_plane_0 25");
+        Open("pref cards_plane_0 25");
         Run("call MenuEventListener.ClickUpRank");
         UpgradeRankController rank = UpgradeRankController.instance;
         Assert.Equal(new[] { "SU 25", "[Rank D] --> [Rank C]", "25/10" }, new[] { rank.txtName.text, rank.txtUpgradeTier.text, rank.txtNumberCard.text });
@@ -300,7 +296,7 @@ public class DailyTests : HostTest
     [Fact]
     public void AtRankSThePanelShowsMax()
     {
-        OpenMenu("pref cards_plane_0 7", "pref rank_plane_0 4");
+        Open("pref cards_plane_0 7", "pref rank_plane_0 4");
         Run("call MenuEventListener.ClickUpRank");
         UpgradeRankController rank = UpgradeRankController.instance;
         Assert.Equal("7/<color=red>Max</color>", rank.txtNumberCard.text);
@@ -311,7 +307,7 @@ public class DailyTests : HostTest
     [Fact]
     public void OnALockedPlaneTheButtonUnlocksItWithCards()
     {
-        OpenMenu("pref cards_plane_2 25");
+        Open("pref cards_plane_2 25");
         Run("call ScrollSnapRect.SetPage 2", "call MenuEventListener.ClickUpRank");
         UpgradeRankController rank = UpgradeRankController.instance;
         Assert.Equal(new[] { "[LOCKED]", "25/20", "UNLOCK" }, new[] { rank.txtUpgradeTier.text, rank.txtNumberCard.text, rank.txtUpgrade.text });
@@ -322,7 +318,7 @@ public class DailyTests : HostTest
     [Fact]
     public void TheTabsSwitchTheRankText()
     {
-        OpenMenu();
+        Open();
         Run("call MenuEventListener.ClickUpRank", "click listButtonTab[2]");
         UpgradeRankController rank = UpgradeRankController.instance;
         Assert.Equal(new[] { false, false, true, false }, rank.listContentRank.Select(t => t.gameObject.activeSelf));

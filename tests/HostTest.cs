@@ -24,6 +24,17 @@ public abstract class HostTest : IDisposable
         return Capture(() => GameHost.Start(scene));
     }
 
+    /// <summary>A returning player (past the first tutorial) taps to play after these lobby commands; returns the output.</summary>
+    protected string OpenMenu(params string[] lobby)
+    {
+        // A new run of the game starts on the first plane (the earlier tests' runs share the static state).
+        Constants.currentPlane.Value = 1;
+        string output = Start() + Run("pref TutorialFirst 1") + Run(lobby) + Run("wait 1", "click tapToPlay", "wait 1");
+        Assert.Equal("Menu", Engine.ActiveScene);
+        Assert.True(!output.Contains("Exception"), output);
+        return output;
+    }
+
     /// <summary>Runs host commands, one a line; returns what they printed.</summary>
     protected string Run(params string[] commands)
     {

@@ -16,17 +16,6 @@ using Xunit;
 /// </summary>
 public class MenuTests : HostTest
 {
-    /// <summary>A returning player (past the first tutorial) taps to play after these lobby commands; returns the output.</summary>
-    private string OpenMenu(params string[] lobby)
-    {
-        // A new run of the game starts on the first plane (the earlier tests' runs share the static state).
-        Constants.currentPlane.Value = 1;
-        string output = Start() + Run("pref TutorialFirst 1") + Run(lobby) + Run("wait 1", "click tapToPlay", "wait 1");
-        Assert.Equal("Menu", Engine.ActiveScene);
-        Assert.True(!output.Contains("Exception"), output);
-        return output;
-    }
-
     private static string Text(string name)
     {
         return Find<Text>(name).text;
