@@ -137,6 +137,14 @@ public static class GameHost
 
     private static void Click(string name)
     {
+        if (Components().OfType<Toggle>().Any(t => t.gameObject.name == name))
+        {
+            // A tap on a toggle flips it.
+            Toggle toggle = Find<Toggle>(name);
+            if (!toggle.interactable) throw new HostError(name + " is not interactable");
+            toggle.isOn = !toggle.isOn;
+            return;
+        }
         Button button = Find<Button>(name);
         if (!button.interactable) throw new HostError(name + " is not interactable");
         button.onClick.Invoke();

@@ -1,7 +1,8 @@
 // Stand-in for the social SDK's FacebookManager (com.miralio.sdkminigame): the local player's Facebook
 // (login shared with Facebook.Unity's FB) with a small friends list. Shares and invites open no dialog and
-// succeed; calls through the Graph API (friends, leaderboard, scores, photos) need a login and otherwise
-// report an error. Posts, invites and scores are kept for tests; the events come on the next frame.
+// succeed; calls through the Graph API (friends, leaderboard, scores, photos, a like of the page) need a
+// login and otherwise report an error. Posts, invites and scores are kept for tests; the events come on the
+// next frame.
 using System;
 using System.Collections.Generic;
 using Facebook.Unity;
@@ -27,7 +28,7 @@ namespace com.miralio.sdkminigame
         }
 
         /// <summary>The player's friends (id, name, score); a score packs score, level and plane as the game does.</summary>
-        private static readonly string[][] friends =
+        private readonly List<string[]> friends = new List<string[]>
         {
             new[] { "100002", "Anna", "12000101" },
             new[] { "100003", "Binh", "8000201" },
@@ -55,7 +56,7 @@ namespace com.miralio.sdkminigame
         public event Action<string> shareScreenshot_error;
         public event Action<int> getBestScore_return;
         public event Action<string> getBestScore_error;
-#pragma warning disable CS0067 // the local player neither fails to log in nor cancels a dialog; no like is asked of the SDK
+#pragma warning disable CS0067 // the local player neither fails to log in nor cancels a dialog
         public event Action<string> login_error;
         public event Action login_cancel;
         public event Action feedshare_cancel;
@@ -64,10 +65,10 @@ namespace com.miralio.sdkminigame
         public event Action<string> invite_error;
         public event Action invite_random_cancel;
         public event Action leaderboard_cancel;
-        public event Action like_done;
-        public event Action like_error;
         public event Action like_not_done;
 #pragma warning restore CS0067
+        public event Action like_done;
+        public event Action like_error;
 
         public FacebookManager()
         {
@@ -141,7 +142,7 @@ namespace com.miralio.sdkminigame
         {
             string error = null;
             if (friendIds == null || friendIds.Count == 0) error = "No friend chosen";
-            else if (!friendIds.TrueForAll(id => Array.Exists(friends, f => f[0] == id))) error = "Not a friend of the player";
+            else if (!friendIds.TrueForAll(id => friends.Exists(f => f[0] == id))) error = "Not a friend of the player";
             else Invites.Add(new Invite { message = message, to = new List<string>(friendIds) });
             Engine.RunOnMainThread(() =>
             {
@@ -150,7 +151,10 @@ namespace com.miralio.sdkminigame
             });
         }
 
-        /// <summary>The player (with the better of the kept and the given score) and the friends, best first.</summary>
+        /// <summary>
+        /// The player (with the better of the kept and the given score) and the friends, best first: the best
+        /// `limit` of them, then the player when not among them.
+        /// </summary>
         internal void LeaderBoard(int limit, int score)
         {
             if (!LoggedIn)
@@ -165,7 +169,9 @@ namespace com.miralio.sdkminigame
             list.Add(player);
             foreach (string[] friend in friends) list.Add(User(friend[0], friend[1]));
             list.Sort((a, b) => b.score.CompareTo(a.score));
+            int place = list.IndexOf(player);
             if (list.Count > limit) list.RemoveRange(limit, list.Count - limit);
+            if (place >= limit) list.Add(player);
             Engine.RunOnMainThread(() => leaderboard_done?.Invoke(list));
         }
 
@@ -205,6 +211,24 @@ namespace com.miralio.sdkminigame
             int score;
             Scores.TryGetValue(id, out score);
             return new UserLeaderBoard { id = id, userName = name, score = score };
+        }
+
+        /// <summary>Stand-in only: one more friend of the player, with their score.</summary>
+        public void AddFriend(string id, string name, int score)
+        {
+            friends.Add(new[] { id, name, score.ToString() });
+            Scores[id] = score;
+        }
+
+        /// <summary>The player likes the game's page in the SDK's like box (needs a login); like_done or like_error on the next frame.</summary>
+        internal void LikePage()
+        {
+            bool loggedIn = LoggedIn;
+            Engine.RunOnMainThread(() =>
+            {
+                if (loggedIn) like_done?.Invoke();
+                else like_error?.Invoke();
+            });
         }
     }
 }

@@ -99,5 +99,11 @@ namespace com.miralio.sdkminigame
         {
             twitterManager.PostTweet(text, image);
         }
+
+        /// <summary>Stand-in only: the player taps the like button of the game's page that the SDK shows.</summary>
+        public void LikePage()
+        {
+            facebookManager.LikePage();
+        }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the social SDK's TwitterManager (com.miralio.sdkminigame): login for the local player and
-// tweets of at most 140 characters, kept in Tweets; the events come on the next frame.
+// tweets of at most 140 characters (an image tweet may have no text), kept in Tweets; the events come on
+// the next frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -57,8 +58,8 @@ namespace com.miralio.sdkminigame
         {
             string error = null;
             if (!loggedIn) error = "Not logged in to Twitter";
-            else if (string.IsNullOrEmpty(text)) error = "The tweet is empty";
-            else if (text.Length > MaxTweetLength) error = "The tweet is over " + MaxTweetLength + " characters";
+            else if (string.IsNullOrEmpty(text) && image == null) error = "The tweet is empty";
+            else if (text != null && text.Length > MaxTweetLength) error = "The tweet is over " + MaxTweetLength + " characters";
             else Tweets.Add(new Tweet { text = text, image = image });
             Engine.RunOnMainThread(() =>
             {
