@@ -6,6 +6,7 @@ using ALLATRO.Sdk.Services.Authentication;
 using ALLATRO.Sdk.Services.Manager;
 using ALLATRO.Sdk.Services.PlayerData;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -64,7 +65,14 @@ public static class Scenes
         SocialController social = Engine.Add<SocialController>();
         Engine.Resize(social, "_listObjItemInvite", 10);
         Under(social.panelInviteFriendsRandom, social.ScoreScrollListInviteRandom.transform);
-        foreach (GameObject row in social._listObjItemInvite) Under(social.ScoreScrollListInviteRandom, row.transform);
+        foreach (GameObject row in social._listObjItemInvite)
+        {
+            Under(social.ScoreScrollListInviteRandom, row.transform);
+            // A row is the toggle that chooses its friend.
+            ItemInviteRandom item = Engine.Attach<ItemInviteRandom>(row);
+            Object.DestroyImmediate(item.btToggle.gameObject);
+            item.btToggle = row.GetComponent<Toggle>();
+        }
         Under(social.panelShareScore, social.txtShareScore);
         Under(social.panelEnoughRecommend, social.txtTitleEnough, social.txtContentEnough1, social.txtContentEngouh2, social.txtCostInApp,
             social.imgEnough, social.btnVideo.transform, social.btnInApp.transform);
@@ -74,6 +82,7 @@ public static class Scenes
         Engine.Attach<PopupOfferController>(social.uiLevelOffer.gameObject);
         Engine.Resize(Engine.Attach<HandlePanelLeaderBoard>(social.panelLeaderBoard), "rows", 10);
         Engine.Attach<LoadingSocial>(social.panelLoading);
+        Engine.Attach<DataSocial>(social.gameObject);
         DialogSocial dialog = Engine.Attach<DialogSocial>(social.gameObject);
         Under(dialog.dialog, dialog.txtContent);
         Engine.Inactive(dialog.dialog);
@@ -139,7 +148,9 @@ public static class Scenes
         upgrade.groupWaitUpgrade = menu.groupWaitUpgrade;
         Engine.Attach<UIUpgradeItem>(menu.panelUpgradeItem);
         OnlineGift(menu);
-        Engine.Attach<PanelInfo>(menu.panelInfo);
+        // The info panel's name and avatar, held by a script of the menu (awake while the panel is closed).
+        PanelInfo info = Engine.Attach<PanelInfo>(menu.gameObject);
+        Under(menu.panelInfo, info.namePlayer, info.imgAvatar);
         SpinWheel wheel = Engine.Attach<SpinWheel>(menu.spinWheelObject);
         Engine.Resize(wheel, "groupItem", 12);
         Engine.Inactive(wheel.popupClose, wheel.bgHand, wheel.hand, wheel.popupGetPlane, wheel.popupNotiSpin, wheel.popupOkStart,
@@ -196,6 +207,11 @@ public static class Scenes
         {
             Engine.Resize(gifts, slots, 6);
             foreach (GameObject slot in (GameObject[])Engine.Field(gifts, slots)) Under(menu.panelOnlineGift, slot.transform);
+        }
+        for (int i = 0; i < gifts.btGift.Length; i++)
+        {
+            int slot = i;
+            gifts.btGift[i].GetComponent<Button>().onClick.AddListener(() => gifts.btRcveiveGift(slot));
         }
         Engine.Inactive(gifts.btGift);
         Engine.Inactive(gifts.bgReceived);
