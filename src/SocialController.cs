@@ -74,6 +74,7 @@ public class SocialController : MonoBehaviour {
     public GameObject[] _listObjItemInvite;
 
     private List<string> listInviteFriendsRandom = new List<string>();
+    private int countInviteFriendsRandom;
     private List<Toggle> listToggleInviteFriendsRandom = new List<Toggle>();
     private List<ItemInviteRandom> _listItemInvite = new List<ItemInviteRandom>();
     private string linkShare;
@@ -285,7 +286,7 @@ public class SocialController : MonoBehaviour {
             {
                 SelectLevelControl.instance.UpdateText();
             }
-            DialogSocial.instance.ShowDialog("Successful ! you've just received 2 crystals");
+            DialogSocial.instance.ShowDialog("Successful ! you've just received 50 crystals");
         } else {
             DialogSocial.instance.ShowDialog("Successful ! you only get crystal one time per day");
         }
@@ -311,6 +312,7 @@ public class SocialController : MonoBehaviour {
     }
 
     void CallBackInviteDone() {
+        Constants.socialFriendInviteToday++;
         if(DailyMissionController.instance != null)
         {
             DailyMissionController.instance.UpdateMissionProgress();
@@ -340,6 +342,7 @@ public class SocialController : MonoBehaviour {
         if(listInviteFriendsRandom.Count < 1) {
             DialogSocial.instance.ShowDialog("Please chose friend!");
         } else {
+            countInviteFriendsRandom = listInviteFriendsRandom.Count;
             SDKManager.instance.InviteFriendsRandom("play with me", listInviteFriendsRandom);
             panelInviteFriendsRandom.SetActive(false);
             // Switching every toggle off fires their listeners, which empties
@@ -364,7 +367,7 @@ public class SocialController : MonoBehaviour {
         // Invite* PlayerPrefs flags. Energy scales with the number of chosen friends: 3 friends
         // give 15.
         if(Constants.TypeTabTop == RewardedAdsType.ENERGY && Constants.GetInviteEnergy() == 0) {
-            int energy = listInviteFriendsRandom.Count * 5;
+            int energy = countInviteFriendsRandom * 5;
             Constants.AddEnergy(energy);
             Constants.SaveEnergy();
             MenuEventListener.instance.UpdateText();
@@ -623,7 +626,7 @@ public class SocialController : MonoBehaviour {
                 {
                     SelectLevelControl.instance.UpdateText();
                 }
-                DialogSocial.instance.ShowDialog("Successful ! you've just received 2 crystals");
+                DialogSocial.instance.ShowDialog("Successful ! you've just received 20 crystals");
             } else {
                 DialogSocial.instance.ShowDialog("Successful ! you only get crystal one time per day");
             }
@@ -768,7 +771,7 @@ public class SocialController : MonoBehaviour {
                 {
                     SelectLevelControl.instance.UpdateText();
                 }
-                DialogSocial.instance.ShowDialog("Successful ! you've just received 2 crystals");
+                DialogSocial.instance.ShowDialog("Successful ! you've just received 50 crystals");
             } else {
                 DialogSocial.instance.ShowDialog("Successful ! you only get crystal one time per day");
             }
@@ -789,7 +792,7 @@ public class SocialController : MonoBehaviour {
                     {
                         SelectLevelControl.instance.UpdateText();
                     }
-                    DialogSocial.instance.ShowDialog("Successful ! you've just received 2 crystals");
+                    DialogSocial.instance.ShowDialog("Successful ! you've just received 20 crystals");
                 } else {
                     DialogSocial.instance.ShowDialog("Successful ! you only get crystal one time per day");
                 }
@@ -1039,13 +1042,11 @@ public class SocialController : MonoBehaviour {
         else
         {
             Singleton<PlayGameServiceManager>.Instance.isAuthenticate = true;
-            // On success, the ids stored are the Facebook-side ParaSocial values, while the
-            // callback gets the Play Games id and name.
             Social.localUser.Authenticate((bool isSuccess) => {
                 if(isSuccess)
                 {
-                        PlayerPrefs.SetString("gg_id", ParaSocial.id_fb);
-                        PlayerPrefs.SetString("gg_name", ParaSocial.name_player);
+                        PlayerPrefs.SetString("gg_id", Social.localUser.id);
+                        PlayerPrefs.SetString("gg_name", Social.localUser.userName);
                     cb(1, Social.localUser.id, Social.localUser.userName);
                 }
                 else
