@@ -405,8 +405,7 @@ public class SocialController : MonoBehaviour {
         listInviteFriendsRandom.Clear();
         listToggleInviteFriendsRandom.Clear();
         // Rows are reused from a fixed pool, so listUser must not have more entries than
-        // _listObjItemInvite. Each toggle gets a new listener on every fill, and earlier listeners
-        // are not removed here.
+        // _listObjItemInvite. Each fill replaces the toggle's listener.
         for(int i = 0; i < listUser.Count; i++) {
             _listObjItemInvite[i].SetActive(true);
             ItemInviteRandom item = _listObjItemInvite[i].GetComponent<ItemInviteRandom>();
@@ -418,6 +417,7 @@ public class SocialController : MonoBehaviour {
             string id = listUser[i].id;
             // id is copied into a loop-local variable so each lambda captures its own friend's id
             // rather than a shared one.
+            item.btToggle.onValueChanged.RemoveAllListeners();
             item.btToggle.onValueChanged.AddListener((bool on) => {
                 AddToListInviteRandom(id, on);
             });

@@ -115,6 +115,8 @@ public class SocialTests : HostTest
         Assert.Equal("Please chose friend!", Dialog);
         Assert.Empty(Facebook.Invites);
 
+        // The list closed and opened again: each row still chooses its friend once.
+        Run("call SocialController.InviteRandomClose", "call SocialController.GetListInviteRandom", "wait 0.1");
         Run("click _listObjItemInvite[0]", "click _listObjItemInvite[2]", "call SocialController.InviteRandom", "wait 0.1");
         Assert.Equal(new[] { "100002", "100004" }, Facebook.Invites.Single().to);
         Assert.Equal(110, Constants.GetEnergy());
