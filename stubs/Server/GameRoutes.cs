@@ -1,7 +1,12 @@
-// Stand-in server (see Server.cs): the game's own web services. The web leaderboard's user check, the game
-// server's login (accounts made on first login, kept in memory) and the bare connectivity probe that any
-// host answers.
+// Stand-in server (see Server.cs): the game's own web services. The web leaderboard (sign-up with a voucher
+// the site knows, user check, score posts, the all-time and daily rankings; users in LeaderboardUsers), the
+// game server's login (accounts made on first login, kept in memory) and the bare connectivity probe that
+// any host answers.
+using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Newtonsoft.Json;
 
 namespace Standin
 {
@@ -48,6 +53,73 @@ namespace Standin
         public static ServerReply Probe(ServerRequest request)
         {
             return ServerReply.Text(200, "OK");
+        }
+
+        /// <summary>The vouchers the leaderboard site accepts at sign-up.</summary>
+        private static readonly string[] vouchers = { "WELCOME", "PILOT100", "FRIENDS" };
+
+        /// <summary>The sign-up body (the game's GiftCodeControl.User).</summary>
+        private class SignUp
+        {
+            public string Voucher;
+            public string Uuid;
+            public string Name;
+            public string Email;
+        }
+
+        /// <summary>The score body (the game's GiftCodeControl.Leaderboard).</summary>
+        private class ScorePost
+        {
+            public string Uuid;
+            public int Score;
+            public int IncrementalScore;
+        }
+
+        /// <summary>POST api/User {Voucher, Uuid, Name, Phone, Email}: registers the user; 404 for an unknown voucher, 401 when the name or e-mail is taken.</summary>
+        public static ServerReply RegisterUser(ServerRequest request)
+        {
+            SignUp user = JsonConvert.DeserializeObject<SignUp>(request.Body);
+            if (user == null || string.IsNullOrEmpty(user.Uuid)) return ServerReply.Text(400, "Uuid is required");
+            if (!vouchers.Contains(user.Voucher)) return ServerReply.Text(404, "The code is invalid");
+            if (LeaderboardUsers.IsTaken(user.Name, user.Email)) return ServerReply.Text(401, "The name or e-mail is already registered");
+            LeaderboardUsers.Register(user.Uuid, user.Name, user.Email);
+            return ServerReply.Json(new { uuid = user.Uuid, name = user.Name });
+        }
+
+        /// <summary>POST api/Leaderboard {Uuid, Score, Id, IncrementalScore}: a registered user's score and today's incremental score.</summary>
+        public static ServerReply PostScore(ServerRequest request)
+        {
+            ScorePost post = JsonConvert.DeserializeObject<ScorePost>(request.Body);
+            if (post == null || !LeaderboardUsers.PostScore(post.Uuid, post.Score, post.IncrementalScore))
+                return ServerReply.Text(404, "No user " + post?.Uuid);
+            return ServerReply.Json(new { uuid = post.Uuid, score = post.Score });
+        }
+
+        /// <summary>GET api/Leaderboard/leaderboarduser?uuid=U&amp;startingRecordNumber=N&amp;pageSize=S: the all-time ranking.</summary>
+        public static ServerReply Ranking(ServerRequest request)
+        {
+            return RankingPage(request, LeaderboardUsers.Ranking(null));
+        }
+
+        /// <summary>GET api/Leaderboard/leaderboarduser/day?...&amp;date=D: the ranking of day D's incremental scores (D as the game's date text).</summary>
+        public static ServerReply DailyRanking(ServerRequest request)
+        {
+            DateTime day;
+            if (!DateTime.TryParse(request.Query["date"], CultureInfo.CurrentCulture, DateTimeStyles.None, out day))
+                return ServerReply.Text(400, "Bad date " + request.Query["date"]);
+            return RankingPage(request, LeaderboardUsers.Ranking(day.Date));
+        }
+
+        /// <summary>{user: {position, name, score} of uuid U (position 0 when not ranked), leaderboard: [{uuid, name, score}] from record N, S of them}.</summary>
+        private static ServerReply RankingPage(ServerRequest request, List<LeaderboardUsers.Entry> ranking)
+        {
+            int start, size;
+            int.TryParse(request.Query["startingRecordNumber"], out start);
+            int.TryParse(request.Query["pageSize"], out size);
+            int index = ranking.FindIndex(e => e.uuid == request.Query["uuid"]);
+            object user = index < 0 ? new { position = 0, name = string.Empty, score = 0 }
+                : new { position = index + 1, name = ranking[index].name, score = ranking[index].score };
+            return ServerReply.Json(new { user = user, leaderboard = ranking.Skip(start).Take(size) });
         }
     }
 }
