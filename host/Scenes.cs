@@ -139,6 +139,7 @@ public static class Scenes
         upgrade.groupWaitUpgrade = menu.groupWaitUpgrade;
         Engine.Attach<UIUpgradeItem>(menu.panelUpgradeItem);
         OnlineGift(menu);
+        WebLeaderboard(menu);
         Engine.Attach<PanelInfo>(menu.panelInfo);
         SpinWheel wheel = Engine.Attach<SpinWheel>(menu.spinWheelObject);
         Engine.Resize(wheel, "groupItem", 12);
@@ -199,6 +200,30 @@ public static class Scenes
         }
         Engine.Inactive(gifts.btGift);
         Engine.Inactive(gifts.bgReceived);
+    }
+
+    /// <summary>
+    /// The web leaderboards (the daily one tagged "Daily"), whose row prefab is kept off the screen, and the register
+    /// form, whose sign-up button is the menu's register button.
+    /// </summary>
+    private static void WebLeaderboard(MenuEventListener menu)
+    {
+        GameObject prefabs = new GameObject("prefabs");
+        Engine.Inactive(prefabs);
+        GameObject row = new GameObject("ListItemPrefab");
+        row.transform.SetParent(prefabs.transform, false);
+        Engine.Attach<UserLeaderboardItemController>(row);
+        Engine.Attach<UnityEngine.UI.Image>(row).enabled = false;
+        menu.dailyLeaderboardPanel.tag = "Daily";
+        foreach (GameObject panel in new[] { menu.leaderboardPanel, menu.dailyLeaderboardPanel })
+        {
+            LeaderboardController board = Engine.Attach<LeaderboardController>(panel);
+            Object.DestroyImmediate(board.ListItemPrefab);
+            board.ListItemPrefab = row;
+        }
+        GiftCodeControl register = Engine.Attach<GiftCodeControl>(menu.registerPanel);
+        Object.DestroyImmediate(register.signUpButton);
+        register.signUpButton = menu.registerControl;
     }
 
     /// <summary>Puts scene objects under a panel, as the scene nests them: they show and hide with it.</summary>

@@ -1,0 +1,115 @@
+using System;
+using System.Linq;
+using Standin;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The web leaderboards and the register form, opened from the menu (Lobby -> tap to play). The stand-in
+/// server's users live as long as the test process, so each test ranks its own users above the earlier ones.
+/// </summary>
+public class LeaderboardTests : HostTest
+{
+    private void OpenMenu(params string[] lobby)
+    {
+        Start();
+        Run("pref TutorialFirst 1");
+        Run(lobby);
+        Run("wait 1", "click tapToPlay", "wait 1");
+        Assert.Equal("Menu", Engine.ActiveScene);
+    }
+
+    private static MenuEventListener Menu
+    {
+        get { return MenuEventListener.instance; }
+    }
+
+    private static string Dialog
+    {
+        get { return DialogSocial.instance.txtContent.text; }
+    }
+
+    private static LeaderboardController Board(GameObject panel)
+    {
+        return panel.GetComponent<LeaderboardController>();
+    }
+
+    private static UserLeaderboardItemController[] Rows(LeaderboardController board)
+    {
+        return board.ContentPanel.transform.Cast<Transform>().Select(t => t.GetComponent<UserLeaderboardItemController>()).ToArray();
+    }
+
+    /// <summary>A score above every one the server ranks (all time, or that day's incremental scores).</summary>
+    private static int Above(DateTime? day)
+    {
+        return LeaderboardUsers.Ranking(day).Select(e => e.score).DefaultIfEmpty(0).Max() + 1000;
+    }
+
+    private static string Seed(string name, int score, int incremental)
+    {
+        string uuid = Guid.NewGuid().ToString();
+        LeaderboardUsers.Register(uuid, name);
+        LeaderboardUsers.PostScore(uuid, score, incremental);
+        return uuid;
+    }
+
+    [Fact]
+    public void RegisteringPostsTheScoreAndHidesTheRegisterButtonAndEachRefusalSaysWhy()
+    {
+        string name = "Ann " + Guid.NewGuid().ToString("N"), mail = Guid.NewGuid().ToString("N") + "@mail.test";
+        OpenMenu("pref total_high_score 1200");
+        Run("click btnRegister", "type inputName " + name, "type inputCode WELCOME", "type inputPhone 5550100", "type inputMail ann@mail",
+            "call GiftCodeControl.sendGift", "wait 1");
+        Assert.Equal("Invalid e-mail", Dialog);
+        Run("type inputCode NOPE", "type inputMail " + mail, "call GiftCodeControl.sendGift", "wait 1");
+        Assert.Equal("The code is invalid", Dialog);
+        Assert.False(LeaderboardUsers.IsTaken(name, mail));
+
+        Run("type inputCode WELCOME", "call GiftCodeControl.sendGift", "wait 1");
+        Assert.Equal("Registration Successful", Dialog);
+        string token = Constants.GetLeaderboardToken();
+        Assert.Contains(LeaderboardUsers.Ranking(null), e => e.uuid == token && e.name == name && e.score == 1200);
+        Assert.False(Menu.registerControl.activeSelf || Menu.registerPanel.activeSelf);
+
+        foreach (string[] taken in new[] { new[] { name, "other" + mail }, new[] { "Other " + name, mail } })
+        {
+            Run("call MenuEventListener.OpenRegisterPanel", "type inputName " + taken[0], "type inputMail " + taken[1], "call GiftCodeControl.sendGift", "wait 1");
+            Assert.Equal("This username or e-mail is already registered", Dialog);
+        }
+        Assert.Equal(token, Constants.GetLeaderboardToken());
+        Run("quit");
+        OpenMenu();
+        Assert.False(Menu.registerControl.activeSelf);
+    }
+
+    [Fact]
+    public void TheDailyLeaderboardRanksTodaysIncrementalScoresAndShowsAnUnregisteredPlayersLocalScore()
+    {
+        int top = Above(DateTime.UtcNow.Date);
+        Seed("Daily B", 0, top - 10);
+        Seed("Daily A", 0, top);
+        OpenMenu("pref incremental_score 42", "pref total_high_score 900");
+        LeaderboardController board = Board(Menu.dailyLeaderboardPanel);
+        Run("click DailyRankingButton", "wait 1");
+        Assert.Equal(new[] { "(YOU)", "", "42" }, new[] { board.YourName.text, board.YourPosition.text, board.YourPoints.text });
+        UserLeaderboardItemController[] rows = Rows(board);
+        Assert.Equal(new[] { "1. Daily A", top.ToString(), "2. Daily B", (top - 10).ToString() },
+            new[] { rows[0].Name.text, rows[0].Points.text, rows[1].Name.text, rows[1].Points.text });
+    }
+
+    [Fact]
+    public void WithTheServerDownTheFormReportsAnUnexpectedErrorAndTheLeaderboardStaysEmpty()
+    {
+        OpenMenu();
+        ServerDown();
+        Run("click btnRegister", "type inputName Ann", "type inputCode WELCOME", "type inputMail ann@mail.test", "call GiftCodeControl.sendGift", "wait 1");
+        Assert.Equal("Unexpected server error. Please, try again later", Dialog);
+        Assert.True(Menu.registerControl.activeSelf);
+        Assert.Equal("", Constants.GetLeaderboardToken());
+
+        string output = Run("click RankingButton", "wait 1");
+        Assert.Empty(Rows(Board(Menu.leaderboardPanel)));
+        Assert.DoesNotContain("Exception", output);
+    }
+}
