@@ -124,6 +124,6 @@ public class LeaderboardController : MonoBehaviour
     // Only the first page resets the scroll position.
     if (this.startPosition != 0)
       return;
-    this.contentTransform.position = new Vector3(this.contentTransform.position.x, (float) (-num / 2), this.contentTransform.position.z);
+    this.contentTransform.anchoredPosition = new Vector2(this.contentTransform.anchoredPosition.x, (float) (-num / 2));
   }
 }

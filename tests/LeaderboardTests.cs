@@ -54,6 +54,13 @@ public class LeaderboardTests : HostTest
         return uuid;
     }
 
+    /// <summary>Scrolls the list down by n rows of 46 units, as the player's drag moves the content (the host does not drag).</summary>
+    private static void Scroll(LeaderboardController board, int rows)
+    {
+        RectTransform content = board.ContentPanel.GetComponent<RectTransform>();
+        content.anchoredPosition = new Vector2(content.anchoredPosition.x, content.anchoredPosition.y + rows * 46);
+    }
+
     [Fact]
     public void RegisteringPostsTheScoreAndHidesTheRegisterButtonAndEachRefusalSaysWhy()
     {
@@ -81,6 +88,35 @@ public class LeaderboardTests : HostTest
         Run("quit");
         OpenMenu();
         Assert.False(Menu.registerControl.activeSelf);
+    }
+
+    [Fact]
+    public void TheAllTimeLeaderboardRanksUsersHighlightsThePlayerLoadsTheNextPageOnScrollAndClearsOnClose()
+    {
+        int top = Above(null);
+        for (int i = 0; i < 150; i++) Seed("Pilot " + i, top - 10 * i, 0);
+        string token = Seed("Me", top - 5, 0);
+        OpenMenu("pref leaderboard_token " + token);
+        LeaderboardController board = Board(Menu.leaderboardPanel);
+        Run("click RankingButton", "wait 1");
+        UserLeaderboardItemController[] rows = Rows(board);
+        Assert.Equal(100, rows.Length);
+        Assert.Equal(new[] { "2. (YOU) Me", "2", (top - 5).ToString() }, new[] { board.YourName.text, board.YourPosition.text, board.YourPoints.text });
+        Assert.Equal(new[] { "1. Pilot 0", "2. (YOU) Me", "3. Pilot 1" }, rows.Take(3).Select(r => r.Name.text));
+        Assert.Equal(new[] { false, true, false }, rows.Take(3).Select(r => r.GetComponent<Image>().enabled));
+
+        // The next page comes six rows before the end of the list.
+        Scroll(board, 93);
+        Run("wait 1");
+        Assert.Equal(100, Rows(board).Length);
+        Scroll(board, 1);
+        Run("wait 1");
+        rows = Rows(board);
+        Assert.True(rows.Length > 100);
+        Assert.Equal(new[] { "101. Pilot 99", (top - 990).ToString() }, new[] { rows[100].Name.text, rows[100].Points.text });
+
+        Run("click btnCloseLeaderboard");
+        Assert.Empty(Rows(board));
     }
 
     [Fact]
