@@ -151,6 +151,7 @@ public static class Scenes
         // The info panel's name and avatar, held by a script of the menu (awake while the panel is closed).
         PanelInfo info = Engine.Attach<PanelInfo>(menu.gameObject);
         Under(menu.panelInfo, info.namePlayer, info.imgAvatar);
+        WebLeaderboard(menu);
         SpinWheel wheel = Engine.Attach<SpinWheel>(menu.spinWheelObject);
         Engine.Resize(wheel, "groupItem", 12);
         for (int i = 0; i < wheel.groupItem.Length; i++) wheel.groupItem[i].localEulerAngles = new Vector3(0, 0, 30 * i);
@@ -273,6 +274,30 @@ public static class Scenes
         Button button = new GameObject(name).AddComponent<Button>();
         button.onClick.AddListener(() => panel.SetActive(true));
         Under(menu.LastCanvas, button);
+    }
+
+    /// <summary>
+    /// The web leaderboards (the daily one tagged "Daily"), whose row prefab is kept off the screen, and the register
+    /// form, whose sign-up button is the menu's register button.
+    /// </summary>
+    private static void WebLeaderboard(MenuEventListener menu)
+    {
+        GameObject prefabs = new GameObject("prefabs");
+        Engine.Inactive(prefabs);
+        GameObject row = new GameObject("ListItemPrefab");
+        row.transform.SetParent(prefabs.transform, false);
+        Engine.Attach<UserLeaderboardItemController>(row);
+        Engine.Attach<UnityEngine.UI.Image>(row).enabled = false;
+        menu.dailyLeaderboardPanel.tag = "Daily";
+        foreach (GameObject panel in new[] { menu.leaderboardPanel, menu.dailyLeaderboardPanel })
+        {
+            LeaderboardController board = Engine.Attach<LeaderboardController>(panel);
+            Object.DestroyImmediate(board.ListItemPrefab);
+            board.ListItemPrefab = row;
+        }
+        GiftCodeControl register = Engine.Attach<GiftCodeControl>(menu.registerPanel);
+        Object.DestroyImmediate(register.signUpButton);
+        register.signUpButton = menu.registerControl;
     }
 
     /// <summary>Puts scene objects under a panel, as the scene nests them: they show and hide with it.</summary>
