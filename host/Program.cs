@@ -149,12 +149,18 @@ public static class GameHost
         string methodName = target.Substring(dot + 1);
         MethodInfo method = script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
             .FirstOrDefault(m => m.Name == methodName && (m.GetParameters().Length == args.Length
-                || (m.GetParameters().Length > 0 && m.GetParameters().Length < args.Length && m.GetParameters().Last().ParameterType == typeof(string))));
+                || (m.GetParameters().Length > 0 && m.GetParameters().Length < args.Length && m.GetParameters().Last().ParameterType == typeof(string))
+                || (m.GetParameters().Length > args.Length && m.GetParameters()[args.Length].IsOptional)));
         if (method == null) throw new HostError(script.GetType().Name + " has no public method " + methodName + " taking " + args.Length + " arguments");
         ParameterInfo[] parameters = method.GetParameters();
         object[] values = new object[parameters.Length];
         for (int i = 0; i < parameters.Length; i++)
         {
+            if (i >= args.Length)
+            {
+                values[i] = parameters[i].DefaultValue;
+                continue;
+            }
             string text = i == parameters.Length - 1 ? string.Join(" ", args.Skip(i)) : args[i];
             values[i] = Convert(text, parameters[i].ParameterType);
         }
