@@ -6,6 +6,7 @@ using ALLATRO.Sdk.Services.Authentication;
 using ALLATRO.Sdk.Services.Manager;
 using ALLATRO.Sdk.Services.PlayerData;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -167,6 +168,8 @@ public static class Scenes
         Under(news.dia, news.txttitle, news.txtmessage);
         DialogNoticeControl notice = Engine.Add<DialogNoticeControl>();
         Under(notice.dia, notice.txttitle, notice.txtmessage);
+        CrossPromotion();
+        Engine.Add<GameCenterManager>();
         Under(menu.popupRecommend, menu.txtPriceEnergy, menu.txtContentInvite, menu.txtContentVideo, menu.iconEnergy.transform);
         Under(menu.popupUnlockPlane, menu.txtContentUnlock, menu.txtDetailUnlock);
         Under(menu.popupNotiLock, menu.txtNotiLock);
@@ -199,6 +202,19 @@ public static class Scenes
         }
         Engine.Inactive(gifts.btGift);
         Engine.Inactive(gifts.bgReceived);
+    }
+
+    /// <summary>The cross-promotion strip: its items are copies of the item prefab (icon, then title), kept out of view.</summary>
+    private static void CrossPromotion()
+    {
+        ScrMail strip = Engine.Add<ScrMail>();
+        strip.container.SetParent(strip.panel, false);
+        GameObject prefabs = new GameObject("prefabs");
+        Engine.Inactive(prefabs);
+        strip.prefabItem.SetParent(prefabs.transform, false);
+        strip.prefabItem.gameObject.AddComponent<ItemOtherGameControl>();
+        new GameObject("icon").AddComponent<Image>().transform.SetParent(strip.prefabItem, false);
+        new GameObject("title").AddComponent<Text>().transform.SetParent(strip.prefabItem, false);
     }
 
     /// <summary>Puts scene objects under a panel, as the scene nests them: they show and hide with it.</summary>

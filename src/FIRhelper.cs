@@ -69,8 +69,6 @@ public class FIRhelper : MonoBehaviour {
 		else if(this != Instance)
 		{			
 			Destroy(gameObject);
-			// Clearing Instance here leaves no singleton until another object's Awake runs.
-			Instance = null;
 		}
 	}
 
@@ -104,8 +102,8 @@ public class FIRhelper : MonoBehaviour {
 	void Start () {
 		//connect to firebase
 		DependencyStatus dependencyStatus = FirebaseApp.CheckDependencies();
-		// Firebase is only initialised after a failed check is repaired; when dependencies are
-		// already available this branch only logs.
+		// Firebase is initialised at once when dependencies are available, else after the check is
+		// repaired.
 		if (dependencyStatus != DependencyStatus.Available)
 		{
 			// The continuation may run off the main thread, so InitializeFirebase and its Unity
@@ -125,6 +123,7 @@ public class FIRhelper : MonoBehaviour {
 		else
 		{
 			Debug.Log ("AdsControl: Start1");
+			InitializeFirebase();
 		}
 	}
 

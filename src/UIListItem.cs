@@ -239,9 +239,9 @@ public class UIListItem : MonoBehaviour {
                     Constants.SetSupport(Constants.totalSupportClick);
                     Constants.SaveCrystal();
                     MenuEventListener.instance.UpdateText();
-                    CheckEnableButton();
                     Constants.isReduce10Percent = false;
                     SetCost();
+                    CheckEnableButton();
                     DialogSocial.instance.ShowDialog("3 GALACTIC CREWS SUCCESSFULLY RECEIVED !");
                 }
                 else {
@@ -255,9 +255,9 @@ public class UIListItem : MonoBehaviour {
                     Constants.SetShield(Constants.totalShieldClick);
                     Constants.SaveCrystal();
                     MenuEventListener.instance.UpdateText();
-                    CheckEnableButton();
                     Constants.isReduce10Percent = false;
                     SetCost();
+                    CheckEnableButton();
                     DialogSocial.instance.ShowDialog("3 SHIELDS SUCCESSFULLY RECEIVED !");
                 }
                 else {
@@ -274,9 +274,9 @@ public class UIListItem : MonoBehaviour {
                     Constants.currentTimeX2Coin += 43200;
                     Constants.SetTimeX2Coin(Constants.currentTimeX2Coin);
                     MenuEventListener.instance.UpdateText();
-                    CheckEnableButton();
                     Constants.isReduce10Percent = false;
                     SetCost();
+                    CheckEnableButton();
                     DialogSocial.instance.ShowDialog("X2 GOLDS IN 12H SUCCESSFULLY RECEIVED !");
                 }
                 else {
@@ -335,9 +335,9 @@ public class UIListItem : MonoBehaviour {
                 Constants.AddCoin(5000);
                 Constants.SaveCoin();
                 MenuEventListener.instance.UpdateText();
-                CheckEnableButton();
                 Constants.isReduce10Percent = false;
                 SetCost();
+                CheckEnableButton();
                 DialogSocial.instance.ShowDialog("5000 GOLD SUCCESSFULLY RECEIVED !");
             }
             else {
@@ -351,9 +351,9 @@ public class UIListItem : MonoBehaviour {
                 Constants.AddCoin(10000);
                 Constants.SaveCoin();
                 MenuEventListener.instance.UpdateText();
-                CheckEnableButton();
                 Constants.isReduce10Percent = false;
                 SetCost();
+                CheckEnableButton();
                 DialogSocial.instance.ShowDialog("10000 GOLD SUCCESSFULLY RECEIVED !");
             }
             else {
@@ -367,9 +367,9 @@ public class UIListItem : MonoBehaviour {
                 Constants.AddCoin(15000);
                 Constants.SaveCoin();
                 MenuEventListener.instance.UpdateText();
-                CheckEnableButton();
                 Constants.isReduce10Percent = false;
                 SetCost();
+                CheckEnableButton();
                 DialogSocial.instance.ShowDialog("15000 GOLD SUCCESSFULLY RECEIVED !");
             }
             else {
