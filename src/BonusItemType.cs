@@ -1,5 +1,5 @@
 /// <summary>
-/// The kinds of reward a daily bonus day holds (the fields of BonusOption, same names).
+/// The kinds of reward a daily bonus day holds (the fields of BonusOption, same names), as RewardItem shows them.
 /// </summary>
 public enum BonusItemType
 {
