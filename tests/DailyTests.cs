@@ -23,16 +23,6 @@ public class DailyTests : HostTest
         return OpenMenu(lobby);
     }
 
-    private static MenuEventListener Menu
-    {
-        get { return MenuEventListener.instance; }
-    }
-
-    private static string Dialog
-    {
-        get { return DialogSocial.instance.txtContent.text; }
-    }
-
     // ---- daily bonus ----
 
     [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -24,15 +25,40 @@ public abstract class HostTest : IDisposable
         return Capture(() => GameHost.Start(scene));
     }
 
+    /// <summary>Whether the player had today's free cards before the menu opens (else their dialog may come up, by the clock).</summary>
+    protected bool hadFreeCards = true;
+
     /// <summary>A returning player (past the first tutorial) taps to play after these lobby commands; returns the output.</summary>
     protected string OpenMenu(params string[] lobby)
     {
-        // A new run of the game starts on the first plane (the earlier tests' runs share the static state).
-        Constants.currentPlane.Value = 1;
-        string output = Start() + Run("pref TutorialFirst 1") + Run(lobby) + Run("wait 1", "click tapToPlay", "wait 1");
+        NewRun();
+        string output = Start();
+        if (hadFreeCards)
+        {
+            Constants.SetReceiveCard1(1);
+            Constants.SetReceiveCard2(1);
+        }
+        output += Run("pref TutorialFirst 1") + Run(lobby) + Run("wait 1", "click tapToPlay", "wait 1");
         Assert.Equal("Menu", Engine.ActiveScene);
         Assert.True(!output.Contains("Exception"), output);
         return output;
+    }
+
+    /// <summary>The session state a new run of the game starts with (the earlier tests' runs share the static state).</summary>
+    protected static void NewRun()
+    {
+        Constants.currentPlane.Value = 1;
+        Constants.isX2Coin = false;
+        Constants.isReduce10Percent = false;
+        Constants.isX2Reward = false;
+        Constants.isShareFromCaptureScreenShot = false;
+        ParaSocial.id_fb = ParaSocial.name_player = string.Empty;
+        ParaSocial.highScore = 0;
+        ParaSocial.giftNumberOfTime = 0;
+        ParaSocial.timeCountNow = 0f;
+        ParaSocial.processCountTime = true;
+        ParaSocial.sendGift = ParaSocial.hasReceiveGift = false;
+        ParaSocial.timeCountNowSpin = 0f;
     }
 
     /// <summary>Runs host commands, one a line; returns what they printed.</summary>
@@ -42,6 +68,23 @@ public abstract class HostTest : IDisposable
         {
             foreach (string command in commands) GameHost.Execute(command);
         });
+    }
+
+    protected static MenuEventListener Menu
+    {
+        get { return MenuEventListener.instance; }
+    }
+
+    /// <summary>The text of the scene's Text object NAME.</summary>
+    protected static string Text(string name)
+    {
+        return Find<Text>(name).text;
+    }
+
+    /// <summary>The social dialog's message.</summary>
+    protected static string Dialog
+    {
+        get { return DialogSocial.instance.txtContent.text; }
     }
 
     protected static T Find<T>(string name) where T : Component

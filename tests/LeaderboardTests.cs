@@ -11,25 +11,6 @@ using Xunit;
 /// </summary>
 public class LeaderboardTests : HostTest
 {
-    private void OpenMenu(params string[] lobby)
-    {
-        Start();
-        Run("pref TutorialFirst 1");
-        Run(lobby);
-        Run("wait 1", "click tapToPlay", "wait 1");
-        Assert.Equal("Menu", Engine.ActiveScene);
-    }
-
-    private static MenuEventListener Menu
-    {
-        get { return MenuEventListener.instance; }
-    }
-
-    private static string Dialog
-    {
-        get { return DialogSocial.instance.txtContent.text; }
-    }
-
     private static LeaderboardController Board(GameObject panel)
     {
         return panel.GetComponent<LeaderboardController>();

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The small helpers: the notice and choose-login dialogs, the save-me resume and Game Center.</summary>
-public class LobbyHelperTests : MenuHostTest
+public class LobbyHelperTests : HostTest
 {
     [Fact]
     public void TheNoticeDialogShowsAndClosesAndTheChooseLoginDialogHandsBackTheChosenType()

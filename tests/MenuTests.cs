@@ -16,19 +16,9 @@ using Xunit;
 /// </summary>
 public class MenuTests : HostTest
 {
-    private static string Text(string name)
-    {
-        return Find<Text>(name).text;
-    }
-
     private static bool Shown(GameObject go)
     {
         return go.activeInHierarchy;
-    }
-
-    private static MenuEventListener Menu
-    {
-        get { return MenuEventListener.instance; }
     }
 
     [Fact]
@@ -169,6 +159,7 @@ public class MenuTests : HostTest
         // After level 5 the stage table's stage 5 drops plane index 4's cards. The windows are the device's hours.
         int hour = DateTime.Now.Hour;
         int paid = hour >= 7 && hour < 11 ? 10 : hour >= 17 && hour < 20 ? 15 : 0;
+        hadFreeCards = false;
         OpenMenu("pref level_completed 5");
         Run("wait 2");
         Assert.Equal(paid, Constants.GetCardCollectPlane(4));

@@ -9,7 +9,7 @@ using Xunit;
 /// The remote config (FIRhelper, from the Firebase stand-in's database): cached values, gift codes, the news event and
 /// the cross-promotion strip in the menu.
 /// </summary>
-public class RemoteConfigTests : MenuHostTest
+public class RemoteConfigTests : HostTest
 {
     private static DatabaseReference Remote(string path)
     {

@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>
 /// The shop (UIListItem, wired to the menu's shop buttons) and the daily count of free videos, from the menu.
 /// </summary>
-public class ShopTests : MenuHostTest
+public class ShopTests : HostTest
 {
     private static UIListItem Shop
     {

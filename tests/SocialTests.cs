@@ -13,47 +13,10 @@ using Xunit;
 /// </summary>
 public class SocialTests : HostTest
 {
-    /// <summary>A returning player (past the first tutorial) taps to play after these lobby commands; returns the output.</summary>
-    private string OpenMenu(params string[] lobby)
-    {
-        NewRun();
-        string output = Start() + Run("pref TutorialFirst 1") + Run(lobby) + Run("wait 1", "click tapToPlay", "wait 1");
-        Assert.Equal("Menu", Engine.ActiveScene);
-        Assert.True(!output.Contains("Exception"), output);
-        return output;
-    }
-
-    /// <summary>The session state a new run of the game starts with (the earlier tests' runs share the static state).</summary>
-    private static void NewRun()
-    {
-        Constants.currentPlane.Value = 1;
-        Constants.isX2Coin = false;
-        Constants.isReduce10Percent = false;
-        Constants.isX2Reward = false;
-        Constants.isShareFromCaptureScreenShot = false;
-        ParaSocial.id_fb = ParaSocial.name_player = string.Empty;
-        ParaSocial.highScore = 0;
-        ParaSocial.giftNumberOfTime = 0;
-        ParaSocial.timeCountNow = 0f;
-        ParaSocial.processCountTime = true;
-        ParaSocial.sendGift = ParaSocial.hasReceiveGift = false;
-        ParaSocial.timeCountNowSpin = 0f;
-    }
-
     /// <summary>The player logs in to Facebook (the SDK's login, then the Graph API's /me).</summary>
     private void LogInFacebook()
     {
         Run("call SocialController.GetIDSocial", "wait 0.2");
-    }
-
-    private static string Text(string name)
-    {
-        return Find<Text>(name).text;
-    }
-
-    private static string Dialog
-    {
-        get { return DialogSocial.instance.txtContent.text; }
     }
 
     private static SocialController Controller
