@@ -77,5 +77,35 @@ namespace UnityEngine
         {
             return new Vector2(v.x, v.y);
         }
+
+        public static Vector3 left
+        {
+            get { return new Vector3(-1, 0, 0); }
+        }
+
+        public static Vector3 right
+        {
+            get { return new Vector3(1, 0, 0); }
+        }
+
+        public static Vector3 up
+        {
+            get { return new Vector3(0, 1, 0); }
+        }
+
+        public static Vector3 down
+        {
+            get { return new Vector3(0, -1, 0); }
+        }
+
+        public static Vector3 operator *(Vector3 a, float d)
+        {
+            return new Vector3(a.x * d, a.y * d, a.z * d);
+        }
+
+        public static Vector3 operator -(Vector3 a)
+        {
+            return new Vector3(-a.x, -a.y, -a.z);
+        }
     }
 }

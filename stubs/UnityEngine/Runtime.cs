@@ -34,6 +34,9 @@ namespace UnityEngine
             timeScale = 1f;
             frameCount = 0;
         }
+
+        /// <summary>FixedUpdate runs once a frame in the stand-in, so its step is the frame's.</summary>
+        public static float fixedDeltaTime = Engine.FrameTime;
     }
 
     public enum KeyCode

@@ -71,6 +71,19 @@ namespace UnityEngine
         {
             return children.ToArray().GetEnumerator();
         }
+
+        /// <summary>The rotation as its Euler angles (localEulerAngles; the game turns only root objects).</summary>
+        public Quaternion rotation
+        {
+            get { return Quaternion.Euler(localEulerAngles.x, localEulerAngles.y, localEulerAngles.z); }
+            set { localEulerAngles = value.eulerAngles; }
+        }
+
+        /// <summary>Moves by the offset, in world axes (the game's moving objects are not turned).</summary>
+        public void Translate(Vector3 translation)
+        {
+            position = position + translation;
+        }
     }
 
     public class RectTransform : Transform
