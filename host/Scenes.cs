@@ -207,10 +207,14 @@ public static class Scenes
         foreach (Component child in children) child.transform.SetParent(panel.transform, false);
     }
 
-    /// <summary>The level select (the fight button's target); its level buttons come with the gameplay scene.</summary>
+    /// <summary>The level select (the fight button's target): a button per stage (btnLevel1 ... btnLevel60) and the chosen level's panel.</summary>
     private static void SelectLevel()
     {
-        Engine.Add<SelectLevelControl>();
+        SelectLevelControl select = Engine.Add<SelectLevelControl>();
+        Engine.Resize(select, "btnLevel", 60);
+        for (int i = 0; i < select.btnLevel.Length; i++) select.btnLevel[i].name = "btnLevel" + (i + 1);
+        Under(select.panelLevel, select.txtLevel, select.btnFight);
+        Engine.Inactive(select.panelLevel);
     }
 
     /// <summary>The SDK's own scene helpers: their public methods are the buttons.</summary>

@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>
-/// Loads a level's quests (Json/QuestLevelN) before the level starts; kept across scenes.
+/// Loads a level's quests (QuestLevelN of Json/Quest) before the level starts; kept across scenes.
 /// </summary>
 public class LoadJsonQuest : MonoBehaviour
 {
@@ -18,6 +19,6 @@ public class LoadJsonQuest : MonoBehaviour
 
     public void LoadJsonDataQuest(string name)
     {
-        quest = JsonConvert.DeserializeObject<QuestList>(Resources.Load<TextAsset>("Json/" + name).text);
+        quest = JsonConvert.DeserializeObject<Dictionary<string, QuestList>>(Resources.Load<TextAsset>("Json/Quest").text)[name];
     }
 }

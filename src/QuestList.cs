@@ -1,7 +1,9 @@
+using System.Collections.Generic;
+
 /// <summary>
-/// A level's quests (LoadJsonQuest.quest); the win screen reads them (its entries come with the
-/// gameplay scene).
+/// A level's quests (LoadJsonQuest.quest); the win screen saves each and counts those that give a star.
 /// </summary>
 public class QuestList
 {
+    public List<Quest> listQuest;
 }
