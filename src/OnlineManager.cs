@@ -54,4 +54,8 @@ public class OnlineManager
             }
         }
     }
+
+    /// <summary>The map of the online match being played: its type (1: one of the levels 1 to 17) and its level.</summary>
+    public int maptype;
+    public int mapId;
 }

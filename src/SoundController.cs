@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Music and sound effects, kept across scenes. PlaySound(i) starts the i-th source.
+/// Music and sound effects, kept across scenes. PlaySound(i) starts the i-th source, PlaySoundEff the hit
+/// effect's; StopAllSound stops the sources.
 /// </summary>
 public class SoundController : MonoBehaviour
 {
@@ -25,5 +26,20 @@ public class SoundController : MonoBehaviour
     public void PlaySound(int index)
     {
         sounds[index].Play();
+    }
+
+    public AudioSource soundEff;
+
+    public void PlaySoundEff()
+    {
+        soundEff.Play();
+    }
+
+    public void StopAllSound()
+    {
+        foreach (AudioSource sound in sounds)
+        {
+            sound.Stop();
+        }
     }
 }
