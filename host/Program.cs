@@ -190,7 +190,10 @@ public static class GameHost
     {
         GameObject target = Engine.Objects().FirstOrDefault(go => go.name == name && go.activeInHierarchy);
         if (target == null) throw new HostError("no active object named " + name);
-        GameObject other = new GameObject(tag);
+        // As in Unity, an object whose colliders are all off gets no trigger.
+        Collider2D[] colliders = target.GetComponents<Collider2D>();
+        if (colliders.Length > 0 && !colliders.Any(c => c.enabled)) throw new HostError(name + "'s collider is off");
+        GameObject other = Engine.SceneObject(tag);
         other.tag = tag;
         Collider2D collider = other.AddComponent<Collider2D>();
         foreach (Component c in target.GetComponents<Component>()) Engine.Send(c, message, collider);

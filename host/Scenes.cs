@@ -16,6 +16,7 @@ public static class Scenes
         Engine.RegisterScene("Loading", Loading);
         Engine.RegisterScene("Menu", Menu);
         Engine.RegisterScene("SelectLevel", SelectLevel);
+        Engine.RegisterScene("GamePlay", GamePlay);
         Engine.RegisterScene("SdkTest", SdkTest);
     }
 
@@ -215,6 +216,118 @@ public static class Scenes
         for (int i = 0; i < select.btnLevel.Length; i++) select.btnLevel[i].name = "btnLevel" + (i + 1);
         Under(select.panelLevel, select.txtLevel, select.btnFight);
         Engine.Inactive(select.panelLevel);
+    }
+
+    /// <summary>
+    /// A run: the camera (with its shake), the plane (with its skeleton), the screen, the rank skill, the effect pools,
+    /// the bullet patterns, the wave spawner's enemies (inactive: each wave copies them), the map with its sceneries
+    /// and wave managers, the win screen, the quests, the support AI, the bullet boundary and the helpers.
+    /// </summary>
+    private static void GamePlay()
+    {
+        Camera camera = Engine.Add<Camera>();
+        camera.tag = "MainCamera";
+        camera.orthographicSize = 4f;
+        Engine.Attach<CamiAni>(camera.gameObject);
+        MyPlaneController plane = Engine.Add<MyPlaneController>();
+        Engine.Attach<SpineCharacter>(plane.gameObject);
+        GamePlayEventListener screen = Engine.Add<GamePlayEventListener>();
+        Engine.Resize(screen, "supportPlane", 12);
+        Engine.Inactive(screen.supportPlane);
+        SkillRank(Engine.Add<SkillRankController>());
+        GameManager pools = Engine.Add<GameManager>();
+        Engine.Inactive(pools.explosionE01.gameObject, pools.explosionFix1.gameObject, pools.explosionFix2.gameObject,
+            pools.explosionBoss.gameObject, pools.gold.gameObject, pools.item.gameObject, pools.scoreAdded.gameObject);
+        ObjectPoolerManager rockets = Engine.Add<ObjectPoolerManager>();
+        rockets.rocket.tag = ListTag.TAG_DAN5;
+        Engine.Inactive(rockets.rocket);
+        UbhShowcaseCtrl patterns = Engine.Add<UbhShowcaseCtrl>();
+        Engine.Resize(patterns, "_GoShotCtrlList", 20);
+        Engine.Inactive(patterns._GoShotCtrlList);
+        Enemies(Engine.Add<WaveControl>());
+        MapControll map = Engine.Add<MapControll>();
+        Engine.Attach<WaveManager>(map.waveManager);
+        Engine.Attach<WaveManager>(map.waveManagerNew);
+        Under(map.meadow, map.meadowSup1.transform, map.meadowSup2.transform);
+        Engine.Inactive(map.machine, map.darkSky, map.jungle, map.volcano, map.meadow, map.desert, map.galaxy, map.sea, map.rainEffect,
+            map.rainEffect2, map.waveManager, map.waveManagerNew, map.pathList, map.pathListNew);
+        WinControl win = Engine.Add<WinControl>();
+        Under(win.popupWin.gameObject, win.btnShare.transform, win.btnAdsX2.transform);
+        foreach (GameObject fx in win.popupWin.fxStar)
+        {
+            StarCollect pulse = Engine.Attach<StarCollect>(fx);
+            Object.DestroyImmediate(pulse.cameraObject);
+            pulse.cameraObject = camera.gameObject;
+        }
+        Engine.Inactive(win.popupWin.gameObject);
+        Engine.Inactive(win.popupWin.star);
+        Engine.Inactive(win.popupWin.fxStar);
+        Engine.Add<QuestController>();
+        Engine.Add<AISupportController>();
+        Engine.Add<Boundary3Control>();
+        Engine.Add<TrapLaserAnim>();
+        Engine.Add<TestRotate>();
+        // The sky dome, seen from inside: a quad facing away from the camera until ReverseNormals turns it.
+        Mesh sky = new Mesh();
+        sky.normals = new[] { new Vector3(0, 0, 1), new Vector3(0, 0, 1), new Vector3(0, 0, 1), new Vector3(0, 0, 1) };
+        sky.SetTriangles(new[] { 0, 1, 2, 2, 1, 3 }, 0);
+        Engine.Attach<MeshFilter>(Engine.Add<ReverseNormals>().gameObject).mesh = sky;
+    }
+
+    /// <summary>The rank skills' buttons (7, by skill type) with their cooldown images; the rocket, destroy and shield skills fire on a click.</summary>
+    private static void SkillRank(SkillRankController skill)
+    {
+        Engine.Resize(skill, "listSkill", 7);
+        Engine.Resize(skill, "imgCd", 7);
+        for (int i = 0; i < 7; i++) Under(skill.listSkill[i], skill.imgCd[i]);
+        Engine.Attach<UnityEngine.UI.Button>(skill.listSkill[4]).onClick.AddListener(skill.ActiveRocket);
+        Engine.Attach<UnityEngine.UI.Button>(skill.listSkill[5]).onClick.AddListener(skill.ActiveSkillDestroy);
+        Engine.Attach<UnityEngine.UI.Button>(skill.listSkill[6]).onClick.AddListener(skill.ActiveNoDmg);
+        Engine.Inactive(skill.listSkill.ToArray());
+        Engine.Inactive(skill.imgCd.ConvertAll(image => image.gameObject).ToArray());
+        Engine.Inactive(skill.shieldNoDmg, skill.destroySkill);
+    }
+
+    /// <summary>
+    /// The enemies the waves copy, above the screen: the mini-boss (its speed down into place), bosses 2 and 3 with their
+    /// wings (left id 1, right id 2) and their animations' names, and boss 4 with its wings; the parts each shows later
+    /// start hidden. Boss 4's collider is its own.
+    /// </summary>
+    private static void Enemies(WaveControl wave)
+    {
+        wave.subBoss.speed = 1f;
+        Boss2Control boss2 = wave.boss2;
+        boss2.changeAnim = "change";
+        boss2.shot1Anim = "shot1";
+        boss2.shot2Anim = "shot2";
+        Engine.Attach<Boss2Wing>(boss2.wing1).id = 1;
+        Engine.Attach<Boss2Wing>(boss2.wing2).id = 2;
+        boss2.wing1.transform.localPosition = new Vector3(-1f, 0, 0);
+        boss2.wing2.transform.localPosition = new Vector3(1f, 0, 0);
+        boss2.tongggle1.transform.localPosition = new Vector3(-2f, 0, 0);
+        boss2.tongggle2.transform.localPosition = new Vector3(2f, 0, 0);
+        Engine.Inactive(boss2.spineBoss, boss2.laser, boss2.warningBanner);
+        Boss3Control boss3 = wave.boss3;
+        boss3.buildAnim = "build";
+        boss3.Shot1 = "shot1";
+        boss3.Shot3 = "shot3";
+        Engine.Attach<Boss3Wing>(boss3.wingSmall1).id = 1;
+        Engine.Attach<Boss3Wing>(boss3.wingSmall2).id = 2;
+        boss3.wingSmall1.transform.localPosition = new Vector3(-1f, 0, 0);
+        boss3.wingSmall2.transform.localPosition = new Vector3(1f, 0, 0);
+        Engine.Inactive(boss3.spineBoss, boss3.wingSmall1, boss3.wingSmall2, boss3.laser1, boss3.laser2, boss3.warningBanner);
+        Boss4Control boss4 = wave.boss4;
+        boss4.buildAnim = "build";
+        Engine.Attach<Boss4Wing>(boss4.leftWing);
+        Engine.Attach<Boss4Wing>(boss4.rightWing);
+        Object.DestroyImmediate(boss4.boxCollis.gameObject);
+        boss4.boxCollis = boss4.gameObject.AddComponent<BoxCollider2D>();
+        Engine.Inactive(boss4.leftWing, boss4.rightWing, boss4.main, boss4.heathBar, boss4.warningBanner);
+        foreach (MonoBehaviour enemy in new MonoBehaviour[] { wave.subBoss, boss2, boss3, boss4 })
+        {
+            enemy.transform.position = new Vector3(0, 5f, 0);
+            Engine.Inactive(enemy.gameObject);
+        }
     }
 
     /// <summary>The SDK's own scene helpers: their public methods are the buttons.</summary>

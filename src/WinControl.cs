@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The win screen of a run: the cards won (plane index typeCard, numberCardResult of them) and the share
-/// and x2-by-video buttons.
+/// The win screen of a run: once the level is won it shows its popup (PopupWinControl: the stars). It holds
+/// the cards won (plane index typeCard, numberCardResult of them) and the share and x2-by-video buttons.
 /// </summary>
 public class WinControl : MonoBehaviour
 {
@@ -17,5 +17,15 @@ public class WinControl : MonoBehaviour
     private void Awake()
     {
         instance = this;
+    }
+
+    public PopupWinControl popupWin;
+
+    private void Update()
+    {
+        if (Constants.won && !popupWin.gameObject.activeSelf)
+        {
+            popupWin.gameObject.SetActive(true);
+        }
     }
 }

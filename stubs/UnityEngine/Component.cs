@@ -55,6 +55,11 @@ namespace UnityEngine
             copy.destroyed = false;
             return copy;
         }
+
+        public Component GetComponent(Type type)
+        {
+            return owner.GetComponent(type);
+        }
     }
 
     public class Behaviour : Component

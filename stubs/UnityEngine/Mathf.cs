@@ -9,5 +9,12 @@ namespace UnityEngine
         {
             return Math.Abs(f);
         }
+
+        /// <summary>t moved back and forth between 0 and length.</summary>
+        public static float PingPong(float t, float length)
+        {
+            float cycle = t - (float)Math.Floor(t / (length * 2f)) * length * 2f;
+            return length - Math.Abs(cycle - length);
+        }
     }
 }

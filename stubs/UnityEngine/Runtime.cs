@@ -1,7 +1,7 @@
 // Stand-in for Unity's runtime statics: Time (advanced by Engine frames), Input (keys the host pressed
 // this frame), Debug (to stdout), Application (language from GAME_LANGUAGE, platform Android, Quit ends the
-// host, OpenURL prints the URL, an advertising id per data folder) and the SerializeField and HideInInspector
-// attributes.
+// host, OpenURL prints the URL, an advertising id per data folder) and the SerializeField, HideInInspector
+// and RequireComponent attributes.
 using System;
 using System.Collections.Generic;
 
@@ -178,5 +178,17 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute
     {
+    }
+
+    /// <summary>
+    /// Names a component the script needs on its object (Unity adds it with the script; a scene object here
+    /// gives any component asked of it, so nothing reads this at run time).
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public RequireComponent(Type requiredComponent)
+        {
+        }
     }
 }
