@@ -302,10 +302,8 @@ public static class Scenes
         boss2.shot2Anim = "shot2";
         Engine.Attach<Boss2Wing>(boss2.wing1).id = 1;
         Engine.Attach<Boss2Wing>(boss2.wing2).id = 2;
-        boss2.wing1.transform.localPosition = new Vector3(-1f, 0, 0);
-        boss2.wing2.transform.localPosition = new Vector3(1f, 0, 0);
-        boss2.tongggle1.transform.localPosition = new Vector3(-2f, 0, 0);
-        boss2.tongggle2.transform.localPosition = new Vector3(2f, 0, 0);
+        Sides(boss2.wing1, boss2.wing2, 1f);
+        Sides(boss2.tongggle1, boss2.tongggle2, 2f);
         Engine.Inactive(boss2.spineBoss, boss2.laser, boss2.warningBanner);
         Boss3Control boss3 = wave.boss3;
         boss3.buildAnim = "build";
@@ -313,8 +311,7 @@ public static class Scenes
         boss3.Shot3 = "shot3";
         Engine.Attach<Boss3Wing>(boss3.wingSmall1).id = 1;
         Engine.Attach<Boss3Wing>(boss3.wingSmall2).id = 2;
-        boss3.wingSmall1.transform.localPosition = new Vector3(-1f, 0, 0);
-        boss3.wingSmall2.transform.localPosition = new Vector3(1f, 0, 0);
+        Sides(boss3.wingSmall1, boss3.wingSmall2, 1f);
         Engine.Inactive(boss3.spineBoss, boss3.wingSmall1, boss3.wingSmall2, boss3.laser1, boss3.laser2, boss3.warningBanner);
         Boss4Control boss4 = wave.boss4;
         boss4.buildAnim = "build";
@@ -328,6 +325,13 @@ public static class Scenes
             enemy.transform.position = new Vector3(0, 5f, 0);
             Engine.Inactive(enemy.gameObject);
         }
+    }
+
+    /// <summary>Places a left and a right part at x units either side of their boss.</summary>
+    private static void Sides(GameObject left, GameObject right, float x)
+    {
+        left.transform.localPosition = new Vector3(-x, 0, 0);
+        right.transform.localPosition = new Vector3(x, 0, 0);
     }
 
     /// <summary>The SDK's own scene helpers: their public methods are the buttons.</summary>
