@@ -1,5 +1,5 @@
 // Stand-in for iTween as the game uses it: MoveTo along a path ("path" points, after "delay", over "time"
-// seconds; linear, in scaled time on the engine's frames). The rotation keys ("orienttopath", "axis",
+// seconds; linear, in scaled time on the engine's frames) and Pause. The rotation keys ("orienttopath", "axis",
 // "looktime") turn nothing: the stand-in's objects keep their rotation.
 using System;
 using System.Collections;
@@ -72,5 +72,11 @@ public class iTween
         float legs = t * (path.Length - 1);
         int leg = Math.Min((int)legs, path.Length - 2);
         return path[leg] + (path[leg + 1] - path[leg]) * (legs - leg);
+    }
+
+    /// <summary>Stops the object's moves where it is (nothing resumes them, so they end).</summary>
+    public static void Pause(GameObject target)
+    {
+        running.RemoveAll(m => m.target == target);
     }
 }
