@@ -40,6 +40,8 @@ public class SelectLevelControl : MonoBehaviour
         tutorial.btnLevel3 = btnLevel[2].gameObject;
         tutorial.btnLevel4 = btnLevel[3].gameObject;
         tutorial.btnFightLevel1 = tutorial.btnFightLevel3 = tutorial.btnFightLevel4 = btnFight.gameObject;
+        // The first tutorial goes on here: level 1, then its fight button, then done.
+        TutorialController.instance.CheckTutorialFirst();
     }
 
     public void UpdateText()
@@ -54,6 +56,7 @@ public class SelectLevelControl : MonoBehaviour
         level = chosen;
         txtLevel.text = "LEVEL " + level;
         panelLevel.SetActive(true);
+        TutorialController.instance.CheckTutorialFirst();
     }
 
     /// <summary>Starts the chosen level as the menu's trial run starts its own: its quests, then the gameplay scene through Loading.</summary>
@@ -62,6 +65,7 @@ public class SelectLevelControl : MonoBehaviour
         Constants.currentLevel.Value = level;
         Constants.levelLose = level;
         LoadJsonQuest.instance.LoadJsonDataQuest("QuestLevel" + level);
+        TutorialController.instance.CheckTutorialFirst();
         LoadingScreen.SCENE = "GamePlay";
         Application.LoadLevel("Loading");
     }
