@@ -335,7 +335,8 @@ public static class Scenes
     /// <summary>
     /// A run: the camera (with its shake), the plane (with its skeleton), the screen, the rank skill, the effect pools,
     /// the bullet patterns, the wave spawner's enemies (inactive: each wave copies them), the map with its sceneries
-    /// and wave managers, the win screen, the quests, the support AI, the bullet boundary and the helpers.
+    /// and wave managers, level 1's tutorial, the win screen, the quests, the support AI, the bullet boundary and the
+    /// helpers.
     /// </summary>
     private static void GamePlay()
     {
@@ -365,6 +366,13 @@ public static class Scenes
         Under(map.meadow, map.meadowSup1.transform, map.meadowSup2.transform);
         Engine.Inactive(map.machine, map.darkSky, map.jungle, map.volcano, map.meadow, map.desert, map.galaxy, map.sea, map.rainEffect,
             map.rainEffect2, map.waveManager, map.waveManagerNew, map.pathList, map.pathListNew);
+        // The tutorial target's path, across the top of the screen.
+        iTweenPath path = new GameObject("tutorialPath").AddComponent<iTweenPath>();
+        path.pathName = "tutorial";
+        path.nodes.AddRange(new[] { new Vector3(-2f, 3.5f, 0), new Vector3(0, 2.5f, 0), new Vector3(2f, 3.5f, 0) });
+        path.transform.SetParent(map.pathListNew.transform, false);
+        // After the map, so that the wave manager moves on from a wave before the tutorial looks at it.
+        LevelTutorial(screen);
         WinControl win = Engine.Add<WinControl>();
         Under(win.popupWin.gameObject, win.btnShare.transform, win.btnAdsX2.transform);
         foreach (GameObject fx in win.popupWin.fxStar)
@@ -388,6 +396,59 @@ public static class Scenes
         Engine.Attach<MeshFilter>(Engine.Add<ReverseNormals>().gameObject).mesh = sky;
     }
 
+    /// <summary>
+    /// Level 1's tutorial (shown by GamePlayEventListener) and its skip button: the hands and the step popups (dark
+    /// panels, each with its OK button and its text, translated by MultiLanguageTutorial) in their groups, the right
+    /// panel's skill buttons; hidden until a step shows them. bgBlack[5] is the closing backdrop.
+    /// </summary>
+    private static void LevelTutorial(GamePlayEventListener screen)
+    {
+        TutorialManager tutorial = Engine.Add<TutorialManager>();
+        Object.DestroyImmediate(screen.tutorial);
+        screen.tutorial = tutorial.gameObject;
+        Under(tutorial.gameObject, screen.btnSkipTutorial);
+        Label(screen.btnSkipTutorial.gameObject, "txtSkip", "Skip", 13);
+        Engine.Resize(tutorial, "hand", 2);
+        Engine.Resize(tutorial, "effGood", 5);
+        Engine.Resize(tutorial, "bgBlack", 6);
+        foreach (GameObject hand in tutorial.hand) Under(tutorial.groupHand, hand.transform);
+        string[] texts =
+        {
+            "Hello General!\nMove your finger to control the spaceship.",
+            "General! Upgrade your spaceship for more power! Kill all the enemies! Protect the galaxy and the Earth.",
+            "Very good!\nNow use the rockets of your spaceship!\nClick here to use them.",
+            "General, you can call the support crew! Click here to see the crew.",
+            "DANGER! A boss is attacking with many weapons. Use all your weapons to fight!"
+        };
+        int[] ids = { 2, 7, 5, 4, 6 };
+        for (int i = 0; i < texts.Length; i++)
+        {
+            GameObject popup = tutorial.bgBlack[i];
+            Under(tutorial.groupPopup, popup.transform);
+            PopupTutorial ok = Engine.Attach<PopupTutorial>(popup);
+            Object.DestroyImmediate(ok.hand);
+            ok.hand = i == 0 ? tutorial.hand[0] : i == 2 ? tutorial.hand[1] : null;
+            Button button = new GameObject("btnOk").AddComponent<Button>();
+            button.onClick.AddListener(ok.ClickOK);
+            Under(popup, button);
+            Label(popup, "txtTutorial[" + i + "]", texts[i], ids[i]);
+        }
+        Under(tutorial.panelRight, tutorial.buttonRocket.transform, tutorial.buttonSupport.transform, tutorial.buttonShield.transform);
+        Engine.Inactive(tutorial.gameObject, tutorial.goldWave, tutorial.panelRight);
+        Engine.Inactive(tutorial.hand);
+        Engine.Inactive(tutorial.effGood);
+        Engine.Inactive(tutorial.bgBlack);
+    }
+
+    /// <summary>A text of the scene (English) under the object, which MultiLanguageTutorial translates by its id.</summary>
+    private static void Label(GameObject owner, string name, string english, int id)
+    {
+        Text text = new GameObject(name).AddComponent<Text>();
+        text.text = english;
+        text.gameObject.AddComponent<MultiLanguageTutorial>().idClass = id;
+        Under(owner, text);
+    }
+
     /// <summary>The rank skills' buttons (7, by skill type) with their cooldown images; the rocket, destroy and shield skills fire on a click.</summary>
     private static void SkillRank(SkillRankController skill)
     {
@@ -404,8 +465,8 @@ public static class Scenes
 
     /// <summary>
     /// The enemies the waves copy, above the screen: the mini-boss (its speed down into place), bosses 2 and 3 with their
-    /// wings (left id 1, right id 2) and their animations' names, and boss 4 with its wings; the parts each shows later
-    /// start hidden. Boss 4's collider is its own.
+    /// wings (left id 1, right id 2) and their animations' names, boss 4 with its wings and the tutorial's target; the
+    /// parts each shows later start hidden. Boss 4's collider is its own.
     /// </summary>
     private static void Enemies(WaveControl wave)
     {
@@ -434,6 +495,13 @@ public static class Scenes
         Object.DestroyImmediate(boss4.boxCollis.gameObject);
         boss4.boxCollis = boss4.gameObject.AddComponent<BoxCollider2D>();
         Engine.Inactive(boss4.leftWing, boss4.rightWing, boss4.main, boss4.heathBar, boss4.warningBanner);
+        // The tutorial's target: its path ("tutorial") starts where it waits, and takes 20 s; its marker shows in a pause.
+        EnemyTutorial target = wave.enemyTutorial;
+        target.pathName = "tutorial";
+        target.typeMove = 2;
+        target.timeRun = 20f;
+        target.transform.position = new Vector3(-2f, 3.5f, 0);
+        Engine.Inactive(target.gameObject, target.target);
         foreach (MonoBehaviour enemy in new MonoBehaviour[] { wave.subBoss, boss2, boss3, boss4 })
         {
             enemy.transform.position = new Vector3(0, 5f, 0);

@@ -5,8 +5,9 @@ using UnityEngine.UI;
 /// The gameplay scene's screen controller. It starts a run: not won or lost, nothing destroyed, no revive,
 /// the damage of rockets and support planes from their upgrade levels, and the level's difficulty
 /// (indexHard: mini-boss health grows a tenth of the table value a level). It holds each plane's support
-/// planes (index plane number - 1), the right canvas of item and skill buttons and the tutorial's skip
-/// button. The menu group only asks whether it exists (a share made during a run doubles the run's reward).
+/// planes (index plane number - 1), the right canvas of item and skill buttons and the tutorial (TutorialManager,
+/// shown on level 1 only) with its skip button. The menu group only asks whether it exists (a share made during
+/// a run doubles the run's reward).
 /// </summary>
 public class GamePlayEventListener : MonoBehaviour
 {
@@ -16,6 +17,7 @@ public class GamePlayEventListener : MonoBehaviour
     public float indexHard;
     public GameObject RightCanvas;
     public Button btnSkipTutorial;
+    public GameObject tutorial;
 
     private void Awake()
     {
@@ -27,5 +29,6 @@ public class GamePlayEventListener : MonoBehaviour
         Constants.dmgRocket = 100 * Constants.GetLevelMissile();
         Constants.dmgSupport = 10 * Constants.GetLevelSupport();
         indexHard = 1f + 0.1f * ((int)Constants.currentLevel - 1);
+        tutorial.SetActive(Constants.currentLevel == Constants.Level.Level1);
     }
 }

@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the loaded level's waves in turn (numberWave, from 0): WaveControl brings each wave's enemies, the
-/// enemies keep countEnemy themselves, and once they are all gone the next wave comes; after the last the
-/// level is won.
+/// enemies keep countEnemy themselves (a tutorial target holds its wave until it is shot), and once they are
+/// all gone the next wave comes; after the last the level is won (level 1: by its tutorial, when it ends).
 /// </summary>
 public class WaveManager : MonoBehaviour
 {
@@ -25,7 +25,8 @@ public class WaveManager : MonoBehaviour
 
     private void Update()
     {
-        if (countEnemy > 0 || Constants.won)
+        GameObject target = WaveControl.instance.target;
+        if (countEnemy > 0 || Constants.won || (target != null && target.activeSelf))
         {
             return;
         }
@@ -35,7 +36,7 @@ public class WaveManager : MonoBehaviour
             numberWave++;
             StartWave();
         }
-        else
+        else if (Constants.currentLevel != Constants.Level.Level1)
         {
             Constants.won = true;
         }
