@@ -170,7 +170,7 @@ public class MultiLanguageTutorial : MonoBehaviour {
 				mText = "エリートボックスはさらに価値があります。\n彼らははるかに多くの宇宙船カードを含んでいます。\nあなたが余分な火力を必要としているなら、エリートボックスが道のりです";
 				break;
 			case 2:
-				mText = "こんにちは軍隊！\\ Nあなたの指を宇宙船を制御するために移動してください";
+				mText = "こんにちは軍隊！\nあなたの指を宇宙船を制御するために移動してください";
 				break;
 			case 3:
 				mText = "危険！ 正面には、クアンが将軍たちを破壊するのを助けるために乗組員を使用する多くの流星がある！";
@@ -179,7 +179,7 @@ public class MultiLanguageTutorial : MonoBehaviour {
 				mText = "一般的なクアンは助けの乗組員を使用することができます！ 乗組員を見るにはここをクリックしてください。";
 				break;
 			case 5:
-				mText = "非常に良い！\\ Nあなたは宇宙船からロケットを使用して！\\ Nここに使用する。";
+				mText = "非常に良い！\nあなたは宇宙船からロケットを使用して！\nここに使用する。";
 				break;
 			case 6:
 				mText = "危険！ 小さなボスが様々な武器で攻撃しています。 すべての武器を使って戦う！";
@@ -249,7 +249,7 @@ public class MultiLanguageTutorial : MonoBehaviour {
 				mText = "Jenderal Quan bisa menggunakan kru bantuan! Klik disini untuk melihat kru.";
 				break;
 			case 5:
-				mText = "Sangat bagus!\nDo Anda menggunakan roket dari pesawat ruang angkasa! \\ NClick di sini untuk digunakan.";
+				mText = "Sangat bagus!\nDo Anda menggunakan roket dari pesawat ruang angkasa! \nClick di sini untuk digunakan.";
 				break;
 			case 6:
 				mText = "BERBAHAYA! Seorang bos kecil menyerang dengan berbagai senjata. Gunakan semua senjata untuk melawan!";
@@ -301,7 +301,7 @@ public class MultiLanguageTutorial : MonoBehaviour {
 				mText = "Les boîtes Elite sont encore plus utiles.\nIls contiennent beaucoup plus de cartes spatiales.\nSi vous avez besoin d'une puissance de feu supplémentaire, les boîtes d'élite sont la voie à suivre";
 				break;
 			case 2:
-				mText = "Bonjour Armée! \\ NPlease déplacez votre doigt pour contrôler le vaisseau spatial";
+				mText = "Bonjour Armée! \nPlease déplacez votre doigt pour contrôler le vaisseau spatial";
 				break;
 			case 3:
 				mText = "DANGER! Il y a beaucoup de météores à l'avant qui utilisent l'équipe pour aider le Général Quan à les détruire !!!";
@@ -310,7 +310,7 @@ public class MultiLanguageTutorial : MonoBehaviour {
 				mText = "Général Quan peut utiliser l'équipe d'aide! Cliquez ici pour voir l'équipage.";
 				break;
 			case 5:
-				mText = "Très bien! \\ NVous utilisez un missile du dirigeable \\ nCliquez ici pour l'utiliser.";
+				mText = "Très bien! \nVous utilisez un missile du dirigeable \nCliquez ici pour l'utiliser.";
 				break;
 			case 6:
 				mText = "DANGER! Un petit boss attaque avec une variété d'armes. Utilisez toutes les armes pour se battre!";
