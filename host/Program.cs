@@ -66,12 +66,13 @@ public static class GameHost
                 case "key": Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); break;
                 case "hit": Trigger(words[1], words[2], "OnTriggerEnter2D"); break;
                 case "stay": Trigger(words[1], words[2], "OnTriggerStay2D"); break;
+                case "scroll": Scroll(words[1], float.Parse(words[2], CultureInfo.InvariantCulture)); break;
                 case "wait": Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); return;
                 case "scene": LoadScene(words[1]); break;
                 case "show": Show(); return;
                 case "prefs": Prefs(); return;
                 case "pref": Pref(words[1], rest.Substring(words[1].Length).Trim()); break;
-                case "quit": Application.Quit(); return;
+                case "quit": Application.Quit(); break;
                 default: Console.WriteLine("Error: unknown command " + words[0]); return;
             }
         }
@@ -212,6 +213,13 @@ public static class GameHost
         Collider2D collider = other.AddComponent<Collider2D>();
         foreach (Component c in target.GetComponents<Component>()) Engine.Send(c, message, collider);
         UnityEngine.Object.Destroy(other);
+    }
+
+    /// <summary>A drag on a list: moves its content (the active RectTransform NAME) up by PIXELS.</summary>
+    private static void Scroll(string name, float pixels)
+    {
+        RectTransform content = Find<RectTransform>(name);
+        content.anchoredPosition = new Vector2(content.anchoredPosition.x, content.anchoredPosition.y + pixels);
     }
 
     private static void Show()

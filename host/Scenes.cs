@@ -115,6 +115,8 @@ public static class Scenes
     private static void Lobby()
     {
         LobbyController lobby = Engine.Add<LobbyController>();
+        Under(lobby.quitPanel, lobby.yes, lobby.no);
+        Under(lobby.happyVietNam, lobby.btnReceiveVN);
         Engine.Inactive(lobby.quitPanel, lobby.happyVietNam, lobby.bgSpine, lobby.instructionText);
     }
 
@@ -197,6 +199,7 @@ public static class Scenes
         Under(menu.popupNotiLock, menu.txtNotiLock);
         Under(menu.popupNotEnoughBuy, menu.txtPopupNotBuy);
         Under(menu.panelTurn, menu.txtTurn);
+        Under(menu.quitPanel, menu.yesQuit, menu.noQuit);
         Engine.Inactive(missions.notificationBG, shop.popupSuccess, shop.popupSuccess10, shop.popupNotEnough, shop.reduce10Percent,
             news.dia, notice.diachoose, Engine.Add<RateAppControl>().popup, Engine.Add<PopupManager>().popup);
         Engine.Inactive(menu.itemCanvas, menu.LastUpgradeCanvas, menu.archiementPanel, menu.panelInfo, menu.panelSetting,

@@ -1886,8 +1886,8 @@ public class MenuEventListener : MonoBehaviour
     private void OnAdReward(int rewards)
     {
         Constants.AddCoin(rewards);
-        UpdateText();
         Constants.SaveCoin();
+        UpdateText();
     }
     #endregion
 

@@ -403,6 +403,7 @@ public class UIListItem : MonoBehaviour {
             if (Constants.GetGold() >= 300000) {
                 Constants.AddCoin(-300000);
                 Constants.SaveCoin();
+                MenuEventListener.instance.UpdateText();
                 Constants.SetLockPlane(11, 1);
                 DialogSocial.instance.ShowDialog("UNLOCK HERO SUCCESSFUL!");
             }
@@ -411,6 +412,7 @@ public class UIListItem : MonoBehaviour {
             if (Constants.GetGold() >= 200000) {
                 Constants.AddCoin(-200000);
                 Constants.SaveCoin();
+                MenuEventListener.instance.UpdateText();
                 Constants.SetLockPlane(10, 1);
                 DialogSocial.instance.ShowDialog("UNLOCK HERO SUCCESSFUL!");
             }

@@ -122,6 +122,11 @@ public class AdTests : HostTest
         Run("call MoreGameManager.OnBack");
         Assert.DoesNotContain("txtName", Run("show"));
         Assert.Equal(new[] { "failed 0", "opened", "closed" }, heard);
+
+        // In the menu the reward is the player's gold, shown at once.
+        OpenMenu("pref gold 40");
+        Run("call MoreGameManager.ShowMoreGames", "click MoreGameItem.btPlay");
+        Assert.Equal("140", Menu.txtCoin.text);
     }
 
     [Fact]

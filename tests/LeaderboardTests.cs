@@ -35,13 +35,6 @@ public class LeaderboardTests : HostTest
         return uuid;
     }
 
-    /// <summary>Scrolls the list down by n rows of 46 units, as the player's drag moves the content (the host does not drag).</summary>
-    private static void Scroll(LeaderboardController board, int rows)
-    {
-        RectTransform content = board.ContentPanel.GetComponent<RectTransform>();
-        content.anchoredPosition = new Vector2(content.anchoredPosition.x, content.anchoredPosition.y + rows * 46);
-    }
-
     [Fact]
     public void RegisteringPostsTheScoreAndHidesTheRegisterButtonAndEachRefusalSaysWhy()
     {
@@ -87,11 +80,9 @@ public class LeaderboardTests : HostTest
         Assert.Equal(new[] { false, true, false }, rows.Take(3).Select(r => r.GetComponent<Image>().enabled));
 
         // The next page comes six rows before the end of the list.
-        Scroll(board, 93);
-        Run("wait 1");
+        Run("scroll LeaderboardController.ContentPanel " + 93 * 46, "wait 1");
         Assert.Equal(100, Rows(board).Length);
-        Scroll(board, 1);
-        Run("wait 1");
+        Run("scroll LeaderboardController.ContentPanel 46", "wait 1");
         rows = Rows(board);
         Assert.True(rows.Length > 100);
         Assert.Equal(new[] { "101. Pilot 99", (top - 990).ToString() }, new[] { rows[100].Name.text, rows[100].Points.text });

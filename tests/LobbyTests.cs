@@ -53,6 +53,7 @@ public class LobbyTests : HostTest
     public void EscapeOpensQuitPromptNoClosesItYesQuits()
     {
         Start();
+        Assert.Contains("yes is not active", Run("click yes"));
         Run("key Escape");
         Assert.True(LobbyController.instance.quitPanel.activeSelf);
         Run("click no");
@@ -70,6 +71,8 @@ public class LobbyTests : HostTest
         Start();
         Assert.False(LobbyController.instance.happyVietNam.activeSelf);
         int before = Constants.GetCrystal();
+        Assert.Contains("btnReceiveVN is not active", Run("click btnReceiveVN"));
+        Assert.Equal(before, Constants.GetCrystal());
 
         Run("call LobbyController.ClickReceiveVietNam");
         Assert.Equal(before + 200, Constants.GetCrystal());

@@ -244,7 +244,9 @@ public class MenuTests : HostTest
     public void QuitStoresTheX2GoldTimeLeft()
     {
         OpenMenu("pref crystal 40");
-        Run("call UIListItem.BuyItemClick 4", "wait 1", "click yesQuit");
+        // Nothing in the menu opens its quit prompt: its yes is an inspector button.
+        Assert.Contains("yesQuit is not active", Run("call UIListItem.BuyItemClick 4", "wait 1", "click yesQuit"));
+        Run("call MenuEventListener.YesClick");
         Assert.True(Engine.QuitRequested);
         Assert.InRange(Constants.GetTimeX2Coin(), 43198f, 43200f);
         Assert.InRange(DateTime.Now.Ticks - long.Parse(PlayerPrefs.GetString("TimeSaveX2Coin")), 0, TimeSpan.TicksPerMinute);

@@ -86,6 +86,7 @@ public class ShopTests : HostTest
         OpenMenu("pref gold 350000");
         Run("call UIListItem.BuyOfferClick 4");
         Assert.Equal(50000, Constants.GetGold());
+        Assert.Equal("50000", Menu.txtCoin.text);
         Assert.Equal(1, Constants.GetLockPlane(11));
         Assert.Equal("UNLOCK HERO SUCCESSFUL!", Text("txtContent"));
         Run("call UIListItem.BuyOfferClick 5");

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Threading;
 using ALLATRO.Sdk.Services.Manager;
 using Newtonsoft.Json.Linq;
 using Standin;
@@ -39,7 +38,7 @@ public class TrackingTests : HostTest
         }
 
         Run("quit");
-        Assert.True(SpinWait.SpinUntil(() => Sent().Any(e => (int)e["activityType"] == (int)ActivityType.CLOSE_APP), 5000));
+        Assert.Contains(Sent(), e => (int)e["activityType"] == (int)ActivityType.CLOSE_APP);
     }
 
     /// <summary>The events the server got from this test's device.</summary>

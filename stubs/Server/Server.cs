@@ -77,10 +77,17 @@ namespace Standin
                 {
                     reply = ServerReply.Text(500, e.Message);
                 }
-                context.Response.StatusCode = reply.Status;
-                context.Response.ContentType = reply.ContentType;
-                context.Response.OutputStream.Write(reply.Body, 0, reply.Body.Length);
-                context.Response.Close();
+                try
+                {
+                    context.Response.StatusCode = reply.Status;
+                    context.Response.ContentType = reply.ContentType;
+                    context.Response.OutputStream.Write(reply.Body, 0, reply.Body.Length);
+                    context.Response.Close();
+                }
+                catch (HttpListenerException)
+                {
+                    // The client closed its connection before the answer: the next requests are still served.
+                }
             }
         }
     }
