@@ -377,14 +377,16 @@ public static class Scenes
         // After the map, so that the wave manager moves on from a wave before the tutorial looks at it.
         LevelTutorial(screen);
         WinControl win = Engine.Add<WinControl>();
-        Under(win.popupWin.gameObject, win.btnShare.transform, win.btnAdsX2.transform);
+        PanelShareImage share = Engine.Add<PanelShareImage>();
+        Under(share.gameObject, share.txtCoin, share.txtCrystal);
+        Under(win.popupWin.gameObject, win.btnShare.transform, win.btnAdsX2.transform, share.transform);
         foreach (GameObject fx in win.popupWin.fxStar)
         {
             StarCollect pulse = Engine.Attach<StarCollect>(fx);
             Object.DestroyImmediate(pulse.cameraObject);
             pulse.cameraObject = camera.gameObject;
         }
-        Engine.Inactive(win.popupWin.gameObject);
+        Engine.Inactive(win.popupWin.gameObject, win.btnShare.gameObject);
         Engine.Inactive(win.popupWin.star);
         Engine.Inactive(win.popupWin.fxStar);
         Engine.Add<QuestController>();

@@ -14,7 +14,7 @@ public class GameplayTests : HostTest
     /// <summary>A returning player taps to play, chooses the plane (1-12, unlocked) and opens the level select.</summary>
     private string OpenLevelSelect(int plane, params string[] lobby)
     {
-        Constants.currentPlane.Value = 1;
+        NewRun();
         string output = Start() + Run("pref TutorialFirst 1", "pref level_completed 59", "pref lock_plane_" + (plane - 1) + " 1") + Run(lobby)
             + Run("wait 1", "click tapToPlay", "wait 1", "call ScrollSnapRect.SetPage " + (plane - 1), "click fight", "wait 1");
         Assert.Equal("SelectLevel", Engine.ActiveScene);
@@ -312,6 +312,41 @@ public class GameplayTests : HostTest
         Assert.Equal(new[] { 3, 2, 1 }, new[] { PlayerPrefs.GetInt("level_star_1"), PlayerPrefs.GetInt("level_completed"), PlayerPrefs.GetInt("quest_2_1") });
         Run("wait 2");
         Assert.Equal(new[] { stars + 3, 3 }, new[] { Constants.countStar.Value, Constants.countStar4Level.Value });
+    }
+
+    [Fact]
+    public void AWinStoresTheCoinsTheEnemiesDroppedRaisedByTheExtraGoldSkillAndTheStagesCards()
+    {
+        // Plane 2 at rank 2: 10 % more gold. Level 2 drops one card of plane index 1.
+        PlayLevel(2, 2, "pref level_plane_1 20", "pref level_completed 1", "pref rank_plane_1 2", "pref gold 1000");
+        int coins = (int)Engine.Field(MiniBoss(), "gold") + 20;
+        ClearWave();
+        Run("wait 4.5");
+        coins += (int)Engine.Field(Boss2Control.instance, "gold");
+        for (int i = 0; i < 100 && Boss2Control.instance.gameObject.activeSelf; i++) Run("hit boss2 danta");
+        Run("wait 0.1");
+        Assert.True(Constants.won);
+        Assert.Equal(1000 + coins + coins / 10, Constants.GetGold());
+        Assert.Equal(new[] { 1, 1 }, new[] { WinControl.instance.typeCard, Constants.GetCardCollectPlane(1) });
+    }
+
+    [Fact]
+    public void AScreenshotSharedOnTheWinScreenPaysTheRunsRewardOnceMore()
+    {
+        WinLevel2("pref gold 1000");
+        int won = Constants.GetGold() - 1000;
+        string[] share = { "call SocialController.ScreenShot", "wait 0.1", "call SocialController.shareScreenShootFB", "wait 0.1" };
+        Run("call SocialController.GetIDSocial", "wait 0.2");
+        Run(share);
+        Assert.Equal("Successful! x2 reward", Dialog);
+        Assert.Equal(new[] { 1000 + 2 * won, 2 }, new[] { Constants.GetGold(), Constants.GetCardCollectPlane(1) });
+        Assert.Equal(won.ToString(), Text("txtCoin"));
+        Assert.True(WinControl.instance.btnShare.gameObject.activeSelf);
+        Assert.False(WinControl.instance.btnAdsX2.gameObject.activeSelf);
+
+        Run(share);
+        Assert.Equal("Successful!", Dialog);
+        Assert.Equal(1000 + 2 * won, Constants.GetGold());
     }
 
     [Fact]

@@ -164,38 +164,6 @@ public class SocialTests : HostTest
     }
 
     [Fact]
-    public void AScreenshotSharedOnTheWinScreenDoublesTheRunsRewardOnce()
-    {
-        OpenMenu();
-        LogInFacebook();
-        // The win screen of a run (the gameplay scene comes with the gameplay issue).
-        Engine.RegisterScene("Win", () =>
-        {
-            Engine.Add<GamePlayEventListener>();
-            Engine.Add<PanelShareImage>();
-            Engine.Add<WinControl>();
-        });
-        Run("scene Win");
-        WinControl.instance.typeCard = 2;
-        WinControl.instance.numberCardResult = 5;
-        Constants.currentCoin = 300;
-        Constants.currentCrystal = 4;
-        string[] share = { "call SocialController.ScreenShot", "wait 0.1", "call SocialController.shareScreenShootFB", "wait 0.1" };
-        Run(share);
-        Assert.Equal(300, Constants.GetGold());
-        Assert.Equal(24, Constants.GetCrystal());
-        Assert.Equal(5, Constants.GetCardCollectPlane(2));
-        Assert.Equal("Successful! x2 reward", Dialog);
-        Assert.True(WinControl.instance.btnShare.gameObject.activeSelf);
-        Assert.False(WinControl.instance.btnAdsX2.gameObject.activeSelf);
-
-        Run(share);
-        Assert.Equal(300, Constants.GetGold());
-        Assert.Equal(24, Constants.GetCrystal());
-        Assert.Equal("Successful!", Dialog);
-    }
-
-    [Fact]
     public void TwitterLogsInTweetsAtMost140CharactersPaysFiftyAndTwentyOnceADayAndLogsOut()
     {
         OpenMenu();
