@@ -523,36 +523,85 @@ public static class Constants
     public static string[] LIST_ID_PACK_DAILY_OFFER = { "daily_offer_pack_1", "daily_offer_pack_2" };
     public static bool isRandomPackDailyOffer;
 
-    // ---- session: today's missions and counters ----
+    // ---- today's missions (session) and the day's counters and claimed reward (kept for the day, as the daily flags) ----
 
     public static DailyMissionInfo[] todayMissions = new DailyMissionInfo[0];
     public static bool isMissionLoaded;
-    public static int getTodayMissionReward;
-    public static int enemyDestroyedToday;
     public static int isDropEngineToZeroToday;
     public static int achievementRewardGetToday;
-    public static int socialFriendInviteToday;
-    public static int levelCompleteToday;
-    public static int screenshotTakenToday;
-    public static int socialShareToday;
-    public static int upgradeShipToday;
     public static int energyUsedToday;
-    public static IntValue onlineGiftOpenedToday = new IntValue(0);
+    public static IntValue onlineGiftOpenedToday = new DailyCount("onlineGiftOpenedToday");
+
+    public static int getTodayMissionReward
+    {
+        get { return GetDailyFlag("getTodayMissionReward"); }
+        set { SetDailyFlag("getTodayMissionReward", value); }
+    }
+
+    public static int enemyDestroyedToday
+    {
+        get { return GetDailyFlag("enemyDestroyedToday"); }
+        set { SetDailyFlag("enemyDestroyedToday", value); }
+    }
+
+    public static int socialFriendInviteToday
+    {
+        get { return GetDailyFlag("socialFriendInviteToday"); }
+        set { SetDailyFlag("socialFriendInviteToday", value); }
+    }
+
+    public static int levelCompleteToday
+    {
+        get { return GetDailyFlag("levelCompleteToday"); }
+        set { SetDailyFlag("levelCompleteToday", value); }
+    }
+
+    public static int screenshotTakenToday
+    {
+        get { return GetDailyFlag("screenshotTakenToday"); }
+        set { SetDailyFlag("screenshotTakenToday", value); }
+    }
+
+    public static int socialShareToday
+    {
+        get { return GetDailyFlag("socialShareToday"); }
+        set { SetDailyFlag("socialShareToday", value); }
+    }
+
+    public static int upgradeShipToday
+    {
+        get { return GetDailyFlag("upgradeShipToday"); }
+        set { SetDailyFlag("upgradeShipToday", value); }
+    }
+
+    /// <summary>A count of the day read and written through Value, kept as the daily flags are.</summary>
+    private class DailyCount : IntValue
+    {
+        private readonly string key;
+
+        public DailyCount(string key) : base(0)
+        {
+            this.key = key;
+        }
+
+        public override int Value
+        {
+            get { return GetDailyFlag(key); }
+            set { SetDailyFlag(key, value); }
+        }
+    }
 
     /// <summary>The missions a day can draw from; type is a DailyMissionType, number the target.</summary>
     public static DailyMissionTemplate[] dailyMissionTempList =
     {
         Mission(DailyMissionType.DestroyEnemy, 100, "Destroy 100 enemies"),
-        Mission(DailyMissionType.DropEnergy, 1, "Run out of energy"),
-        Mission(DailyMissionType.GetAchievementReward, 1, "Claim an achievement reward"),
         Mission(DailyMissionType.GetDailyOffer, 1, "Claim the daily bonus"),
         Mission(DailyMissionType.InviteFriend, 1, "Invite a friend"),
         Mission(DailyMissionType.OpenOnlineGift, 2, "Open 2 online gifts"),
         Mission(DailyMissionType.PlayAMission, 3, "Complete 3 levels"),
         Mission(DailyMissionType.TakeSpaceshipScreenshot, 1, "Share a screenshot of your spaceship"),
         Mission(DailyMissionType.ShareSocial, 1, "Share the game"),
-        Mission(DailyMissionType.UpgradeSpaceship, 1, "Upgrade a spaceship"),
-        Mission(DailyMissionType.UseEnergy, 50, "Use 50 energy")
+        Mission(DailyMissionType.UpgradeSpaceship, 1, "Upgrade a spaceship")
     };
 
     /// <summary>The reward for completing all of today's missions, for 2, 3, 4 and 5 missions.</summary>

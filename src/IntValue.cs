@@ -6,11 +6,18 @@
 /// </summary>
 public class IntValue
 {
-    public int Value;
+    private int value;
 
     public IntValue(int value)
     {
-        Value = value;
+        this.value = value;
+    }
+
+    /// <summary>Virtual for a value kept elsewhere (a count of the day, in PlayerPrefs).</summary>
+    public virtual int Value
+    {
+        get { return value; }
+        set { this.value = value; }
     }
 
     public static implicit operator int(IntValue v)

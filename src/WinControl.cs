@@ -34,10 +34,12 @@ public class WinControl : MonoBehaviour
 
     /// <summary>
     /// Stores the run's gold (raised by the plane's extra-gold rank skill) and crystals, and the cards of one of the
-    /// planes the stage drops (chosen as the menu's free cards are).
+    /// planes the stage drops (chosen as the menu's free cards are); the day's missions count the level and its kills.
     /// </summary>
     private void PayReward()
     {
+        Constants.levelCompleteToday++;
+        Constants.enemyDestroyedToday += Constants.totalHit.Value;
         Constants.currentCoin += (int)(Constants.currentCoin * SkillRankController.instance.extraGold);
         Constants.AddCoin(Constants.currentCoin);
         Constants.SaveCoin();

@@ -10,7 +10,7 @@ using Xunit;
 /// </summary>
 public class DailyTests : HostTest
 {
-    /// <summary>The menu in a new run of the game: the day's session values start over.</summary>
+    /// <summary>The menu in a new run of the game: the session values start over (what is kept comes from the stored prefs).</summary>
     private string Open(params string[] lobby)
     {
         Constants.isMissionLoaded = false;
@@ -25,13 +25,26 @@ public class DailyTests : HostTest
 
     // ---- daily bonus ----
 
+    private static string Statuses()
+    {
+        return string.Join(",", DailyBonus.instance.dailyBonusList.Select(d => d.status));
+    }
+
+    /// <summary>Today's missions: the two of these templates (8 templates, by index).</summary>
+    private static string[] Missions(int first, int second)
+    {
+        return new[] { "pref hasTodayMission 1", "pref dailymissionNo 2", "pref dailymissionList0TemplateIndex " + first,
+            "pref dailymissionList1TemplateIndex " + second, "pref dailymissionDay " + Constants.Today() };
+    }
+
     [Fact]
     public void TheBonusCalendarReadiesTheStoredDayAndItsClaimGrantsConfirmsAdvancesAndCloses()
     {
-        Open("pref loginDayInRow 3", "pref gold 100");
+        // Today's missions: claim the daily bonus, share the game.
+        Open(Missions(1, 6).Concat(new[] { "pref loginDayInRow 3", "pref gold 100" }).ToArray());
         Run("call MenuEventListener.ShowDailyBonus", "wait 1");
         Assert.Equal("DAY 1,DAY 2,DAY 3,DAY 4,DAY 5,DAY 6,DAY 7", string.Join(",", DailyBonus.instance.dailyBonusList.Select(d => d.dayText.text)));
-        Assert.Equal("claimed,claimed,claimed,readyToClaim,notClaim,notClaim,notClaim", string.Join(",", DailyBonus.instance.dailyBonusList.Select(d => d.status)));
+        Assert.Equal("claimed,claimed,claimed,readyToClaim,notClaim,notClaim,notClaim", Statuses());
         Assert.Contains("not interactable", Run("click claimButton[4]"));
 
         Run("click claimButton[3]");
@@ -41,8 +54,20 @@ public class DailyTests : HostTest
         Assert.Equal("Receive reward successful!", Dialog);
         Assert.Equal(4, PlayerPrefs.GetInt("loginDayInRow"));
         Assert.Contains("txtCoin: 1100", Run("show"));
+        Assert.Equal(new[] { 1, 0 }, Constants.todayMissions.Select(m => m.doneCount));
+        Assert.Equal("1", DailyMissionController.instance.notiText.text);
         Run("wait 2");
         Assert.False(Menu.dailyRewardPanel.activeSelf);
+
+        // One bonus a day: reopened, or after a relaunch, no day is claimable.
+        const string claimedToday = "claimed,claimed,claimed,claimed,notClaim,notClaim,notClaim";
+        Run("call MenuEventListener.ShowDailyBonus", "wait 1");
+        Assert.Equal(claimedToday, Statuses());
+        Run("quit");
+        Open();
+        Run("call MenuEventListener.ShowDailyBonus", "wait 1");
+        Assert.Equal(claimedToday, Statuses());
+        Assert.Contains("not interactable", Run("click claimButton[4]"));
     }
 
     /// <summary>Each kind of reward goes to its place: currencies, items, energy, cards to their planes, the aircraft unlock; the streak wraps after day 7.</summary>
@@ -148,16 +173,15 @@ public class DailyTests : HostTest
     [InlineData(false)]
     public void TodaysMissionsAreKeptAndANewDayBringsNewOnes(bool today)
     {
-        Open("pref level_completed 60", "pref hasTodayMission 1", "pref dailymissionNo 2", "pref dailymissionList0TemplateIndex 8",
-            "pref dailymissionList1TemplateIndex 5", "pref dailymissionDay " + (today ? Constants.Today() : "2000-01-01"));
-        if (today) Assert.Equal(new[] { 8, 5 }, Constants.todayMissions.Select(m => m.templateIndex));
+        Open("pref level_completed 60", "pref hasTodayMission 1", "pref dailymissionNo 2", "pref dailymissionList0TemplateIndex 6",
+            "pref dailymissionList1TemplateIndex 3", "pref dailymissionDay " + (today ? Constants.Today() : "2000-01-01"));
+        if (today) Assert.Equal(new[] { 6, 3 }, Constants.todayMissions.Select(m => m.templateIndex));
         else Assert.Equal(5, Constants.todayMissions.Length);
         Assert.Equal(Constants.Today(), PlayerPrefs.GetString("dailymissionDay"));
     }
 
     /// <summary>Today's missions: share the game (1), open 2 online gifts.</summary>
-    private static readonly string[] ShareAndGifts = { "pref hasTodayMission 1", "pref dailymissionNo 2",
-        "pref dailymissionList0TemplateIndex 8", "pref dailymissionList1TemplateIndex 5", "pref dailymissionDay " + Constants.Today() };
+    private static readonly string[] ShareAndGifts = Missions(6, 3);
 
     [Fact]
     public void SharingAndOpeningGiftsAdvanceTheirMissionsAndTheBadge()
@@ -169,6 +193,22 @@ public class DailyTests : HostTest
         Run("call ReceiveEvent.btRcveiveGift 1", "click btnDailyMission");
         Assert.Equal("2", DailyMissionController.instance.notiText.text);
         Assert.All(Menu.dailyMissionPanel.missionItemList.Take(2), item => Assert.True(item.Complete.gameObject.activeSelf));
+
+        // The day's progress is kept across a relaunch.
+        Run("quit");
+        Open();
+        Assert.Equal(new[] { 1, 2 }, Constants.todayMissions.Select(m => m.doneCount));
+    }
+
+    [Fact]
+    public void AnUpgradeCountsForTheDaysMissions()
+    {
+        // Today's missions: upgrade a spaceship, share the game.
+        Open(Missions(7, 6).Concat(new[] { "pref plane_upgrading 1" }).ToArray());
+        Run("click upgrade", "call UIUpgradeControl.ChangeUgrade");
+        Assert.Equal(3, Constants.GetLevelPlane(0));
+        Assert.Equal(new[] { 1, 0 }, Constants.todayMissions.Select(m => m.doneCount));
+        Assert.Equal("1", DailyMissionController.instance.notiText.text);
     }
 
     [Fact]
@@ -184,6 +224,11 @@ public class DailyTests : HostTest
         Run("key Escape", "key Escape", "click btnDailyMission");
         Assert.Equal(1, Constants.getTodayMissionReward);
         Assert.False(Menu.dailyMissionPanel.claimButton.activeSelf);
+        Assert.Equal(2000, PlayerPrefs.GetInt("gold"));
+
+        Run("quit");
+        Open();
+        Assert.Contains("claimButton is not active", Run("click btnDailyMission", "wait 1", "click claimButton"));
         Assert.Equal(2000, PlayerPrefs.GetInt("gold"));
     }
 

@@ -310,6 +310,8 @@ public class GameplayTests : HostTest
         Assert.True(WinControl.instance.popupWin.star.All(star => star.activeSelf));
         Assert.Equal(new[] { 3.9f, 4f }, new[] { sizes.Min(), sizes.Last() });
         Assert.Equal(new[] { 3, 2, 1 }, new[] { PlayerPrefs.GetInt("level_star_1"), PlayerPrefs.GetInt("level_completed"), PlayerPrefs.GetInt("quest_2_1") });
+        // The day's missions count the level and its two kills.
+        Assert.Equal(new[] { 1, 2 }, new[] { Constants.levelCompleteToday, Constants.enemyDestroyedToday });
         Run("wait 2");
         Assert.Equal(new[] { stars + 3, 3 }, new[] { Constants.countStar.Value, Constants.countStar4Level.Value });
     }
