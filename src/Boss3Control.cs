@@ -72,7 +72,6 @@ public class Boss3Control : MonoBehaviour
 
     void Start()
     {
-        Constants.boss3State = 1;
         skeletonAnim = spineBoss.GetComponent<SkeletonAnimation>();
         isMove = false;
         indexHealth = 100;

@@ -219,10 +219,6 @@ public static class Constants
     public static void SetPlaneUpgrading(int plane)
     {
         PlayerPrefs.SetInt("plane_upgrading", plane);
-        if (plane == 0)
-        {
-            PlayerPrefs.DeleteKey("name_plane_upgrade");
-        }
     }
 
     /// <summary>The name shown for the plane being upgraded; empty when none is.</summary>

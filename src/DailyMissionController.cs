@@ -67,9 +67,6 @@ public class DailyMissionController : MonoBehaviour
     }
 
 
-    /// <summary>
-    /// Updates each of today's missions from its Constants counter.
-    /// </summary>
     public void UpdateMissionProgress()
     {
         for (int i = 0; i < Constants.todayMissions.Length; i++)
@@ -78,9 +75,6 @@ public class DailyMissionController : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Shows the badge with the number of missions completed today.
-    /// </summary>
     public void UpdateNotification()
     {
         completedMissionNo = GetCompletedMissionToday();

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The gameplay scene's screen controller. It starts a run: not won or lost, nothing destroyed, no gold or
-/// crystals collected (nor doubled by a share), no revive,
+/// crystals collected (nor doubled by a share), Boss 3 at its wings, no revive,
 /// the damage of rockets and support planes from their upgrade levels, and the level's difficulty
 /// (indexHard: mini-boss health grows a tenth of the table value a level). It holds each plane's support
 /// planes (index plane number - 1), the right canvas of item and skill buttons and the tutorial (TutorialManager,
@@ -29,6 +29,7 @@ public class GamePlayEventListener : MonoBehaviour
         Constants.currentCoin = 0;
         Constants.currentCrystal = 0;
         Constants.isX2Reward = false;
+        Constants.boss3State = 1;
         Constants.countSaveMe = 0;
         Constants.dmgRocket = 100 * Constants.GetLevelMissile();
         Constants.dmgSupport = 10 * Constants.GetLevelSupport();

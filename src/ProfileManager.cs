@@ -3,14 +3,9 @@
 /// </summary>
 public static class ProfileManager
 {
-    public static string storeName;
-    private static string storePassword;
-
     /// <summary>Opens the store; nothing is left to wait for when it returns.</summary>
     public static object Init(string name, string password)
     {
-        storeName = name;
-        storePassword = password;
         return null;
     }
 }

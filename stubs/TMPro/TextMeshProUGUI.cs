@@ -1,4 +1,4 @@
-// Stand-in for TextMesh Pro: the SDK's ad items import its namespace but call nothing in it yet.
+// Stand-in for TextMesh Pro: the namespace the SDK's ad items import; they call nothing in it.
 namespace TMPro
 {
     public class TextMeshProUGUI : UnityEngine.UI.Graphic

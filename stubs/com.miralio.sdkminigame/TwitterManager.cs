@@ -22,9 +22,6 @@ namespace com.miralio.sdkminigame
         /// <summary>Stand-in only: the tweets posted, for tests.</summary>
         public readonly List<Tweet> Tweets = new List<Tweet>();
 
-        /// <summary>Stand-in only: how many times the follow of the game's account was checked.</summary>
-        public int FollowChecks { get; private set; }
-
         public event Action login_done;
         public event Action tweet_done;
         public event Action<string> tweet_error;
@@ -48,10 +45,9 @@ namespace com.miralio.sdkminigame
             loggedIn = false;
         }
 
-        /// <summary>Checks whether the player follows the game's account (needs a login).</summary>
+        /// <summary>Checks whether the player follows the game's account: the stand-in reports nothing back.</summary>
         public void CheckFollow()
         {
-            if (loggedIn) FollowChecks++;
         }
 
         internal void PostTweet(string text, Texture2D image)

@@ -15,7 +15,10 @@ namespace ALLATRO.Sdk.SecurityHelper
 
         public DataEncryption(string password, string saltKey)
         {
-            key = Rfc2898DeriveBytes.Pbkdf2(password, Encoding.UTF8.GetBytes(saltKey), Iterations, HashAlgorithmName.SHA256, 32);
+            using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, Encoding.UTF8.GetBytes(saltKey), Iterations, HashAlgorithmName.SHA256))
+            {
+                key = pbkdf2.GetBytes(32);
+            }
         }
 
         public string Encrypt(string plainText)
@@ -23,7 +26,12 @@ namespace ALLATRO.Sdk.SecurityHelper
             using (Aes aes = Aes.Create())
             {
                 aes.Key = key;
-                byte[] cipher = aes.EncryptCbc(Encoding.UTF8.GetBytes(plainText), aes.IV);
+                byte[] plain = Encoding.UTF8.GetBytes(plainText);
+                byte[] cipher;
+                using (ICryptoTransform encryptor = aes.CreateEncryptor())
+                {
+                    cipher = encryptor.TransformFinalBlock(plain, 0, plain.Length);
+                }
                 byte[] result = new byte[aes.IV.Length + cipher.Length];
                 aes.IV.CopyTo(result, 0);
                 cipher.CopyTo(result, aes.IV.Length);
@@ -38,8 +46,13 @@ namespace ALLATRO.Sdk.SecurityHelper
             {
                 aes.Key = key;
                 int ivLength = aes.BlockSize / 8;
-                byte[] plain = aes.DecryptCbc(data.AsSpan(ivLength), data.AsSpan(0, ivLength));
-                return Encoding.UTF8.GetString(plain);
+                byte[] iv = new byte[ivLength];
+                Array.Copy(data, iv, ivLength);
+                aes.IV = iv;
+                using (ICryptoTransform decryptor = aes.CreateDecryptor())
+                {
+                    return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(data, ivLength, data.Length - ivLength));
+                }
             }
         }
     }
