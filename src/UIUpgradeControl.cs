@@ -29,8 +29,8 @@ public class UIUpgradeControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Raises the upgrading plane one level (an upgrade for the day's missions) and plays the menu's upgrade effect. The plane is read before
-    /// the first wait: the caller clears the upgrading plane right after starting this.
+    /// Raises the upgrading plane one level (an upgrade for the day's missions) and plays the menu's upgrade effect.
+    /// The plane is read before the first wait: the caller clears the upgrading plane right after starting this.
     /// </summary>
     public IEnumerator ChangeUgrade()
     {

@@ -10,7 +10,10 @@ using Xunit;
 /// </summary>
 public class DailyTests : HostTest
 {
-    /// <summary>The menu in a new run of the game: the session values start over (what is kept comes from the stored prefs).</summary>
+    /// <summary>
+    /// The menu in a new run of the game: the session values start over. The day's counters set here are not saved, so
+    /// Start reads them back from the stored prefs, as a new process would.
+    /// </summary>
     private string Open(params string[] lobby)
     {
         Constants.isMissionLoaded = false;
