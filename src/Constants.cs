@@ -525,6 +525,7 @@ public static class Constants
     public static bool isMissionLoaded;
     public static int isDropEngineToZeroToday;
     public static int achievementRewardGetToday;
+    public static int upgradeShipToday;
     public static int energyUsedToday;
     public static IntValue onlineGiftOpenedToday = new DailyCount("onlineGiftOpenedToday");
 
@@ -564,12 +565,6 @@ public static class Constants
         set { SetDailyFlag("socialShareToday", value); }
     }
 
-    public static int upgradeShipToday
-    {
-        get { return GetDailyFlag("upgradeShipToday"); }
-        set { SetDailyFlag("upgradeShipToday", value); }
-    }
-
     /// <summary>A count of the day read and written through Value, kept as the daily flags are.</summary>
     private class DailyCount : IntValue
     {
@@ -596,8 +591,7 @@ public static class Constants
         Mission(DailyMissionType.OpenOnlineGift, 2, "Open 2 online gifts"),
         Mission(DailyMissionType.PlayAMission, 3, "Complete 3 levels"),
         Mission(DailyMissionType.TakeSpaceshipScreenshot, 1, "Share a screenshot of your spaceship"),
-        Mission(DailyMissionType.ShareSocial, 1, "Share the game"),
-        Mission(DailyMissionType.UpgradeSpaceship, 1, "Upgrade a spaceship")
+        Mission(DailyMissionType.ShareSocial, 1, "Share the game")
     };
 
     /// <summary>The reward for completing all of today's missions, for 2, 3, 4 and 5 missions.</summary>

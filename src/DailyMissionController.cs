@@ -64,6 +64,7 @@ public class DailyMissionController : MonoBehaviour
         UpdateMissionProgress();
 
         completedMissionNo = GetCompletedMissionToday();
+        ShowNotification(completedMissionNo);
     }
 
 

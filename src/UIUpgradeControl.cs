@@ -29,16 +29,13 @@ public class UIUpgradeControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Raises the upgrading plane one level (an upgrade for the day's missions) and plays the menu's upgrade effect.
-    /// The plane is read before the first wait: the caller clears the upgrading plane right after starting this.
+    /// Raises the upgrading plane one level and plays the menu's upgrade effect. The plane is read before
+    /// the first wait: the caller clears the upgrading plane right after starting this.
     /// </summary>
     public IEnumerator ChangeUgrade()
     {
         int plane = Constants.GetPlaneUpgrading() - 1;
         Constants.SetLevelPlane(plane, Constants.GetLevelPlane(plane) + 1);
-        Constants.upgradeShipToday++;
-        DailyMissionController.instance.UpdateMissionProgress();
-        DailyMissionController.instance.UpdateNotification();
         MenuEventListener.instance.CheckActive();
         IndexPlaneUpdate.instance.SetInfoIndex();
         MenuEventListener.instance.upgradeExplosion.SetActive(true);

@@ -33,7 +33,7 @@ public class DailyTests : HostTest
         return string.Join(",", DailyBonus.instance.dailyBonusList.Select(d => d.status));
     }
 
-    /// <summary>Today's missions: the two of these templates (8 templates, by index).</summary>
+    /// <summary>Today's missions: the two of these templates (7 templates, by index).</summary>
     private static string[] Missions(int first, int second)
     {
         return new[] { "pref hasTodayMission 1", "pref dailymissionNo 2", "pref dailymissionList0TemplateIndex " + first,
@@ -201,17 +201,7 @@ public class DailyTests : HostTest
         Run("quit");
         Open();
         Assert.Equal(new[] { 1, 2 }, Constants.todayMissions.Select(m => m.doneCount));
-    }
-
-    [Fact]
-    public void AnUpgradeCountsForTheDaysMissions()
-    {
-        // Today's missions: upgrade a spaceship, share the game.
-        Open(Missions(7, 6).Concat(new[] { "pref plane_upgrading 1" }).ToArray());
-        Run("click upgrade", "call UIUpgradeControl.ChangeUgrade");
-        Assert.Equal(3, Constants.GetLevelPlane(0));
-        Assert.Equal(new[] { 1, 0 }, Constants.todayMissions.Select(m => m.doneCount));
-        Assert.Equal("1", DailyMissionController.instance.notiText.text);
+        Assert.Equal("2", DailyMissionController.instance.notiText.text);
     }
 
     [Fact]
