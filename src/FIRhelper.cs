@@ -213,16 +213,16 @@ public class FIRhelper : MonoBehaviour {
 						DataSnapshot snapshot = e2.Snapshot.Child (nodegift);
 						if (snapshot != null && snapshot.ChildrenCount > 0) {
 							GiftCodeModel gm = new GiftCodeModel ();
-							if (snapshot.Child ("code") != null) {
+							if (snapshot.HasChild ("code")) {
 								gm.giftCode = snapshot.Child ("code").Value.ToString ();
 							}
-							if (snapshot.Child ("energy") != null) {
+							if (snapshot.HasChild ("energy")) {
 								gm.energy = int.Parse (snapshot.Child ("energy").Value.ToString ());
 							}
-							if (snapshot.Child ("coin") != null) {
+							if (snapshot.HasChild ("coin")) {
 								gm.coin = int.Parse (snapshot.Child ("coin").Value.ToString ());
 							}
-							if (snapshot.Child ("crystal") != null) {
+							if (snapshot.HasChild ("crystal")) {
 								gm.crystal = int.Parse (snapshot.Child ("crystal").Value.ToString ());
 							}
 							listGiftCode.Add (gm);

@@ -25,8 +25,8 @@ public class GiftCodeControl : MonoBehaviour
 
     string identifier;
 
-    string urlUser = "http://api.example/api/User";
-    string urlLeaderboard = "http://api.example/api/Leaderboard";
+    string urlUser = "https://api.example/api/User";
+    string urlLeaderboard = "https://api.example/api/Leaderboard";
 
     public void close()
     {
@@ -82,7 +82,7 @@ public class GiftCodeControl : MonoBehaviour
             Leaderboard newLeaderboard = new Leaderboard();
             newLeaderboard.Id = 0;
             newLeaderboard.Score = Constants.GetTotalHighScore();
-            newLeaderboard.Uuid = identifier;
+            newLeaderboard.Uuid = user.Uuid;
             newLeaderboard.IncrementalScore = Constants.GetIncremental();
 
             string jsonLeaderboard = JsonUtility.ToJson(newLeaderboard);
@@ -97,9 +97,13 @@ public class GiftCodeControl : MonoBehaviour
             {
                 Constants.SetIsRegistered(true);
                 signUpButton.SetActive(false);
-                Constants.SetLeaderboardToken(identifier);
+                Constants.SetLeaderboardToken(user.Uuid);
                 DialogSocial.instance.ShowDialog("Registration Successful");
                 close();
+            }
+            else
+            {
+                DialogSocial.instance.ShowDialog("Unexpected server error. Please, try again later");
             }
         }
         else

@@ -33,6 +33,8 @@ public class ItemOtherGameControl : MonoBehaviour {
 
 		// No error check, so a failed download still produces a sprite from whatever texture WWW
 		// returns.
-		img.sprite = Sprite.Create((Texture2D)www.texture, new Rect(0,0,www.texture.width,www.texture.height), new Vector2(0,0));
+		Texture2D texture = www.texture;
+		img.sprite = Sprite.Create(texture, new Rect(0,0,texture.width,texture.height), new Vector2(0,0));
+		www.Dispose();
 	}
 }

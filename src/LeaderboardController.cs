@@ -55,7 +55,7 @@ public class LeaderboardController : MonoBehaviour
   private IEnumerator GetRequest()
   {
     this.token = Constants.GetLeaderboardToken();
-    string date = System.DateTime.UtcNow.Date.ToString();
+    string date = System.DateTime.UtcNow.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
     string getLeaderboard;
     // The object's tag selects the daily ranking, for today's UTC date, instead of the all-time
     // one.
@@ -66,7 +66,7 @@ public class LeaderboardController : MonoBehaviour
     using (UnityWebRequest webRequest = UnityWebRequest.Get(getLeaderboard))
     {
       yield return (object) webRequest.SendWebRequest();
-      if (!webRequest.isNetworkError)
+      if (!webRequest.isNetworkError && !webRequest.isHttpError)
       {
         string text = webRequest.downloadHandler.text;
         UserLeaderboard json = JsonUtility.FromJson<UserLeaderboard>(webRequest.downloadHandler.text);

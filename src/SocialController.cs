@@ -430,7 +430,7 @@ public class SocialController : MonoBehaviour {
         } else {
             // Removes every copy of the id, because a toggle that is switched on twice adds it
             // twice.
-            for(int i = 0; i < listInviteFriendsRandom.Count; i++) {
+            for(int i = listInviteFriendsRandom.Count - 1; i >= 0; i--) {
                 if(listInviteFriendsRandom[i].Equals(id)) {
                     listInviteFriendsRandom.RemoveAt(i);
                 }
@@ -488,10 +488,11 @@ public class SocialController : MonoBehaviour {
                 return;
             }
             ParaSocial.rankTmp = GetRank(listUser);
-            // The special path only acts when the player's rank rose (a smaller index) since the
-            // last normal view, and 99 marks no stored rank. The player's new entry at rankNow is
-            // carried down to rankCurrPlayer while the entries in between shift up one.
-            if(ParaSocial.rankNow < ParaSocial.rankCurrPlayer && ParaSocial.rankCurrPlayer != 99) {
+            // The special path only acts when the player is in the list and their rank rose (a
+            // smaller index) since the last normal view, and 99 marks no stored rank. The player's
+            // new entry at rankNow is carried down to rankCurrPlayer while the entries in between
+            // shift up one.
+            if(ParaSocial.rankNow >= 0 && ParaSocial.rankNow < ParaSocial.rankCurrPlayer && ParaSocial.rankCurrPlayer != 99) {
                 // Holds the player's entry before the shift overwrites its slot. Line 467 puts it
                 // back at the old rank so the list shows the position before the rise.
                 UserLeaderBoard tmpPlayer = listUser[ParaSocial.rankNow];
@@ -566,14 +567,12 @@ public class SocialController : MonoBehaviour {
             Constants.SaveCoin();
             Constants.AddCrystal((int)Constants.currentCrystal);
             Constants.SaveCrystal();
-            // WinControl.instance is used here before the null check below, so this path assumes a
-            // win screen exists.
-            int num = Constants.GetCardCollectPlane(WinControl.instance.typeCard) + WinControl.instance.numberCardResult;
-            Constants.SetCardCollectPlane(WinControl.instance.typeCard, num);
             DialogSocial.instance.ShowDialog("Successful! x2 reward");
             Constants.isX2Reward = true;
             if (WinControl.instance != null)
             {
+                int num = Constants.GetCardCollectPlane(WinControl.instance.typeCard) + WinControl.instance.numberCardResult;
+                Constants.SetCardCollectPlane(WinControl.instance.typeCard, num);
                 WinControl.instance.btnShare.gameObject.SetActive(true);
                 WinControl.instance.btnAdsX2.gameObject.SetActive(false);
             }
@@ -661,11 +660,11 @@ public class SocialController : MonoBehaviour {
         } else {
             strLevel = level.ToString();
         }
-        string strScore = score.ToString() + strLevel + strIdPlane;
+        string strScore = Math.Min(score, 214747).ToString() + strLevel + strIdPlane;
         // Packs score, level and plane into one integer: score 1234, level 5, plane 7 gives "1234"
         // + "05" + "07" = 12340507. The last four digits always hold level and plane, so the
-        // leaderboard orders by score first. A score above 214747 with any level and plane
-        // overflows int, and int.Parse throws.
+        // leaderboard orders by score first. A score above 214747 would overflow int with some
+        // level and plane, so it counts as 214747.
         newHighScore = int.Parse(strScore);
         DataSocial.instance.SetScoreSocial(newHighScore);
         if(SDKManager.instance.CheckIsLoginFacebook()) {
@@ -839,7 +838,7 @@ public class SocialController : MonoBehaviour {
             // wraps. TIME_GIFT therefore needs NUMBER_GIFT + 1 entries.
             if(ParaSocial.timeCountNow > ParaSocial.TIME_GIFT[ParaSocial.giftNumberOfTime]) {
                 ParaSocial.timeCountNow = 0f;
-                if(ParaSocial.giftNumberOfTime < ParaSocial.NUMBER_GIFT + 1) {
+                if(giveGift != null && ParaSocial.giftNumberOfTime < ParaSocial.NUMBER_GIFT + 1) {
                     giveGift(ParaSocial.giftNumberOfTime);
                 }
                 // When the gift time is reached, counting stops and sendGift stays set until
@@ -901,7 +900,9 @@ public class SocialController : MonoBehaviour {
                 ParaSocial.timeCountNowSpin = 0f;
                 Constants.countSpin++;
                 Constants.SetCountSpin(Constants.countSpin);
-                MenuEventListener.instance.UpdateTextSpin();
+                if(MenuEventListener.instance != null) {
+                    MenuEventListener.instance.UpdateTextSpin();
+                }
                 if(SpinWheel.instance != null) {
                     SpinWheel.instance.UpdateText();
                 }

@@ -48,6 +48,7 @@ public class TestLike : MonoBehaviour {
 	/// otherwise the web page is opened instead.
 	/// </summary>
 	IEnumerator OpenFacebook(){
+		mIsAppLeft = false;
 		Application.OpenURL ("fb://page/000000000000000");
 		yield return new WaitForSeconds (1f);
 		if (mIsAppLeft) {
@@ -80,6 +81,7 @@ public class TestLike : MonoBehaviour {
 	}
 
 	IEnumerator OpenTwitter(){
+		mIsAppLeft = false;
 		Application.OpenURL ("twitter:///user?screen_name=ExampleStudio");
 		yield return new WaitForSeconds (1f);
 		if (mIsAppLeft) {

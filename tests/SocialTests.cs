@@ -133,6 +133,10 @@ public class SocialTests : HostTest
         Assert.Equal("1. Friend 9 20000009", rows[0].text);
         Assert.Equal("9. Friend 1 20000001", rows[8].text);
         Assert.Equal("10. Local Player 0", rows[9].text);
+
+        // A score past what the packed number holds counts as 214747 (level 5, plane 7).
+        Run("call SocialController.SetScore 300000 7 5", "call SocialController.GetLeaderBoardNormal", "wait 0.1");
+        Assert.Equal("1. Local Player 2147470507", rows[0].text);
     }
 
     [Fact]
@@ -221,8 +225,10 @@ public class SocialTests : HostTest
         Assert.Equal(1, Constants.GetAchievementProcess(13));
         Assert.False(TestLike.instance.crystal10_1.activeSelf);
 
+        // The player had left the game (home pressed) before this tap: the page still opens on the web.
         LogInFacebook();
-        Run("call SDKManager.LikePage", "wait 0.1", "click btnLikeFB", "wait 3.1");
+        Engine.Broadcast("OnApplicationPause", true);
+        Assert.Contains("Open URL: https://www.facebook.com/", Run("call SDKManager.LikePage", "wait 0.1", "click btnLikeFB", "wait 3.1"));
         Assert.Equal(30, Constants.GetCrystal());
     }
 
@@ -278,6 +284,14 @@ public class SocialTests : HostTest
         Run("wait 0.1");
         Assert.Equal(1, ParaSocial.giftNumberOfTime);
         Assert.Equal("04:59", Text("txtTimeGift"));
+    }
+
+    [Fact]
+    public void AGiftWhoseTimeIsUpInTheLobbyLightsWhenTheMenuOpens()
+    {
+        OpenMenu("wait 60");
+        Run("wait 1");
+        Assert.True(Find<ReceiveEvent>("ReceiveEvent").btGift[0].activeSelf);
     }
 
     [Theory]

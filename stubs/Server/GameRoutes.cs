@@ -101,11 +101,11 @@ namespace Standin
             return RankingPage(request, LeaderboardUsers.Ranking(null));
         }
 
-        /// <summary>GET api/Leaderboard/leaderboarduser/day?...&amp;date=D: the ranking of day D's incremental scores (D as the game's date text).</summary>
+        /// <summary>GET api/Leaderboard/leaderboarduser/day?...&amp;date=D: the ranking of day D's incremental scores (D as yyyy-MM-dd).</summary>
         public static ServerReply DailyRanking(ServerRequest request)
         {
             DateTime day;
-            if (!DateTime.TryParse(request.Query["date"], CultureInfo.CurrentCulture, DateTimeStyles.None, out day))
+            if (!DateTime.TryParseExact(request.Query["date"], "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out day))
                 return ServerReply.Text(400, "Bad date " + request.Query["date"]);
             return RankingPage(request, LeaderboardUsers.Ranking(day.Date));
         }

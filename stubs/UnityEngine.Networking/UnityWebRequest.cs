@@ -13,6 +13,7 @@ namespace UnityEngine.Networking
         public DownloadHandler downloadHandler { get; private set; }
         public long responseCode { get; private set; }
         public bool isNetworkError { get; private set; }
+        public bool isHttpError { get { return responseCode >= 400; } }
 
         private UnityWebRequest(string url)
         {
