@@ -95,6 +95,9 @@ public class AdTests : HostTest
     {
         Start("SdkTest");
         BubbleAdManager bubbles = Listen(Find<BubbleAdManager>("BubbleAdManager"));
+        SdkManager.Instance.clientKey = "";
+        Run("call BubbleAdManager.LoadBubbleAd true");
+        SdkManager.Instance.clientKey = "YOUR_CLIENT_KEY";
         Run("call BubbleAdManager.LoadBubbleAd true");
         ServerDown();
         Run("call BubbleAdManager.LoadBubbleAd true");
@@ -102,7 +105,7 @@ public class AdTests : HostTest
         bubbles.LoadBubbleAd(false);
         Assert.True(bubbles.IsBubbleAdLoading());
         Run("wait 0.1");
-        Assert.Equal(new[] { "loaded", "loaded", "failed 408" }, heard);
+        Assert.Equal(new[] { "failed 400", "loaded", "loaded", "failed 408" }, heard);
     }
 
     [Fact]

@@ -81,15 +81,17 @@ public class SdkTests : HostTest
     }
 
     [Theory]
-    [InlineData("LOCAL", 3, 7)]
-    [InlineData("REMOTE", 2, 6)]
-    public void AConflictIsResolvedWithTheChosenCopy(string side, long serverVersion, int level)
+    [InlineData("LOCAL", 2, 3, 7)]
+    [InlineData("LOCAL", 1, 2, 7)]
+    [InlineData("REMOTE", 2, 2, 6)]
+    public void AConflictIsResolvedWithTheChosenCopy(string side, int saves, long serverVersion, int level)
     {
-        // Another device saves twice (server version 2), then this one saves offline.
+        // Another device saves once or twice (server version 1 or 2), then this one saves offline (version 1).
         string key = NewKey();
         OnDevice("other");
         Login(key, 5);
-        Run("call PlayerDataManagerTest.SaveData", "set PlayerDataManagerTest.testLevel 6", "scene SdkTest", "call PlayerDataManagerTest.SaveData");
+        Run("call PlayerDataManagerTest.SaveData");
+        if (saves == 2) Run("set PlayerDataManagerTest.testLevel 6", "scene SdkTest", "call PlayerDataManagerTest.SaveData");
         OnDevice("this");
         Login(key, 7);
         string live = ServerDown();
@@ -99,7 +101,7 @@ public class SdkTests : HostTest
         string output = Run("call PlayerDataManagerTest.LoadData");
         Assert.Contains("Data conflict", output);
         Assert.Contains("Local: {\"level_max\":7}", output);
-        Assert.Contains("Remote: {\"level_max\":6}", output);
+        Assert.Contains("Remote: {\"level_max\":" + (4 + saves) + "}", output);
 
         Run("set PlayerDataManagerTest.selectedData " + side, "call PlayerDataManagerTest.ResolveConflict");
         Assert.Equal(serverVersion, (long)ServerCopy()["version"]);

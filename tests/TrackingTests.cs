@@ -22,7 +22,7 @@ public class TrackingTests : HostTest
         SdkManager.Instance.TrackingManager.Init("ann", 7, ok => initialized = ok);
         Assert.True(initialized);
 
-        Run("call Test.LogOpen", "call Test.LogLogin", "call Test.LogActivity");
+        Run("call Test.LogOpen", "call Test.LogOpen", "call Test.LogLogin", "call Test.LogActivity");
         JObject[] sent = Sent();
         Assert.Equal(new[] { ActivityType.OTHER, ActivityType.INSTALLED, ActivityType.FIRST_OPEN, ActivityType.LOGIN_MIRALIO },
             sent.Select(e => (ActivityType)(int)e["activityType"]).OrderBy(t => t));

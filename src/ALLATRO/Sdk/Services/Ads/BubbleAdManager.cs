@@ -92,7 +92,7 @@ namespace ALLATRO.Sdk.Services.Ads
 
         public void LoadBubbleAd(bool isGetNew = false)
         {
-            // Only one request at a time; GetAdCallback clears the flag.
+            // Only one request at a time; GetAdCallback, or a failed send, clears the flag.
             if (isAdLoading)
             {
                 return;
@@ -253,7 +253,6 @@ namespace ALLATRO.Sdk.Services.Ads
 
         private void ResetAd()
         {
-            isAdLoading = false;
             listGetIdShowed.Clear();
         }
 
@@ -306,11 +305,13 @@ namespace ALLATRO.Sdk.Services.Ads
                 }
                 else
                 {
+                    isAdLoading = false;
                     onFailedToLoad?.Invoke(400, "Sdk manager is not initialized");
                 }
             }
             catch (Exception e)
             {
+                isAdLoading = false;
                 onFailedToLoad?.Invoke(400, "Sdk manager is not initialized");
             }
         }

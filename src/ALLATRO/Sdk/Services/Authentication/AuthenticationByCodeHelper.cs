@@ -162,7 +162,7 @@ namespace ALLATRO.Sdk.Services.Authentication
                 {
                     // On this path the reported code comes from the response body, not from the
                     // HTTP status.
-                    onAuthenticateCodeFail(serverResponse.code, serverResponse.data.ToString());
+                    onAuthenticateCodeFail(serverResponse.code, serverResponse.data?.ToString());
                 }
             }
             else if (onAuthenticateCodeFail != null)

@@ -72,7 +72,7 @@ namespace ALLATRO.Sdk.Services.Authentication
                 StringBuilder path = new StringBuilder();
                 path.Append("auth/token");
                 path.Append("?provider=" + ((int)provider));
-                path.Append("&provider_key=" + providerKey);
+                path.Append("&provider_key=" + Uri.EscapeDataString(providerKey));
                 path.Append("&device_os=" + deviceOs);
                 //Make new request
                 HTTPRequest request;
@@ -125,7 +125,7 @@ namespace ALLATRO.Sdk.Services.Authentication
                 }
                 else if (onFail != null)
                 {
-                    onFail(serverResponse.code, serverResponse.data.ToString());
+                    onFail(serverResponse.code, serverResponse.data?.ToString());
                 }
             }
             else if (onFail != null)

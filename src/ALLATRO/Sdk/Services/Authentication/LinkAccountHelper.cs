@@ -85,7 +85,7 @@ namespace ALLATRO.Sdk.Services.Authentication
                 else if (onFail != null)
                 {
                     // The server's error code and its data text are passed on as the failure.
-                    onFail(serverResponse.code, serverResponse.data.ToString());
+                    onFail(serverResponse.code, serverResponse.data?.ToString());
                 }
             }
             else if (onFail != null)

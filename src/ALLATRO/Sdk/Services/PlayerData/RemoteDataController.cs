@@ -68,7 +68,7 @@ namespace ALLATRO.Sdk.Services.PlayerData
                 // The version is raised above the server's copy so the upload counts as newer. For
                 // example, a local version of 3 against a remote version of 5 is sent as version
                 // 6. This changes the passed-in object.
-                if (remoteSnapshot != null && selectedSnapshot.version < remoteSnapshot.version)
+                if (remoteSnapshot != null && selectedSnapshot.version <= remoteSnapshot.version)
                 {
                     selectedSnapshot.version = remoteSnapshot.version + 1;
                 }

@@ -50,6 +50,10 @@ namespace ALLATRO.Sdk.Services.Tracking
             catch (Exception)
             {
             }
+#elif UNITY_IOS
+            this.deviceType = DeviceType.IOS;
+            // read install referrer saved on an earlier launch
+            SaveOrLoadUtm();
 #endif
 
             this.operatingSystem = DeviceInfoUtils.GetOperatingSystem();

@@ -54,10 +54,14 @@ namespace ALLATRO.Sdk.Services.Tracking
         public void LogOpenAppEvent()
         {
             analyticsController.StartSession();
-            // FIRST_OPEN and INSTALLED are sent on every call. Nothing here checks whether this is
-            // the first launch.
-            LogEvent(ActivityType.FIRST_OPEN);
-            LogEvent(ActivityType.INSTALLED);
+            // FIRST_OPEN and INSTALLED are sent once, on the first launch; the stored key marks it.
+            if (PlayerPrefs.GetInt(Constants.FIRST_OPEN_KEY, 0) == 0)
+            {
+                PlayerPrefs.SetInt(Constants.FIRST_OPEN_KEY, 1);
+                PlayerPrefs.Save();
+                LogEvent(ActivityType.FIRST_OPEN);
+                LogEvent(ActivityType.INSTALLED);
+            }
         }
 
         public void OnQuit()
