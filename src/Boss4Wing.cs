@@ -62,8 +62,8 @@ public class Boss4Wing : MonoBehaviour
     }
     private void SetHPBar()
     {
-        // The bar width is the remaining fraction: 150000 of 300000 scales x to 0.5.
-        posHpBar.Set(heath/totalHealth, 1,1);
+        // The bar width is the remaining fraction: 150000 of 300000 scales x to 0.5; overkill shows 0.
+        posHpBar.Set((heath > 0 ? heath : 0)/totalHealth, 1,1);
         hpBar.localScale = posHpBar;
     }
     private void OnTriggerEnter2D(Collider2D other)

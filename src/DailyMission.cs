@@ -106,8 +106,9 @@ public class DailyMission : MonoBehaviour
 	/// </summary>
 	public void ClaimReward ()
 	{
-		// The flag is set only in ClosePanelAfterReceived; hiding the button makes the claim once.
+		// Marked taken at once: one claim a day, even if the panel is never closed.
 		claimButton.SetActive(false);
+		Constants.getTodayMissionReward = 1;
 		Constants.AddCoin(template.gold);
 		Constants.AddCrystal(template.crystal);
 

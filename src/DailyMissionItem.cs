@@ -31,6 +31,7 @@ public class DailyMissionItem : MonoBehaviour {
 		else
 		{
 			progress.text = newInfo.doneCount + "/" + newInfo.missionTemplate.number;
+            progress.gameObject.SetActive(true);
 
             Complete.gameObject.SetActive(false);
 		}

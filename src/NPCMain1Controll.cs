@@ -120,14 +120,14 @@ public class NPCMain1Controll : MonoBehaviour
 		waitToFire = new WaitForSeconds(5f);
 		posMoveFirst.Set(0f, 0.1f, 0f);
 		posMoveSecond.Set(0f, 0.03f, 0f);
-		colorTakeDmg = new Color(255f, 128f, 0f, 0.9f);
+		colorTakeDmg = new Color(1f, 0.5f, 0f, 0.9f);
 		colorCurrent = new Color(255f, 255f, 255f, 1f);
 	}
 
 	public void SetInfo(SubBossType type, Vector3 newPos)
 	{
-		// Every call adds one to the mini-boss count, and only a kill in Update takes one away, so
-		// a boss hidden by HideEnemy stays counted.
+		// Every call adds one to the mini-boss count; a kill in Update or the hide in HideEnemy takes
+		// it away.
 		Constants.countMiniBoss++;
 		switch (type)
 		{
@@ -216,6 +216,7 @@ public class NPCMain1Controll : MonoBehaviour
 			WaveManager.instance.countEnemy++;
 		}
 		hpBar.gameObject.SetActive(false);
+		spriteRenderer.color = colorCurrent;
 		isExplose = false;
 		onStayDmg = false;
 		if (WaveControl.instance != null)
@@ -239,6 +240,7 @@ public class NPCMain1Controll : MonoBehaviour
 		waitHideEnemy = timeDelay + timeRun;
 		yield return new WaitForSeconds(waitHideEnemy);
 		yield return waitMove;
+		Constants.countMiniBoss--;
 		base.gameObject.SetActive(false);
 	}
 
@@ -250,7 +252,7 @@ public class NPCMain1Controll : MonoBehaviour
 		case SubBossType.SubBoss1:
 		{
 			// This takes the first free shot slot from 17 down to 14 (19 to 16 for SubBoss2). If
-			// all are busy, randomBullet stays 0 and no shot starts.
+			// all are busy, randomBullet stays 0, no shot starts and isFire stays false.
 			for (int j = 17; j > 13; j--)
 			{
 				if (!UbhShowcaseCtrl.instance._GoShotCtrlList[j].activeInHierarchy)
@@ -276,7 +278,7 @@ public class NPCMain1Controll : MonoBehaviour
 			break;
 		}
 		}
-		isFire = true;
+		isFire = randomBullet != 0;
 	}
 
 	private void OnDisable()
@@ -285,9 +287,12 @@ public class NPCMain1Controll : MonoBehaviour
 		{
 			WaveManager.instance.countEnemy--;
 		}
-		// This stops whichever slot was taken. randomBullet is reset so Update stops moving that
-		// slot to posFire.
-		UbhShowcaseCtrl.instance.StopUbhShot(randomBullet);
+		// This stops whichever slot was taken, if any. randomBullet is reset so Update stops moving
+		// that slot to posFire.
+		if (randomBullet != 0)
+		{
+			UbhShowcaseCtrl.instance.StopUbhShot(randomBullet);
+		}
 		randomBullet = 0;
 		StopAllCoroutines();
 	}
@@ -405,7 +410,7 @@ public class NPCMain1Controll : MonoBehaviour
 		}
 		// isRestart blocks a re-fire for 2 s through RestartShot, so a flag left set does not
 		// restart the shot every frame.
-		if (Constants.isRestartFire && !isRestart)
+		if (Constants.isRestartFire && !isRestart && randomBullet != 0)
 		{
 			UbhShowcaseCtrl.instance.ShotUbh(randomBullet);
 			StartCoroutine(RestartShot());

@@ -225,6 +225,18 @@ public class DailyTests : HostTest
         Assert.Equal(2000, PlayerPrefs.GetInt("gold"));
     }
 
+    [Fact]
+    public void AClaimIsKeptWhenTheGameQuitsBeforeThePanelCloses()
+    {
+        Open(ShareAndGifts.Concat(new[] { "pref gold 0" }).ToArray());
+        Constants.socialShareToday = 1;
+        Constants.onlineGiftOpenedToday.Value = 2;
+        Run("scene Menu", "click btnDailyMission", "wait 1", "click claimButton", "quit");
+        Open();
+        Assert.Contains("claimButton is not active", Run("click btnDailyMission", "wait 1", "click claimButton"));
+        Assert.Equal(2000, PlayerPrefs.GetInt("gold"));
+    }
+
     // ---- lucky wheel ----
 
     private static readonly string[] Prizes = { "2000 GOLD", "1H X2 GOLD", "5 GALACTIC CREWS", "5 SHIELDS", "5 MISSILES", "60 ", "5000 GOLD",
@@ -248,6 +260,10 @@ public class DailyTests : HostTest
 
         Run("click btnSpinCenter");
         Assert.Equal("YOU DON'T HAVE ANY SPINS, YET.", Dialog);
+
+        // The start popup's OK spins anew: the last prize is not paid again at once.
+        Run("call SpinWheel.ClickOkStart");
+        Assert.True(SpinWheel.instance.isRotate);
     }
 
     [Theory]

@@ -237,6 +237,15 @@ public class GameplayTests : HostTest
     }
 
     [Fact]
+    public void AMiniBossKilledBeforeItFiresStopsNoOtherShootersPattern()
+    {
+        PlayLevel(2, 1, "pref level_plane_0 20");
+        Run("call UbhShowcaseCtrl.ShotUbh 0");
+        ClearWave();
+        Assert.True(Pattern(0));
+    }
+
+    [Fact]
     public void BulletsEnteringTheBoundaryLoseTheirColliders()
     {
         PlayLevel(2);
