@@ -35,16 +35,16 @@ public class LeaderboardController : MonoBehaviour
     this.leaderboard = new UserLeaderboard();
     // Destroy is deferred to the end of the frame, so childCount stays fixed while this loop runs.
     for (int index = 0; index < this.ContentPanel.transform.childCount; ++index)
-      Object.Destroy((Object) this.ContentPanel.transform.GetChild(index).gameObject);
+      Object.Destroy(this.ContentPanel.transform.GetChild(index).gameObject);
   }
 
   private void Update()
   {
     // Rows are 46 units tall. With startPosition 0, pageSize 100 and height 4600, the threshold is
     // -2300 + 94*46 = 2024. Scrolling past it, six rows before the end, loads the next page.
-    float num1 = (float) -((double) this.contentTransform.sizeDelta.y / 2.0);
-    float num2 = num1 + (float) ((this.startPosition + this.pageSize - 6) * 46);
-    if ((double) this.contentTransform.anchoredPosition.y < (double) num2)
+    float num1 = -(this.contentTransform.sizeDelta.y / 2f);
+    float num2 = num1 + (this.startPosition + this.pageSize - 6) * 46;
+    if (this.contentTransform.anchoredPosition.y < num2)
       return;
     // Advancing first moves the threshold a page further, so the next frame does not request the
     // same page again.
@@ -60,22 +60,21 @@ public class LeaderboardController : MonoBehaviour
     // The object's tag selects the daily ranking, for today's UTC date, instead of the all-time
     // one.
     if (this.tag.Equals("Daily"))
-      getLeaderboard = "http://leaderboard.example/api/Leaderboard/leaderboarduser/day?uuid=" + this.token + "&startingRecordNumber=" + (object) this.startPosition + "&pageSize=" + (object) this.pageSize + "&date=" + date;
+      getLeaderboard = "http://leaderboard.example/api/Leaderboard/leaderboarduser/day?uuid=" + this.token + "&startingRecordNumber=" + this.startPosition + "&pageSize=" + this.pageSize + "&date=" + date;
     else
-      getLeaderboard = "http://leaderboard.example/api/Leaderboard/leaderboarduser?uuid=" + this.token + "&startingRecordNumber=" + (object) this.startPosition + "&pageSize=" + (object) this.pageSize;
+      getLeaderboard = "http://leaderboard.example/api/Leaderboard/leaderboarduser?uuid=" + this.token + "&startingRecordNumber=" + this.startPosition + "&pageSize=" + this.pageSize;
     using (UnityWebRequest webRequest = UnityWebRequest.Get(getLeaderboard))
     {
-      yield return (object) webRequest.SendWebRequest();
+      yield return webRequest.SendWebRequest();
       if (!webRequest.isNetworkError && !webRequest.isHttpError)
       {
-        string text = webRequest.downloadHandler.text;
         UserLeaderboard json = JsonUtility.FromJson<UserLeaderboard>(webRequest.downloadHandler.text);
         // The player entry is replaced on every page, while ranked rows are appended.
         this.leaderboard.user = json.user;
         if (this.leaderboard.leaderboard == null)
           this.leaderboard.leaderboard = json.leaderboard;
         else
-          this.leaderboard.leaderboard.AddRange((IEnumerable<RankedUser>) json.leaderboard);
+          this.leaderboard.leaderboard.AddRange(json.leaderboard);
         if (this.leaderboard != null && this.leaderboard.user != null)
           this.SetData();
       }
@@ -120,10 +119,10 @@ public class LeaderboardController : MonoBehaviour
       }
     }
     int num = 46 * this.leaderboard.leaderboard.Count;
-    this.contentTransform.sizeDelta = new Vector2(100f, (float) num);
+    this.contentTransform.sizeDelta = new Vector2(100f, num);
     // Only the first page resets the scroll position.
     if (this.startPosition != 0)
       return;
-    this.contentTransform.anchoredPosition = new Vector2(this.contentTransform.anchoredPosition.x, (float) (-num / 2));
+    this.contentTransform.anchoredPosition = new Vector2(this.contentTransform.anchoredPosition.x, -num / 2);
   }
 }
