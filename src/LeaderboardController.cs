@@ -42,9 +42,9 @@ public class LeaderboardController : MonoBehaviour
   {
     // Rows are 46 units tall. With startPosition 0, pageSize 100 and height 4600, the threshold is
     // -2300 + 94*46 = 2024. Scrolling past it, six rows before the end, loads the next page.
-    float num1 = -(this.contentTransform.sizeDelta.y / 2f);
-    float num2 = num1 + (this.startPosition + this.pageSize - 6) * 46;
-    if (this.contentTransform.anchoredPosition.y < num2)
+    float listTop = -(this.contentTransform.sizeDelta.y / 2f);
+    float threshold = listTop + (this.startPosition + this.pageSize - 6) * 46;
+    if (this.contentTransform.anchoredPosition.y < threshold)
       return;
     // Advancing first moves the threshold a page further, so the next frame does not request the
     // same page again.
@@ -68,13 +68,13 @@ public class LeaderboardController : MonoBehaviour
       yield return webRequest.SendWebRequest();
       if (!webRequest.isNetworkError && !webRequest.isHttpError)
       {
-        UserLeaderboard json = JsonUtility.FromJson<UserLeaderboard>(webRequest.downloadHandler.text);
+        UserLeaderboard page = JsonUtility.FromJson<UserLeaderboard>(webRequest.downloadHandler.text);
         // The player entry is replaced on every page, while ranked rows are appended.
-        this.leaderboard.user = json.user;
+        this.leaderboard.user = page.user;
         if (this.leaderboard.leaderboard == null)
-          this.leaderboard.leaderboard = json.leaderboard;
+          this.leaderboard.leaderboard = page.leaderboard;
         else
-          this.leaderboard.leaderboard.AddRange(json.leaderboard);
+          this.leaderboard.leaderboard.AddRange(page.leaderboard);
         if (this.leaderboard != null && this.leaderboard.user != null)
           this.SetData();
       }
@@ -102,27 +102,27 @@ public class LeaderboardController : MonoBehaviour
     // Starting at startPosition builds rows only for the page just appended.
     for (int index = this.startPosition; index < this.leaderboard.leaderboard.Count; ++index)
     {
-      GameObject gameObject = Object.Instantiate<GameObject>(this.ListItemPrefab);
-      UserLeaderboardItemController component1 = gameObject.GetComponent<UserLeaderboardItemController>();
-      Image component2 = gameObject.GetComponent<Image>();
-      component1.Name.text = (this.leaderboard.leaderboard.IndexOf(this.leaderboard.leaderboard[index]) + 1).ToString() + ". " + this.leaderboard.leaderboard[index].name;
-      component1.Position.text = (this.leaderboard.leaderboard.IndexOf(this.leaderboard.leaderboard[index]) + 1).ToString();
-      component1.Points.text = this.leaderboard.leaderboard[index].score.ToString();
-      gameObject.transform.parent = this.ContentPanel.transform;
-      gameObject.transform.localScale = Vector3.one;
+      GameObject row = Object.Instantiate<GameObject>(this.ListItemPrefab);
+      UserLeaderboardItemController item = row.GetComponent<UserLeaderboardItemController>();
+      Image background = row.GetComponent<Image>();
+      item.Name.text = (this.leaderboard.leaderboard.IndexOf(this.leaderboard.leaderboard[index]) + 1).ToString() + ". " + this.leaderboard.leaderboard[index].name;
+      item.Position.text = (this.leaderboard.leaderboard.IndexOf(this.leaderboard.leaderboard[index]) + 1).ToString();
+      item.Points.text = this.leaderboard.leaderboard[index].score.ToString();
+      row.transform.parent = this.ContentPanel.transform;
+      row.transform.localScale = Vector3.one;
       // The row whose uuid matches the token is the current player's. Its background Image is the
       // highlight.
       if (this.leaderboard.leaderboard[index].uuid == this.token)
       {
-        component1.Name.text = (this.leaderboard.leaderboard.IndexOf(this.leaderboard.leaderboard[index]) + 1).ToString() + ". (YOU) " + this.leaderboard.leaderboard[index].name;
-        component2.enabled = true;
+        item.Name.text = (this.leaderboard.leaderboard.IndexOf(this.leaderboard.leaderboard[index]) + 1).ToString() + ". (YOU) " + this.leaderboard.leaderboard[index].name;
+        background.enabled = true;
       }
     }
-    int num = 46 * this.leaderboard.leaderboard.Count;
-    this.contentTransform.sizeDelta = new Vector2(100f, num);
+    int contentHeight = 46 * this.leaderboard.leaderboard.Count;
+    this.contentTransform.sizeDelta = new Vector2(100f, contentHeight);
     // Only the first page resets the scroll position.
     if (this.startPosition != 0)
       return;
-    this.contentTransform.anchoredPosition = new Vector2(this.contentTransform.anchoredPosition.x, -num / 2);
+    this.contentTransform.anchoredPosition = new Vector2(this.contentTransform.anchoredPosition.x, -contentHeight / 2);
   }
 }
