@@ -614,9 +614,7 @@ public class MenuEventListener : MonoBehaviour
 
     bool TryToshowAds(int firstChoice, int secondChoice, int thirdChoice)
     {
-        bool isShowAds = true;
-
-        return isShowAds;
+        return true;
     }
 
     public void CheckNotifiAchievement()
@@ -1642,8 +1640,7 @@ public class MenuEventListener : MonoBehaviour
             yield return www;
             if (www.error == null)
             {
-                String ret = www.text;
-                LoginReModel response = JsonConvert.DeserializeObject<LoginReModel>(ret);
+                LoginReModel response = JsonConvert.DeserializeObject<LoginReModel>(www.text);
                 PlayerDataManager.Instance.mPlayer.userid = response.username;
                 PlayerDataManager.Instance.mPlayer.disname = response.displayname;
                 PlayerDataManager.Instance.mPlayer.money = response.money;
