@@ -429,10 +429,10 @@ public class MenuEventListener : MonoBehaviour
                     }
                     
                 }
-                int num = listChosen[UnityEngine.Random.Range(0, listChosen.Count)];
-                int result = Constants.GetCardCollectPlane(num) + 10;
-                Constants.SetCardCollectPlane(num, result);
-                DialogSocial.instance.ShowDialog("[7h-10h] Receiced 10 " + LoadJsonUpgrade.instance.namePlane[num] + " cards successful!");
+                int planeIndex = listChosen[UnityEngine.Random.Range(0, listChosen.Count)];
+                int result = Constants.GetCardCollectPlane(planeIndex) + 10;
+                Constants.SetCardCollectPlane(planeIndex, result);
+                DialogSocial.instance.ShowDialog("[7h-10h] Receiced 10 " + LoadJsonUpgrade.instance.namePlane[planeIndex] + " cards successful!");
                 CheckItemContent();
                 Constants.SetReceiveCard1(1);
             }
@@ -460,10 +460,10 @@ public class MenuEventListener : MonoBehaviour
                     }
                     
                 }
-                int num = listChosen[UnityEngine.Random.Range(0, listChosen.Count)];
-                int result = Constants.GetCardCollectPlane(num) + 15;
-                Constants.SetCardCollectPlane(num, result);
-                DialogSocial.instance.ShowDialog("[17h-20h] Receiced 15 " + LoadJsonUpgrade.instance.namePlane[num] + " cards successful!");
+                int planeIndex = listChosen[UnityEngine.Random.Range(0, listChosen.Count)];
+                int result = Constants.GetCardCollectPlane(planeIndex) + 15;
+                Constants.SetCardCollectPlane(planeIndex, result);
+                DialogSocial.instance.ShowDialog("[17h-20h] Receiced 15 " + LoadJsonUpgrade.instance.namePlane[planeIndex] + " cards successful!");
                 CheckItemContent();
                 Constants.SetReceiveCard2(1);
             }
