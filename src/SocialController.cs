@@ -563,9 +563,9 @@ public class SocialController : MonoBehaviour {
         // isX2Reward lets the win rewards double only once. A later share only shows the plain
         // success message.
         if(!Constants.isX2Reward){
-            Constants.AddCoin((int)Constants.currentCoin);
+            Constants.AddCoin(Constants.currentCoin);
             Constants.SaveCoin();
-            Constants.AddCrystal((int)Constants.currentCrystal);
+            Constants.AddCrystal(Constants.currentCrystal);
             Constants.SaveCrystal();
             DialogSocial.instance.ShowDialog("Successful! x2 reward");
             Constants.isX2Reward = true;
@@ -1183,7 +1183,6 @@ public class SocialController : MonoBehaviour {
         return FileHandler.isExist(Application.persistentDataPath + ParaSocial.URL_SAVE_IMG + ".dat");
     }
     public void LoadTextureInLocalSocial() {
-        Texture2D avatarFB = new Texture2D(70, 70);
             GetIDSocial();
     }
     public void SaveTextureInLocal(Texture2D texture) {
