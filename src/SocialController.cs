@@ -571,8 +571,8 @@ public class SocialController : MonoBehaviour {
             Constants.isX2Reward = true;
             if (WinControl.instance != null)
             {
-                int num = Constants.GetCardCollectPlane(WinControl.instance.typeCard) + WinControl.instance.numberCardResult;
-                Constants.SetCardCollectPlane(WinControl.instance.typeCard, num);
+                int cards = Constants.GetCardCollectPlane(WinControl.instance.typeCard) + WinControl.instance.numberCardResult;
+                Constants.SetCardCollectPlane(WinControl.instance.typeCard, cards);
                 WinControl.instance.btnShare.gameObject.SetActive(true);
                 WinControl.instance.btnAdsX2.gameObject.SetActive(false);
             }
@@ -957,7 +957,7 @@ public class SocialController : MonoBehaviour {
         ParaSocial.timeCountUpgrade += Time.deltaTime;
         minuteUpgrade = (int)(startUpgrade - ParaSocial.timeCountUpgrade) / 60;
         secondUpgrade = (int)(startUpgrade - ParaSocial.timeCountUpgrade) % 60;
-        int check = Constants.GetLevelPlane(Constants.GetPlaneUpgrading() - 1) < 8 ? Constants.GetLevelPlane(Constants.GetPlaneUpgrading() - 1) : 7;
+        int levelIndex = Constants.GetLevelPlane(Constants.GetPlaneUpgrading() - 1) < 8 ? Constants.GetLevelPlane(Constants.GetPlaneUpgrading() - 1) : 7;
         if(UIUpgradeControl.instance != null) {
             if(minuteUpgrade < 10) {
                 strMinuteUpgrade = "0" + minuteUpgrade.ToString();
@@ -974,7 +974,7 @@ public class SocialController : MonoBehaviour {
         // it is nonzero, otherwise the table entry for the current level.
         if(PlayerPrefs.GetInt("TimeUpgrade", 0) != 0 && ParaSocial.timeCountUpgrade >= PlayerPrefs.GetInt("TimeUpgrade", 0)) {
             UpgradeComplete(index);
-        } else if(PlayerPrefs.GetInt("TimeUpgrade", 0) == 0 && ParaSocial.timeCountUpgrade >= ParaSocial.TIME_UPGRADE[check]) {
+        } else if(PlayerPrefs.GetInt("TimeUpgrade", 0) == 0 && ParaSocial.timeCountUpgrade >= ParaSocial.TIME_UPGRADE[levelIndex]) {
             UpgradeComplete(index);
         }
         if(MenuEventListener.instance != null && MenuEventListener.instance.groupWaitUpgrade.activeInHierarchy) {
@@ -1027,10 +1027,10 @@ public class SocialController : MonoBehaviour {
     IEnumerator LoadingAvatar(string id) {
         string url1 = "https://graph.facebook.com/";
         string url2 = "/picture?type=large";
-        WWW bundle_container_www = new WWW(url1 + id + url2);
-        yield return bundle_container_www;
+        WWW www = new WWW(url1 + id + url2);
+        yield return www;
         Texture2D avatar = new Texture2D(70, 70);
-        bundle_container_www.LoadImageIntoTexture(avatar);
+        www.LoadImageIntoTexture(avatar);
         DataSocial.instance.avatarPlayer = avatar;
         SaveTextureInLocal(avatar);
     }
@@ -1168,9 +1168,9 @@ public class SocialController : MonoBehaviour {
     }
     IEnumerator LoadingImg(string url) {
 
-        WWW bundle_container_www = new WWW(url);
-        yield return bundle_container_www;
-        bundle_container_www.LoadImageIntoTexture(avatarFB);
+        WWW www = new WWW(url);
+        yield return www;
+        www.LoadImageIntoTexture(avatarFB);
         // The panel avatar is only replaced when it already has a sprite.
         if(PanelInfo.instance.imgAvatar.sprite != null) {
             PanelInfo.instance.imgAvatar.sprite = Sprite.Create(avatarFB, new Rect(0, 0, avatarFB.width, avatarFB.height), Vector2.zero);
