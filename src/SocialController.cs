@@ -493,8 +493,8 @@ public class SocialController : MonoBehaviour {
             // new entry at rankNow is carried down to rankCurrPlayer while the entries in between
             // shift up one.
             if(ParaSocial.rankNow >= 0 && ParaSocial.rankNow < ParaSocial.rankCurrPlayer && ParaSocial.rankCurrPlayer != 99) {
-                // Holds the player's entry before the shift overwrites its slot. Line 467 puts it
-                // back at the old rank so the list shows the position before the rise.
+                // Holds the player's entry before the shift overwrites its slot. The assignment after
+                // the if puts it back at the old rank so the list shows the position before the rise.
                 UserLeaderBoard tmpPlayer = listUser[ParaSocial.rankNow];
                 if(ParaSocial.rankCurrPlayer - ParaSocial.rankNow == 1) {
                     listUser[ParaSocial.rankNow] = listUser[ParaSocial.rankNow + 1];
