@@ -429,10 +429,10 @@ public class MenuEventListener : MonoBehaviour
                     }
                     
                 }
-                int num = listChosen[UnityEngine.Random.Range(0, listChosen.Count)];
-                int result = Constants.GetCardCollectPlane(num) + 10;
-                Constants.SetCardCollectPlane(num, result);
-                DialogSocial.instance.ShowDialog("[7h-10h] Receiced 10 " + LoadJsonUpgrade.instance.namePlane[num] + " cards successful!");
+                int planeIndex = listChosen[UnityEngine.Random.Range(0, listChosen.Count)];
+                int result = Constants.GetCardCollectPlane(planeIndex) + 10;
+                Constants.SetCardCollectPlane(planeIndex, result);
+                DialogSocial.instance.ShowDialog("[7h-10h] Receiced 10 " + LoadJsonUpgrade.instance.namePlane[planeIndex] + " cards successful!");
                 CheckItemContent();
                 Constants.SetReceiveCard1(1);
             }
@@ -460,10 +460,10 @@ public class MenuEventListener : MonoBehaviour
                     }
                     
                 }
-                int num = listChosen[UnityEngine.Random.Range(0, listChosen.Count)];
-                int result = Constants.GetCardCollectPlane(num) + 15;
-                Constants.SetCardCollectPlane(num, result);
-                DialogSocial.instance.ShowDialog("[17h-20h] Receiced 15 " + LoadJsonUpgrade.instance.namePlane[num] + " cards successful!");
+                int planeIndex = listChosen[UnityEngine.Random.Range(0, listChosen.Count)];
+                int result = Constants.GetCardCollectPlane(planeIndex) + 15;
+                Constants.SetCardCollectPlane(planeIndex, result);
+                DialogSocial.instance.ShowDialog("[17h-20h] Receiced 15 " + LoadJsonUpgrade.instance.namePlane[planeIndex] + " cards successful!");
                 CheckItemContent();
                 Constants.SetReceiveCard2(1);
             }
@@ -614,9 +614,7 @@ public class MenuEventListener : MonoBehaviour
 
     bool TryToshowAds(int firstChoice, int secondChoice, int thirdChoice)
     {
-        bool isShowAds = true;
-
-        return isShowAds;
+        return true;
     }
 
     public void CheckNotifiAchievement()
@@ -1642,8 +1640,7 @@ public class MenuEventListener : MonoBehaviour
             yield return www;
             if (www.error == null)
             {
-                String ret = www.text;
-                LoginReModel response = JsonConvert.DeserializeObject<LoginReModel>(ret);
+                LoginReModel response = JsonConvert.DeserializeObject<LoginReModel>(www.text);
                 PlayerDataManager.Instance.mPlayer.userid = response.username;
                 PlayerDataManager.Instance.mPlayer.disname = response.displayname;
                 PlayerDataManager.Instance.mPlayer.money = response.money;
