@@ -75,61 +75,61 @@ public class DailyBonusItem : MonoBehaviour
             int index_ = 0;
             if (template.options[index].gold > 0)
             {
-                itemList[index_].SetInfo(BonusItemType.gold, (int)template.options[index].gold);
+                itemList[index_].SetInfo(BonusItemType.gold, template.options[index].gold);
                 index_++;
             }
 
             if (template.options[index].crystal > 0)
             {
-                itemList[index_].SetInfo(BonusItemType.crystal, (int)template.options[index].crystal);
+                itemList[index_].SetInfo(BonusItemType.crystal, template.options[index].crystal);
                 index_++;
             }
 
             if (template.options[index].missle > 0)
             {
-                itemList[index_].SetInfo(BonusItemType.missle, (int)template.options[index].missle);
+                itemList[index_].SetInfo(BonusItemType.missle, template.options[index].missle);
                 index_++;
             }
 
             if (template.options[index].support > 0)
             {
-                itemList[index_].SetInfo(BonusItemType.support, (int)template.options[index].support);
+                itemList[index_].SetInfo(BonusItemType.support, template.options[index].support);
                 index_++;
             }
 
             if (template.options[index].shield > 0)
             {
-                itemList[index_].SetInfo(BonusItemType.shield, (int)template.options[index].shield);
+                itemList[index_].SetInfo(BonusItemType.shield, template.options[index].shield);
                 index_++;
             }
 
             if (template.options[index].energy > 0)
             {
-                itemList[index_].SetInfo(BonusItemType.energy, (int)template.options[index].energy);
+                itemList[index_].SetInfo(BonusItemType.energy, template.options[index].energy);
                 index_++;
             }
 
             if (template.options[index].cardYeallow > 0)
             {
-                itemList[index_].SetInfo(BonusItemType.cardYeallow, (int)template.options[index].cardYeallow);
+                itemList[index_].SetInfo(BonusItemType.cardYeallow, template.options[index].cardYeallow);
                 index_++;
             }
 
             if (template.options[index].cardRed > 0)
             {
-                itemList[index_].SetInfo(BonusItemType.cardRed, (int)template.options[index].cardRed);
+                itemList[index_].SetInfo(BonusItemType.cardRed, template.options[index].cardRed);
                 index_++;
             }
 
             if (template.options[index].cardEvil > 0)
             {
-                itemList[index_].SetInfo(BonusItemType.cardEvil, (int)template.options[index].cardEvil);
+                itemList[index_].SetInfo(BonusItemType.cardEvil, template.options[index].cardEvil);
                 index_++;
             }
 
             if (template.options[index].cardStarfall > 0)
             {
-                itemList[index_].SetInfo(BonusItemType.cardStarfall, (int)template.options[index].cardStarfall);
+                itemList[index_].SetInfo(BonusItemType.cardStarfall, template.options[index].cardStarfall);
                 index_++;
             }
 
