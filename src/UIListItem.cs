@@ -309,7 +309,7 @@ public class UIListItem : MonoBehaviour {
         // Only id 4, the video reward, is handled here; other ids do nothing.
         if (id == 4) {
             if (FIRhelper.Instance.checkCountShowGiftRcvCrystal() > 0) {
-                var x = AdManager.Instance.showCircleReward(delegate (int value) {
+                AdManager.Instance.showCircleReward(delegate (int value) {
                     // The count is reduced only inside the reward callback, so a video that never
                     // calls back uses no count. The callback's value is ignored and the reward is
                     // always 5 crystals.
@@ -380,7 +380,7 @@ public class UIListItem : MonoBehaviour {
             // Free gold draws on the same video count as free crystals, and grants a fixed 400
             // gold per reward.
             if (FIRhelper.Instance.checkCountShowGiftRcvCrystal() > 0) {
-                var x = AdManager.Instance.showCircleReward(delegate (int value) {
+                AdManager.Instance.showCircleReward(delegate (int value) {
                    FIRhelper.Instance.subCountShowGiftRcvCrystal();
                    Constants.AddCoin(400);
                    Constants.SaveCoin();
