@@ -116,8 +116,8 @@ public class SpinWheel : MonoBehaviour {
     }
     public void ShowVideo()
     {
-        float timeNow = Random.value;
-        if (timeNow < 0.5)
+        float randomValue = Random.value;
+        if (randomValue < 0.5)
         {
             CheckIsLoadVideo(4);
         }
