@@ -272,10 +272,9 @@ public class DailyBonusOffer : MonoBehaviour
         DateTime t2 = new DateTime(t1.Year, t1.Month, t1.Day, 0, 0, 0);
         long ticks = t1.Ticks - t2.Ticks;
         TimeSpan deltaT = new TimeSpan(ticks);
-        // Holds seconds since midnight, not hours; at 18:00 that is 64800, so 21600 seconds
-        // remain.
-        float hours = (float)deltaT.TotalSeconds;
-        return 24 * 3600 - hours;
+        // Seconds since midnight; at 18:00 that is 64800, so 21600 seconds remain.
+        float seconds = (float)deltaT.TotalSeconds;
+        return 24 * 3600 - seconds;
     }
     void ShowTimeDailyOffer()
     {
