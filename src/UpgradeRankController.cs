@@ -263,12 +263,12 @@ public class UpgradeRankController : MonoBehaviour
             {
                 // The cost is read before the rank is raised; raising the rank first would charge
                 // the next rank's price. For example, 25 cards with a cost of 20 leaves 5.
-                int x = Constants.GetCardCollectPlane((int) Constants.currentPlane - 1) - LoadJsonUpgrade.instance.GetCardRequireByPlane(
+                int cardsLeft = Constants.GetCardCollectPlane((int) Constants.currentPlane - 1) - LoadJsonUpgrade.instance.GetCardRequireByPlane(
                             Constants.GetLevelRankPlane((int) Constants.currentPlane - 1) + 1);
-                Constants.SetCardCollectPlane((int) Constants.currentPlane - 1, x);
+                Constants.SetCardCollectPlane((int) Constants.currentPlane - 1, cardsLeft);
 
-                int y = Constants.GetLevelRankPlane((int) Constants.currentPlane - 1) + 1;
-                Constants.SetLevelRankPlane((int)Constants.currentPlane - 1, y);
+                int newRank = Constants.GetLevelRankPlane((int) Constants.currentPlane - 1) + 1;
+                Constants.SetLevelRankPlane((int)Constants.currentPlane - 1, newRank);
                 
                 // Old rank and plane objects must be hidden before SetInfo activates the new ones.
                 // DisableObject also turns the effect off, so the next line restarts it.
