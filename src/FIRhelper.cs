@@ -411,7 +411,7 @@ public class FIRhelper : MonoBehaviour {
 
 	public void postData(DataPlayModel data)
 	{
-		DatabaseReference reference1 = FirebaseDatabase.DefaultInstance.GetReference("data_play_new");
+		DatabaseReference reference = FirebaseDatabase.DefaultInstance.GetReference("data_play_new");
 		// The key is "d" plus Unix milliseconds, e.g. d1700000000000, so two posts in the same
 		// millisecond overwrite each other.
 		long time = systemCurrentMiliseconds ();
@@ -427,7 +427,7 @@ public class FIRhelper : MonoBehaviour {
 		objUpdate["gold"] = data.gold;
 		objUpdate["maptype"] = data.maptype;
 		objUpdate["socres"] = data.todatapost();
-		reference1.Child(idx).SetValueAsync(objUpdate);
+		reference.Child(idx).SetValueAsync(objUpdate);
 	}
 	public static long systemCurrentMiliseconds ()
 	{
