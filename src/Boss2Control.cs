@@ -325,8 +325,8 @@ public class Boss2Control : MonoBehaviour
                 explosion.SetInfo(other.transform.position);
                 // Integer division: a support damage of 10 gives 2 per hit, and values under 4
                 // give 0.
-                heath -= (int)Constants.dmgSupport / 4;
-                indexHealth -= ((int)Constants.dmgSupport / 4) * dmg;
+                heath -= Constants.dmgSupport / 4;
+                indexHealth -= (Constants.dmgSupport / 4) * dmg;
                 other.gameObject.SetActive(false);
                 UpdateHP();
             }
@@ -334,8 +334,8 @@ public class Boss2Control : MonoBehaviour
             if (other.CompareTag("rocket") || other.CompareTag("dan5"))
             {
                 SoundController.instance.PlaySoundEff();
-                heath -= (int)Constants.dmgRocket;
-                indexHealth -= ((int)Constants.dmgRocket) * dmg;
+                heath -= Constants.dmgRocket;
+                indexHealth -= Constants.dmgRocket * dmg;
                 ExplosionControl explosion = GameManager.Instance.explosionFix2Pool.New();
                 explosion.SetInfo(transform.position);
                 other.gameObject.SetActive(false);

@@ -305,8 +305,8 @@ public class Boss3Control : MonoBehaviour
                 if (Constants.boss3State >= 3)
                 {
                     // Integer division truncates support damage to a quarter, rounded down.
-                    heath -= (int)Constants.dmgSupport / 4;
-                    indexHealth -= ((int)Constants.dmgSupport / 4) * dmg;
+                    heath -= Constants.dmgSupport / 4;
+                    indexHealth -= (Constants.dmgSupport / 4) * dmg;
                 }
                 other.gameObject.SetActive(false);
                 UpdateHP();
@@ -317,8 +317,8 @@ public class Boss3Control : MonoBehaviour
                 SoundController.instance.PlaySoundEff();
                 if (Constants.boss3State >= 3)
                 {
-                    heath -= (int)Constants.dmgRocket;
-                    indexHealth -= ((int)Constants.dmgRocket) * dmg;
+                    heath -= Constants.dmgRocket;
+                    indexHealth -= Constants.dmgRocket * dmg;
                 }
                 ExplosionControl explosion = GameManager.Instance.explosionFix2Pool.New();
                 explosion.SetInfo(transform.position);

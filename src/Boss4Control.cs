@@ -283,10 +283,9 @@ public class Boss4Control : MonoBehaviour
             SoundController.instance.PlaySoundEff();
             ExplosionControl expo = GameManager.Instance.explosionE01Pool.New();
             expo.SetInfo(other.transform.position);
-            // The cast happens before the integer division: dmgSupport 10.9 becomes 10, then 2
-            // damage.
-            heath -= (int)Constants.dmgSupport / 4;
-            indexHealth -= ((int)Constants.dmgSupport / 4) * dmg;
+            // Integer division: a support damage of 10 gives 2 damage.
+            heath -= Constants.dmgSupport / 4;
+            indexHealth -= (Constants.dmgSupport / 4) * dmg;
             other.gameObject.SetActive(false);
             UpdateHP();
         }
@@ -295,8 +294,8 @@ public class Boss4Control : MonoBehaviour
             SoundController.instance.PlaySoundEff();
             ExplosionControl expo = GameManager.Instance.explosionFix2Pool.New();
             expo.SetInfo(transform.position);
-            heath -= (int)Constants.dmgRocket;
-            indexHealth -= (int)Constants.dmgRocket * dmg;
+            heath -= Constants.dmgRocket;
+            indexHealth -= Constants.dmgRocket * dmg;
             other.gameObject.SetActive(false);
             UpdateHP();
         }

@@ -134,20 +134,20 @@ public class NPCMain1Controll : MonoBehaviour
 		case SubBossType.SubBoss1:
 			// Health is the table value times the difficulty index, truncated: for example 1000 *
 			// 1.5 gives 1500. The other stats are not scaled.
-			heath = (int)((float)LoadJson.instance.healthList[10] * GamePlayEventListener.instance.indexHard);
-			score = (int)LoadJson.instance.scoreList[10];
-			atk = (int)LoadJson.instance.attackList[10];
-			def = (int)LoadJson.instance.defendList[10];
+			heath = (int)(LoadJson.instance.healthList[10] * GamePlayEventListener.instance.indexHard);
+			score = LoadJson.instance.scoreList[10];
+			atk = LoadJson.instance.attackList[10];
+			def = LoadJson.instance.defendList[10];
 			this.type = SubBossType.SubBoss1;
 			// Random.Range with ints excludes the upper bound, so this drops 10 to 19 coins, and
 			// SubBoss2 drops 15 to 24.
 			gold = UnityEngine.Random.Range(10, 20);
 			break;
 		case SubBossType.SubBoss2:
-			heath = (int)((float)LoadJson.instance.healthList[11] * GamePlayEventListener.instance.indexHard);
-			score = (int)LoadJson.instance.scoreList[11];
-			atk = (int)LoadJson.instance.attackList[11];
-			def = (int)LoadJson.instance.defendList[11];
+			heath = (int)(LoadJson.instance.healthList[11] * GamePlayEventListener.instance.indexHard);
+			score = LoadJson.instance.scoreList[11];
+			atk = LoadJson.instance.attackList[11];
+			def = LoadJson.instance.defendList[11];
 			gold = UnityEngine.Random.Range(15, 25);
 			this.type = SubBossType.SubBoss2;
 			break;
@@ -176,18 +176,18 @@ public class NPCMain1Controll : MonoBehaviour
 		switch (type)
 		{
 		case SubBossType.SubBoss1:
-			heath = (int)((float)LoadJson.instance.healthList[10] * GamePlayEventListener.instance.indexHard);
-			score = (int)LoadJson.instance.scoreList[10];
-			atk = (int)LoadJson.instance.attackList[10];
-			def = (int)LoadJson.instance.defendList[10];
+			heath = (int)(LoadJson.instance.healthList[10] * GamePlayEventListener.instance.indexHard);
+			score = LoadJson.instance.scoreList[10];
+			atk = LoadJson.instance.attackList[10];
+			def = LoadJson.instance.defendList[10];
 			this.type = SubBossType.SubBoss1;
 			gold = UnityEngine.Random.Range(10, 20);
 			break;
 		case SubBossType.SubBoss2:
-			heath = (int)((float)LoadJson.instance.healthList[11] * GamePlayEventListener.instance.indexHard);
-			score = (int)LoadJson.instance.scoreList[11];
-			atk = (int)LoadJson.instance.attackList[11];
-			def = (int)LoadJson.instance.defendList[11];
+			heath = (int)(LoadJson.instance.healthList[11] * GamePlayEventListener.instance.indexHard);
+			score = LoadJson.instance.scoreList[11];
+			atk = LoadJson.instance.attackList[11];
+			def = LoadJson.instance.defendList[11];
 			gold = UnityEngine.Random.Range(15, 25);
 			this.type = SubBossType.SubBoss2;
 			break;
@@ -535,7 +535,7 @@ public class NPCMain1Controll : MonoBehaviour
 		if (other.CompareTag(ListTag.TAG_DANTA2))
 		{
 			SoundController.instance.PlaySoundEff();
-			heath -= (int)Constants.dmgSupport / 4;
+			heath -= Constants.dmgSupport / 4;
 			other.gameObject.SetActive(false);
 			spriteRenderer.color = colorTakeDmg;
 			StartCoroutine(TurnOffAnim());
@@ -543,7 +543,7 @@ public class NPCMain1Controll : MonoBehaviour
 		if (other.CompareTag(ListTag.TAG_DAN5))
 		{
 			SoundController.instance.PlaySoundEff();
-			heath -= (int)Constants.dmgRocket;
+			heath -= Constants.dmgRocket;
 			ExplosionControl explosion = GameManager.Instance.explosionFix2Pool.New();
 			explosion.SetInfo(base.transform.position);
 			other.gameObject.SetActive(false);

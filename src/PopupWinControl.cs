@@ -52,7 +52,7 @@ public class PopupWinControl : MonoBehaviour
 			}
 			// The revive count picks the star tier: 0 revives gives 3, 1 gives 2, and 2 or more
 			// gives 1, when no quest grants stars.
-			StartCoroutine(ActiveStar((int)Constants.countSaveMe));
+			StartCoroutine(ActiveStar(Constants.countSaveMe));
 		}
 		else
 		{
