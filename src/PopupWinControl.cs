@@ -34,7 +34,7 @@ public class PopupWinControl : MonoBehaviour
 		{
 			SoundController.instance.StopAllSound();
 		}
-		if (Constants.currentLevel != 1)
+		if (Constants.currentLevel != Constants.Level.Level1)
 		{
 			quest = LoadJsonQuest.instance.quest;
 			if (QuestController.instance != null && LoadJsonQuest.instance != null)

@@ -54,7 +54,7 @@ public class SkillRankController : MonoBehaviour
 	private void Start()
 	{
 		SetDataSkill(Constants.GetLevelRankPlane((int)Constants.currentPlane - 1));
-		if ((int)Constants.currentLevel == 1)
+		if (Constants.currentLevel == Constants.Level.Level1)
 		{
 			dmgReceive = 25;
 		}
