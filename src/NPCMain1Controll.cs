@@ -438,7 +438,7 @@ public class NPCMain1Controll : MonoBehaviour
 				{
 					MyPlaneController.instance.energy = MyPlaneController.instance.totalEnergy;
 				}
-				MyPlaneController.instance.UpdateEnergy(0f - SkillRankController.instance.hpSteal);
+				MyPlaneController.instance.UpdateEnergy(-SkillRankController.instance.hpSteal);
 			}
 			CamiAni.instance.StartShake();
 			Constants.totalHit.Value++;
@@ -470,7 +470,7 @@ public class NPCMain1Controll : MonoBehaviour
 		int random = UnityEngine.Random.Range(0, 2);
 		if (random == 1)
 		{
-			newPosMove.Set(0f - UnityEngine.Random.Range(1f, 2.4f), UnityEngine.Random.Range(0.5f, 3f), 0f);
+			newPosMove.Set(-UnityEngine.Random.Range(1f, 2.4f), UnityEngine.Random.Range(0.5f, 3f), 0f);
 			LeanTween.move(base.gameObject, newPosMove, 3f);
 			random = 2;
 		}
@@ -483,7 +483,7 @@ public class NPCMain1Controll : MonoBehaviour
 		yield return waitMove;
 		if (random == 1)
 		{
-			newPosMove.Set(0f - UnityEngine.Random.Range(1f, 2.4f), UnityEngine.Random.Range(0.5f, 3f), 0f);
+			newPosMove.Set(-UnityEngine.Random.Range(1f, 2.4f), UnityEngine.Random.Range(0.5f, 3f), 0f);
 			LeanTween.move(base.gameObject, newPosMove, 3f);
 			random = 2;
 		}

@@ -170,7 +170,7 @@ public class SkillRankController : MonoBehaviour
 			{
 				MyPlaneController.instance.energy = MyPlaneController.instance.totalEnergy;
 			}
-			MyPlaneController.instance.UpdateEnergy(0f - MyPlaneController.instance.totalEnergy * hpRestore);
+			MyPlaneController.instance.UpdateEnergy(-MyPlaneController.instance.totalEnergy * hpRestore);
 		}
 		imgCd[typeSkill].gameObject.SetActive(true);
 	}
