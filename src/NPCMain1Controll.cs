@@ -95,7 +95,7 @@ public class NPCMain1Controll : MonoBehaviour
 
 	public Transform posFire;
 
-	private int randomBullet;
+	private int shotSlot;
 
 	private float indexHard;
 
@@ -252,13 +252,13 @@ public class NPCMain1Controll : MonoBehaviour
 		case SubBossType.SubBoss1:
 		{
 			// This takes the first free shot slot from 17 down to 14 (19 to 16 for SubBoss2). If
-			// all are busy, randomBullet stays 0, no shot starts and isFire stays false.
+			// all are busy, shotSlot stays 0, no shot starts and isFire stays false.
 			for (int j = 17; j > 13; j--)
 			{
 				if (!UbhShowcaseCtrl.instance._GoShotCtrlList[j].activeInHierarchy)
 				{
 					UbhShowcaseCtrl.instance.ShotUbh(j);
-					randomBullet = j;
+					shotSlot = j;
 					break;
 				}
 			}
@@ -271,14 +271,14 @@ public class NPCMain1Controll : MonoBehaviour
 				if (!UbhShowcaseCtrl.instance._GoShotCtrlList[i].activeInHierarchy)
 				{
 					UbhShowcaseCtrl.instance.ShotUbh(i);
-					randomBullet = i;
+					shotSlot = i;
 					break;
 				}
 			}
 			break;
 		}
 		}
-		isFire = randomBullet != 0;
+		isFire = shotSlot != 0;
 	}
 
 	private void OnDisable()
@@ -287,13 +287,13 @@ public class NPCMain1Controll : MonoBehaviour
 		{
 			WaveManager.instance.countEnemy--;
 		}
-		// This stops whichever slot was taken, if any. randomBullet is reset so Update stops moving
+		// This stops whichever slot was taken, if any. shotSlot is reset so Update stops moving
 		// that slot to posFire.
-		if (randomBullet != 0)
+		if (shotSlot != 0)
 		{
-			UbhShowcaseCtrl.instance.StopUbhShot(randomBullet);
+			UbhShowcaseCtrl.instance.StopUbhShot(shotSlot);
 		}
-		randomBullet = 0;
+		shotSlot = 0;
 		StopAllCoroutines();
 	}
 
@@ -336,9 +336,9 @@ public class NPCMain1Controll : MonoBehaviour
 				ActiveDmgByDarkBuster();
 				onStayDmg = true;
 			}
-			if (randomBullet != 0 && UbhShowcaseCtrl.instance._GoShotCtrlList[randomBullet].activeInHierarchy)
+			if (shotSlot != 0 && UbhShowcaseCtrl.instance._GoShotCtrlList[shotSlot].activeInHierarchy)
 			{
-				UbhShowcaseCtrl.instance._GoShotCtrlList[randomBullet].transform.position = posFire.position;
+				UbhShowcaseCtrl.instance._GoShotCtrlList[shotSlot].transform.position = posFire.position;
 			}
 			if (WaveManager.instance != null)
 			{
@@ -397,22 +397,22 @@ public class NPCMain1Controll : MonoBehaviour
 		}
 		else if (isFire)
 		{
-			UbhShowcaseCtrl.instance.StopUbhShot(randomBullet);
+			UbhShowcaseCtrl.instance.StopUbhShot(shotSlot);
 			isFire = false;
 		}
 		if (Constants.won || Constants.lose)
 		{
 			if (isFire)
 			{
-				UbhShowcaseCtrl.instance.StopUbhShot(randomBullet);
+				UbhShowcaseCtrl.instance.StopUbhShot(shotSlot);
 				isFire = false;
 			}
 		}
 		// isRestart blocks a re-fire for 2 s through RestartShot, so a flag left set does not
 		// restart the shot every frame.
-		if (Constants.isRestartFire && !isRestart && randomBullet != 0)
+		if (Constants.isRestartFire && !isRestart && shotSlot != 0)
 		{
-			UbhShowcaseCtrl.instance.ShotUbh(randomBullet);
+			UbhShowcaseCtrl.instance.ShotUbh(shotSlot);
 			StartCoroutine(RestartShot());
 			isRestart = true;
 		}
