@@ -95,7 +95,7 @@ public class NPCMain1Controll : MonoBehaviour
 
 	public Transform posFire;
 
-	private int randomBullet;
+	private int shotSlot;
 
 	private float indexHard;
 
@@ -134,20 +134,20 @@ public class NPCMain1Controll : MonoBehaviour
 		case SubBossType.SubBoss1:
 			// Health is the table value times the difficulty index, truncated: for example 1000 *
 			// 1.5 gives 1500. The other stats are not scaled.
-			heath = (int)((float)LoadJson.instance.healthList[10] * GamePlayEventListener.instance.indexHard);
-			score = (int)LoadJson.instance.scoreList[10];
-			atk = (int)LoadJson.instance.attackList[10];
-			def = (int)LoadJson.instance.defendList[10];
+			heath = (int)(LoadJson.instance.healthList[10] * GamePlayEventListener.instance.indexHard);
+			score = LoadJson.instance.scoreList[10];
+			atk = LoadJson.instance.attackList[10];
+			def = LoadJson.instance.defendList[10];
 			this.type = SubBossType.SubBoss1;
 			// Random.Range with ints excludes the upper bound, so this drops 10 to 19 coins, and
 			// SubBoss2 drops 15 to 24.
 			gold = UnityEngine.Random.Range(10, 20);
 			break;
 		case SubBossType.SubBoss2:
-			heath = (int)((float)LoadJson.instance.healthList[11] * GamePlayEventListener.instance.indexHard);
-			score = (int)LoadJson.instance.scoreList[11];
-			atk = (int)LoadJson.instance.attackList[11];
-			def = (int)LoadJson.instance.defendList[11];
+			heath = (int)(LoadJson.instance.healthList[11] * GamePlayEventListener.instance.indexHard);
+			score = LoadJson.instance.scoreList[11];
+			atk = LoadJson.instance.attackList[11];
+			def = LoadJson.instance.defendList[11];
 			gold = UnityEngine.Random.Range(15, 25);
 			this.type = SubBossType.SubBoss2;
 			break;
@@ -176,18 +176,18 @@ public class NPCMain1Controll : MonoBehaviour
 		switch (type)
 		{
 		case SubBossType.SubBoss1:
-			heath = (int)((float)LoadJson.instance.healthList[10] * GamePlayEventListener.instance.indexHard);
-			score = (int)LoadJson.instance.scoreList[10];
-			atk = (int)LoadJson.instance.attackList[10];
-			def = (int)LoadJson.instance.defendList[10];
+			heath = (int)(LoadJson.instance.healthList[10] * GamePlayEventListener.instance.indexHard);
+			score = LoadJson.instance.scoreList[10];
+			atk = LoadJson.instance.attackList[10];
+			def = LoadJson.instance.defendList[10];
 			this.type = SubBossType.SubBoss1;
 			gold = UnityEngine.Random.Range(10, 20);
 			break;
 		case SubBossType.SubBoss2:
-			heath = (int)((float)LoadJson.instance.healthList[11] * GamePlayEventListener.instance.indexHard);
-			score = (int)LoadJson.instance.scoreList[11];
-			atk = (int)LoadJson.instance.attackList[11];
-			def = (int)LoadJson.instance.defendList[11];
+			heath = (int)(LoadJson.instance.healthList[11] * GamePlayEventListener.instance.indexHard);
+			score = LoadJson.instance.scoreList[11];
+			atk = LoadJson.instance.attackList[11];
+			def = LoadJson.instance.defendList[11];
 			gold = UnityEngine.Random.Range(15, 25);
 			this.type = SubBossType.SubBoss2;
 			break;
@@ -252,13 +252,13 @@ public class NPCMain1Controll : MonoBehaviour
 		case SubBossType.SubBoss1:
 		{
 			// This takes the first free shot slot from 17 down to 14 (19 to 16 for SubBoss2). If
-			// all are busy, randomBullet stays 0, no shot starts and isFire stays false.
+			// all are busy, shotSlot stays 0, no shot starts and isFire stays false.
 			for (int j = 17; j > 13; j--)
 			{
 				if (!UbhShowcaseCtrl.instance._GoShotCtrlList[j].activeInHierarchy)
 				{
 					UbhShowcaseCtrl.instance.ShotUbh(j);
-					randomBullet = j;
+					shotSlot = j;
 					break;
 				}
 			}
@@ -271,14 +271,14 @@ public class NPCMain1Controll : MonoBehaviour
 				if (!UbhShowcaseCtrl.instance._GoShotCtrlList[i].activeInHierarchy)
 				{
 					UbhShowcaseCtrl.instance.ShotUbh(i);
-					randomBullet = i;
+					shotSlot = i;
 					break;
 				}
 			}
 			break;
 		}
 		}
-		isFire = randomBullet != 0;
+		isFire = shotSlot != 0;
 	}
 
 	private void OnDisable()
@@ -287,13 +287,13 @@ public class NPCMain1Controll : MonoBehaviour
 		{
 			WaveManager.instance.countEnemy--;
 		}
-		// This stops whichever slot was taken, if any. randomBullet is reset so Update stops moving
+		// This stops whichever slot was taken, if any. shotSlot is reset so Update stops moving
 		// that slot to posFire.
-		if (randomBullet != 0)
+		if (shotSlot != 0)
 		{
-			UbhShowcaseCtrl.instance.StopUbhShot(randomBullet);
+			UbhShowcaseCtrl.instance.StopUbhShot(shotSlot);
 		}
-		randomBullet = 0;
+		shotSlot = 0;
 		StopAllCoroutines();
 	}
 
@@ -336,9 +336,9 @@ public class NPCMain1Controll : MonoBehaviour
 				ActiveDmgByDarkBuster();
 				onStayDmg = true;
 			}
-			if (randomBullet != 0 && UbhShowcaseCtrl.instance._GoShotCtrlList[randomBullet].activeInHierarchy)
+			if (shotSlot != 0 && UbhShowcaseCtrl.instance._GoShotCtrlList[shotSlot].activeInHierarchy)
 			{
-				UbhShowcaseCtrl.instance._GoShotCtrlList[randomBullet].transform.position = posFire.position;
+				UbhShowcaseCtrl.instance._GoShotCtrlList[shotSlot].transform.position = posFire.position;
 			}
 			if (WaveManager.instance != null)
 			{
@@ -397,22 +397,22 @@ public class NPCMain1Controll : MonoBehaviour
 		}
 		else if (isFire)
 		{
-			UbhShowcaseCtrl.instance.StopUbhShot(randomBullet);
+			UbhShowcaseCtrl.instance.StopUbhShot(shotSlot);
 			isFire = false;
 		}
 		if (Constants.won || Constants.lose)
 		{
 			if (isFire)
 			{
-				UbhShowcaseCtrl.instance.StopUbhShot(randomBullet);
+				UbhShowcaseCtrl.instance.StopUbhShot(shotSlot);
 				isFire = false;
 			}
 		}
 		// isRestart blocks a re-fire for 2 s through RestartShot, so a flag left set does not
 		// restart the shot every frame.
-		if (Constants.isRestartFire && !isRestart && randomBullet != 0)
+		if (Constants.isRestartFire && !isRestart && shotSlot != 0)
 		{
-			UbhShowcaseCtrl.instance.ShotUbh(randomBullet);
+			UbhShowcaseCtrl.instance.ShotUbh(shotSlot);
 			StartCoroutine(RestartShot());
 			isRestart = true;
 		}
@@ -438,7 +438,7 @@ public class NPCMain1Controll : MonoBehaviour
 				{
 					MyPlaneController.instance.energy = MyPlaneController.instance.totalEnergy;
 				}
-				MyPlaneController.instance.UpdateEnergy(0f - SkillRankController.instance.hpSteal);
+				MyPlaneController.instance.UpdateEnergy(-SkillRankController.instance.hpSteal);
 			}
 			CamiAni.instance.StartShake();
 			Constants.totalHit.Value++;
@@ -470,7 +470,7 @@ public class NPCMain1Controll : MonoBehaviour
 		int random = UnityEngine.Random.Range(0, 2);
 		if (random == 1)
 		{
-			newPosMove.Set(0f - UnityEngine.Random.Range(1f, 2.4f), UnityEngine.Random.Range(0.5f, 3f), 0f);
+			newPosMove.Set(-UnityEngine.Random.Range(1f, 2.4f), UnityEngine.Random.Range(0.5f, 3f), 0f);
 			LeanTween.move(base.gameObject, newPosMove, 3f);
 			random = 2;
 		}
@@ -483,7 +483,7 @@ public class NPCMain1Controll : MonoBehaviour
 		yield return waitMove;
 		if (random == 1)
 		{
-			newPosMove.Set(0f - UnityEngine.Random.Range(1f, 2.4f), UnityEngine.Random.Range(0.5f, 3f), 0f);
+			newPosMove.Set(-UnityEngine.Random.Range(1f, 2.4f), UnityEngine.Random.Range(0.5f, 3f), 0f);
 			LeanTween.move(base.gameObject, newPosMove, 3f);
 			random = 2;
 		}
@@ -535,7 +535,7 @@ public class NPCMain1Controll : MonoBehaviour
 		if (other.CompareTag(ListTag.TAG_DANTA2))
 		{
 			SoundController.instance.PlaySoundEff();
-			heath -= (int)Constants.dmgSupport / 4;
+			heath -= Constants.dmgSupport / 4;
 			other.gameObject.SetActive(false);
 			spriteRenderer.color = colorTakeDmg;
 			StartCoroutine(TurnOffAnim());
@@ -543,7 +543,7 @@ public class NPCMain1Controll : MonoBehaviour
 		if (other.CompareTag(ListTag.TAG_DAN5))
 		{
 			SoundController.instance.PlaySoundEff();
-			heath -= (int)Constants.dmgRocket;
+			heath -= Constants.dmgRocket;
 			ExplosionControl explosion = GameManager.Instance.explosionFix2Pool.New();
 			explosion.SetInfo(base.transform.position);
 			other.gameObject.SetActive(false);

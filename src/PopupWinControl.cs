@@ -34,7 +34,7 @@ public class PopupWinControl : MonoBehaviour
 		{
 			SoundController.instance.StopAllSound();
 		}
-		if (Constants.currentLevel != 1)
+		if (Constants.currentLevel != Constants.Level.Level1)
 		{
 			quest = LoadJsonQuest.instance.quest;
 			if (QuestController.instance != null && LoadJsonQuest.instance != null)
@@ -52,7 +52,7 @@ public class PopupWinControl : MonoBehaviour
 			}
 			// The revive count picks the star tier: 0 revives gives 3, 1 gives 2, and 2 or more
 			// gives 1, when no quest grants stars.
-			StartCoroutine(ActiveStar((int)Constants.countSaveMe));
+			StartCoroutine(ActiveStar(Constants.countSaveMe));
 		}
 		else
 		{

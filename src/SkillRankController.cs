@@ -54,7 +54,7 @@ public class SkillRankController : MonoBehaviour
 	private void Start()
 	{
 		SetDataSkill(Constants.GetLevelRankPlane((int)Constants.currentPlane - 1));
-		if ((int)Constants.currentLevel == 1)
+		if (Constants.currentLevel == Constants.Level.Level1)
 		{
 			dmgReceive = 25;
 		}
@@ -170,7 +170,7 @@ public class SkillRankController : MonoBehaviour
 			{
 				MyPlaneController.instance.energy = MyPlaneController.instance.totalEnergy;
 			}
-			MyPlaneController.instance.UpdateEnergy(0f - MyPlaneController.instance.totalEnergy * hpRestore);
+			MyPlaneController.instance.UpdateEnergy(-MyPlaneController.instance.totalEnergy * hpRestore);
 		}
 		imgCd[typeSkill].gameObject.SetActive(true);
 	}
