@@ -45,7 +45,7 @@ namespace Newtonsoft.Json.Utilities
             return obj;
           // Copy, then swap, so that lock-free readers in Get never see a dictionary while it is
           // being changed.
-          Dictionary<TKey, TValue> dictionary = new Dictionary<TKey, TValue>((IDictionary<TKey, TValue>) this._store);
+          Dictionary<TKey, TValue> dictionary = new Dictionary<TKey, TValue>(this._store);
           dictionary[key] = newValue;
           this._store = dictionary;
         }
