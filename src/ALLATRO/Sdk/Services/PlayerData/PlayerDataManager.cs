@@ -103,7 +103,7 @@ namespace ALLATRO.Sdk.Services.PlayerData
             {
                 // Not initialized: the local snapshot is returned right away with code 1, and no
                 // request is made.
-                callbackController.OnLoad(1, localDataController.GetSnapshot());
+                callbackController.OnLoad(DataStatusCode.NOT_INITIALIZED, localDataController.GetSnapshot());
             }
         }
 
@@ -126,17 +126,17 @@ namespace ALLATRO.Sdk.Services.PlayerData
                     }
                     catch (Exception)
                     {
-                        callbackController.OnSave(400);
+                        callbackController.OnSave(DataStatusCode.INVALID_PARAMS);
                     }
                 }
                 else
                 {
-                    callbackController.OnSave(400);
+                    callbackController.OnSave(DataStatusCode.INVALID_PARAMS);
                 }
             }
             else
             {
-                callbackController.OnSave(1);
+                callbackController.OnSave(DataStatusCode.NOT_INITIALIZED);
             }
         }
 

@@ -48,7 +48,7 @@ namespace ALLATRO.Sdk.Services.PlayerData
             }
             else
             {
-                manager.OnLoadDataFromServer(false, 400);
+                manager.OnLoadDataFromServer(false, DataStatusCode.INVALID_PARAMS);
             }
         }
 
@@ -96,7 +96,7 @@ namespace ALLATRO.Sdk.Services.PlayerData
             {
                 // A prepare failure is reported as a save failure even when this was called from
                 // Resolve.
-                manager.OnSaveDataToServer(false, 400);
+                manager.OnSaveDataToServer(false, DataStatusCode.INVALID_PARAMS);
             }
         }
 
@@ -105,7 +105,7 @@ namespace ALLATRO.Sdk.Services.PlayerData
             // A null response means no HTTP answer arrived. It is reported with 408 as the status.
             if (response == null)
             {
-                manager.OnLoadDataFromServer(false, 408);
+                manager.OnLoadDataFromServer(false, DataStatusCode.NETWORK_ERROR);
                 return;
             }
 
@@ -137,7 +137,7 @@ namespace ALLATRO.Sdk.Services.PlayerData
         {
             if (response == null)
             {
-                manager.OnSaveDataToServer(false, 408);
+                manager.OnSaveDataToServer(false, DataStatusCode.NETWORK_ERROR);
                 return;
             }
 
