@@ -75,7 +75,7 @@ namespace ALLATRO.Sdk.Services.Authentication
             {
                 ServerResponse<object> serverResponse = JsonConvert.DeserializeObject<ServerResponse<object>>(response.DataAsText);
                 // Success is decided here by code == 0, not by IsSuccess.
-                if (serverResponse.code == 0)
+                if (serverResponse.code == SdkReturnCode.SUCCESS)
                 {
                     if (onSuccess != null)
                     {
