@@ -25,7 +25,7 @@ namespace ALLATRO.Sdk.Services.Ads
         public Transform startPosition;
         private List<string> listGetIdShowed = new List<string>(); // các id mà user đã bấm bung bóng
         public ImageLoader imageLoader;
-        private const string pathGetMoreGame = "ads/bubble";
+        private const string pathGetBubbleAd = "ads/bubble";
         public System.Action onLoaded { set; get; }
         public System.Action<int, string> onFailedToLoad { set; get; }
         public System.Action onOpening { set; get; }
@@ -294,7 +294,7 @@ namespace ALLATRO.Sdk.Services.Ads
             {
                 StringBuilder uri = new StringBuilder();
 
-                uri.Append(pathGetMoreGame);
+                uri.Append(pathGetBubbleAd);
                 // Set before sending so that a repeat LoadBubbleAd call returns early.
                 isAdLoading = true;
 
