@@ -22,13 +22,13 @@ namespace ALLATRO.Sdk.Services.Ads
         public LayoutElement layoutElement;
         private Vector2 lastPosition;
         private BubbleAdManager bubbleAdManager;
-        private string getId;
+        private string bundleId;
         private Vector2 startPosition;
 
         public void Init(BubbleAdData ad, BubbleAdManager bubbleAdManager, Vector2 startPosition)
         {
             // The bundle id is kept here because the manager looks ads up by BundleId.
-            getId = ad.BundleId;
+            bundleId = ad.BundleId;
 
             this.bubbleAdManager = bubbleAdManager;
             this.startPosition = startPosition;
@@ -48,7 +48,7 @@ namespace ALLATRO.Sdk.Services.Ads
 
         public void ClickAd()
         {
-            bubbleAdManager.ClickAd(getId);
+            bubbleAdManager.ClickAd(bundleId);
         }
 
         public void ResetAd()
@@ -93,7 +93,7 @@ namespace ALLATRO.Sdk.Services.Ads
 
         public void OnBeginDrag(PointerEventData eventData)
         {
-            bubbleAdManager.ShowAd(getId);
+            bubbleAdManager.ShowAd(bundleId);
             // Stops the bubble from blocking raycasts so objects underneath still get pointer
             // events during the drag.
             canvasGroup.blocksRaycasts = false;
