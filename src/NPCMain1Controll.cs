@@ -159,13 +159,13 @@ public class NPCMain1Controll : MonoBehaviour
 		isActive = false;
 		firstMove = true;
 		secondMove = false;
-		base.transform.position = newPos;
-		base.gameObject.SetActive(true);
+		transform.position = newPos;
+		gameObject.SetActive(true);
 		// Only path movers get a timed self-hide. With typeMove 0 the boss stays until it is
 		// killed.
 		if (typeMove != 0)
 		{
-			iTween.MoveTo(base.gameObject, iTween.Hash("path", iTweenPath.GetPath(pathName), "time", timeRun, "delay", timeDelay, "orienttopath", true, "looktime", 0.1f, "easetype", iTween.EaseType.linear));
+			iTween.MoveTo(gameObject, iTween.Hash("path", iTweenPath.GetPath(pathName), "time", timeRun, "delay", timeDelay, "orienttopath", true, "looktime", 0.1f, "easetype", iTween.EaseType.linear));
 			StartCoroutine(HideEnemy());
 		}
 	}
@@ -195,7 +195,7 @@ public class NPCMain1Controll : MonoBehaviour
 		totalHealth = heath;
 		isFire = false;
 		isActive = false;
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		if (typeMove != 0)
 		{
 			pathName = path;
@@ -203,7 +203,7 @@ public class NPCMain1Controll : MonoBehaviour
 			this.timeDelay = timeDelay;
 			// Unlike the other overload, this passes "axis" "z" to iTween and keeps the current
 			// position instead of taking one.
-			iTween.MoveTo(base.gameObject, iTween.Hash("path", iTweenPath.GetPath(pathName), "time", timeRun, "delay", timeDelay, "axis", "z", "orienttopath", true, "looktime", 0.1f, "easetype", iTween.EaseType.linear));
+			iTween.MoveTo(gameObject, iTween.Hash("path", iTweenPath.GetPath(pathName), "time", timeRun, "delay", timeDelay, "axis", "z", "orienttopath", true, "looktime", 0.1f, "easetype", iTween.EaseType.linear));
 			StartCoroutine(HideEnemy());
 		}
 	}
@@ -223,8 +223,8 @@ public class NPCMain1Controll : MonoBehaviour
 		{
 			// Under WaveControl the boss tweens 12 units up over 1.5 s. Otherwise Update runs the
 			// rise-and-descend steps.
-			tempPos.Set(base.transform.position.x, base.transform.position.y + 12f, 0f);
-			LeanTween.move(base.gameObject, tempPos, 1.5f);
+			tempPos.Set(transform.position.x, transform.position.y + 12f, 0f);
+			LeanTween.move(gameObject, tempPos, 1.5f);
 		}
 		else
 		{
@@ -241,7 +241,7 @@ public class NPCMain1Controll : MonoBehaviour
 		yield return new WaitForSeconds(waitHideEnemy);
 		yield return waitMove;
 		Constants.countMiniBoss--;
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	private IEnumerator StartFire()
@@ -301,12 +301,12 @@ public class NPCMain1Controll : MonoBehaviour
 	{
 		// Damage only lands below y = 4. Ticks repeat every 0.5 s while destroySkill is active,
 		// and the chain clears onStayDmg when it ends.
-		if (base.transform.position.y < 4f)
+		if (transform.position.y < 4f)
 		{
 			heath -= dmg;
 			SetHpBar();
 			ExplosionControl explosion = GameManager.Instance.explosionE01Pool.New();
-			explosion.SetInfo(base.transform.position);
+			explosion.SetInfo(transform.position);
 			spriteRenderer.color = colorTakeDmg;
 			StartCoroutine(TurnOffAnim());
 		}
@@ -344,7 +344,7 @@ public class NPCMain1Controll : MonoBehaviour
 			{
 				if (typeMove == 0)
 				{
-					if (base.transform.position.y < 3f)
+					if (transform.position.y < 3f)
 					{
 						if (isMove)
 						{
@@ -354,7 +354,7 @@ public class NPCMain1Controll : MonoBehaviour
 					}
 					else
 					{
-						base.transform.Translate(Vector3.down * speed * Time.deltaTime);
+						transform.Translate(Vector3.down * speed * Time.deltaTime);
 					}
 				}
 			}
@@ -369,8 +369,8 @@ public class NPCMain1Controll : MonoBehaviour
 				{
 					// These steps are per frame, not per second: up 0.1 until y reaches 7.5, then
 					// down 0.03 until y reaches 2.6.
-					base.transform.position += posMoveFirst;
-					if (base.transform.position.y >= 7.5f)
+					transform.position += posMoveFirst;
+					if (transform.position.y >= 7.5f)
 					{
 						firstMove = false;
 						secondMove = true;
@@ -378,8 +378,8 @@ public class NPCMain1Controll : MonoBehaviour
 				}
 				if (!firstMove && secondMove)
 				{
-					base.transform.position -= posMoveSecond;
-					if (base.transform.position.y <= 2.6f)
+					transform.position -= posMoveSecond;
+					if (transform.position.y <= 2.6f)
 					{
 						secondMove = false;
 						isMove = true;
@@ -387,7 +387,7 @@ public class NPCMain1Controll : MonoBehaviour
 				}
 				// The collider and isActive turn on only once both steps are done and the
 				// LeanTween move has finished.
-				if (!firstMove && !secondMove && !LeanTween.isTweening(base.gameObject) && !isEnableCollis)
+				if (!firstMove && !secondMove && !LeanTween.isTweening(gameObject) && !isEnableCollis)
 				{
 					isActive = true;
 					collider2D.enabled = true;
@@ -422,7 +422,7 @@ public class NPCMain1Controll : MonoBehaviour
 		{
 			CamiAni.instance.StartShake();
 			ExplosionControl explo = GameManager.Instance.explosionFix1Pool.New();
-			explo.SetInfo(base.transform.position);
+			explo.SetInfo(transform.position);
 			isExplose = true;
 		}
 		// The death branch runs in the frame where health reaches 0 or less, and disabling the
@@ -443,17 +443,17 @@ public class NPCMain1Controll : MonoBehaviour
 			CamiAni.instance.StartShake();
 			Constants.totalHit.Value++;
 			ExplosionControl explosion2 = GameManager.Instance.explosionFix2Pool.New();
-			explosion2.SetInfo(base.transform.position);
+			explosion2.SetInfo(transform.position);
 			for (int i = 0; i < gold; i++)
 			{
 				CoinEffControl coineff = GameManager.Instance.goldPool.New();
-				coineff.SetInfo(base.transform.position);
+				coineff.SetInfo(transform.position);
 			}
 			DropItem();
 			Constants.AddScore(score);
 			ShowText();
 			Constants.countMiniBoss--;
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 
@@ -471,26 +471,26 @@ public class NPCMain1Controll : MonoBehaviour
 		if (random == 1)
 		{
 			newPosMove.Set(-UnityEngine.Random.Range(1f, 2.4f), UnityEngine.Random.Range(0.5f, 3f), 0f);
-			LeanTween.move(base.gameObject, newPosMove, 3f);
+			LeanTween.move(gameObject, newPosMove, 3f);
 			random = 2;
 		}
 		else
 		{
 			newPosMove.Set(UnityEngine.Random.Range(1f, 2.4f), UnityEngine.Random.Range(0.5f, 3f), 0f);
-			LeanTween.move(base.gameObject, newPosMove, 3f);
+			LeanTween.move(gameObject, newPosMove, 3f);
 			random = 1;
 		}
 		yield return waitMove;
 		if (random == 1)
 		{
 			newPosMove.Set(-UnityEngine.Random.Range(1f, 2.4f), UnityEngine.Random.Range(0.5f, 3f), 0f);
-			LeanTween.move(base.gameObject, newPosMove, 3f);
+			LeanTween.move(gameObject, newPosMove, 3f);
 			random = 2;
 		}
 		else
 		{
 			newPosMove.Set(UnityEngine.Random.Range(1f, 2.4f), UnityEngine.Random.Range(0.5f, 3f), 0f);
-			LeanTween.move(base.gameObject, newPosMove, 3f);
+			LeanTween.move(gameObject, newPosMove, 3f);
 			random = 1;
 		}
 		yield return waitMove;
@@ -545,7 +545,7 @@ public class NPCMain1Controll : MonoBehaviour
 			SoundController.instance.PlaySoundEff();
 			heath -= Constants.dmgRocket;
 			ExplosionControl explosion = GameManager.Instance.explosionFix2Pool.New();
-			explosion.SetInfo(base.transform.position);
+			explosion.SetInfo(transform.position);
 			other.gameObject.SetActive(false);
 			spriteRenderer.color = colorTakeDmg;
 			StartCoroutine(TurnOffAnim());
@@ -616,38 +616,38 @@ public class NPCMain1Controll : MonoBehaviour
 			int type = UnityEngine.Random.Range(0, 40);
 			if (type < 5)
 			{
-				item.SetInfo(0, base.transform.position);
+				item.SetInfo(0, transform.position);
 			}
 			if (type >= 5 && type < 10)
 			{
-				item.SetInfo(1, base.transform.position);
+				item.SetInfo(1, transform.position);
 			}
 			if (type >= 10 && type < 15)
 			{
-				item.SetInfo(2, base.transform.position);
+				item.SetInfo(2, transform.position);
 			}
 			if (type >= 20 && type < 25)
 			{
-				item.SetInfo(3, base.transform.position);
+				item.SetInfo(3, transform.position);
 			}
 			if (type >= 25 && type < 30)
 			{
-				item.SetInfo(4, base.transform.position);
+				item.SetInfo(4, transform.position);
 			}
 			if (type >= 30 && type < 35)
 			{
-				item.SetInfo(5, base.transform.position);
+				item.SetInfo(5, transform.position);
 			}
 			if (type >= 35 && type < 40)
 			{
-				item.SetInfo(6, base.transform.position);
+				item.SetInfo(6, transform.position);
 			}
 		}
 	}
 
 	private void ShowText()
 	{
-		textPos.Set(base.transform.position.x, base.transform.position.y + 0.5f, 0f);
+		textPos.Set(transform.position.x, transform.position.y + 0.5f, 0f);
 		ShowScoreText text = GameManager.Instance.scoreAddedPool.New();
 		text.SetInfo(score, textPos);
 	}

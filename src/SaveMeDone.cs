@@ -9,7 +9,7 @@ public class SaveMeDone : MonoBehaviour
 			// Sound comes back only if the "sound" preference is 1, which is also the default.
 			AudioListener.pause = false;
 		}
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 		Constants.isMoveMap = true;
 		Time.timeScale = 1f;
 		Constants.isGamePaused = false;
