@@ -403,7 +403,7 @@ public class MenuEventListener : MonoBehaviour
         }
     }
 
-    IEnumerator WaitReceiveEnergy()
+    IEnumerator WaitReceiveCards()
     {
         yield return new WaitForSeconds(2); // delay in seconds
         if (DateTime.Now.Hour >= 7 && DateTime.Now.Hour < 11)
@@ -477,7 +477,7 @@ public class MenuEventListener : MonoBehaviour
         SdkManager.Instance.MoreGamesManager.RegisterListener(null, null, OnMoreGamePanelOpening, OnMoreGamePanelClosed, null, OnAdReward);
         LoadMoreGame();
 
-        StartCoroutine(WaitReceiveEnergy());
+        StartCoroutine(WaitReceiveCards());
         
         if(Constants.GetTotalHighScore() > SocialController.instance.GetBestScoreReal())
         {
