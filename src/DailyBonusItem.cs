@@ -274,8 +274,8 @@ public class DailyBonusItem : MonoBehaviour
 
         if (bonusTemplate.cardEvil > 0)
         {
-            var cardCountEvil = Constants.GetCardCollectPlane(6) + bonusTemplate.cardEvil;
-            Constants.SetCardCollectPlane(6, cardCountEvil);
+            var cardCountEvil = Constants.GetCardCollectPlane(DailyBonus.EVIL_WINGS_INDEX) + bonusTemplate.cardEvil;
+            Constants.SetCardCollectPlane(DailyBonus.EVIL_WINGS_INDEX, cardCountEvil);
         }
 
         if (bonusTemplate.cardStarfall > 0)
