@@ -23,7 +23,7 @@ public class Boss4Wing : MonoBehaviour
     private bool onStayDmg;
     private float totalHealth;
     public Transform hpBar;
-    private Vector3 posHpBar;
+    private Vector3 scaleHpBar;
     private WaitForSeconds waitStayDmg;
     // Start is called before the first frame update
     void Start()
@@ -63,8 +63,8 @@ public class Boss4Wing : MonoBehaviour
     private void SetHPBar()
     {
         // The bar width is the remaining fraction: 150000 of 300000 scales x to 0.5; overkill shows 0.
-        posHpBar.Set((heath > 0 ? heath : 0)/totalHealth, 1,1);
-        hpBar.localScale = posHpBar;
+        scaleHpBar.Set((heath > 0 ? heath : 0)/totalHealth, 1,1);
+        hpBar.localScale = scaleHpBar;
     }
     private void OnTriggerEnter2D(Collider2D other)
     {

@@ -71,7 +71,7 @@ public class NPCMain1Controll : MonoBehaviour
 
 	public Vector3 pos;
 
-	private Vector3 posHpBar;
+	private Vector3 scaleHpBar;
 
 	private Vector3 textPos;
 
@@ -505,8 +505,8 @@ public class NPCMain1Controll : MonoBehaviour
 		}
 		// The bar's x scale is the health ratio. It goes negative on overkill, because health can
 		// fall below zero.
-		posHpBar.Set((float)heath / (float)totalHealth, 1f, 1f);
-		hpTrans.localScale = posHpBar;
+		scaleHpBar.Set((float)heath / (float)totalHealth, 1f, 1f);
+		hpTrans.localScale = scaleHpBar;
 	}
 
 	private void OnTriggerEnter2D(Collider2D other)
