@@ -62,18 +62,18 @@ public class PopupWinControl : MonoBehaviour
 		}
 	}
 
-	private IEnumerator ActiveStar(int index)
+	private IEnumerator ActiveStar(int countSaveMe)
 	{
 		if (starCanReceive == 0)
 		{
-			if (index >= 2)
+			if (countSaveMe >= 2)
 			{
 				yield return wait1;
 				star[0].SetActive(true);
 				fxStar[0].SetActive(true);
 				Constants.SaveLevelComplete(1);
 			}
-			else if (index == 1)
+			else if (countSaveMe == 1)
 			{
 				yield return wait1;
 				star[0].SetActive(true);
@@ -83,7 +83,7 @@ public class PopupWinControl : MonoBehaviour
 				fxStar[1].SetActive(true);
 				Constants.SaveLevelComplete(2);
 			}
-			else if (index == 0)
+			else if (countSaveMe == 0)
 			{
 				yield return wait1;
 				star[0].SetActive(true);
@@ -99,7 +99,7 @@ public class PopupWinControl : MonoBehaviour
 		}
 		if (starCanReceive == 1)
 		{
-			if (index >= 2)
+			if (countSaveMe >= 2)
 			{
 				// When a quest grants stars, the saved count is the base plus the quest stars
 				// received, independent of the stars shown.
@@ -120,7 +120,7 @@ public class PopupWinControl : MonoBehaviour
 					fxStar[1].SetActive(true);
 				}
 			}
-			else if (index <= 1)
+			else if (countSaveMe <= 1)
 			{
 				Constants.SaveLevelComplete(2 + QuestController.instance.starReceived);
 				if (QuestController.instance.starReceived == 0)
