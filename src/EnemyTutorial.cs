@@ -54,8 +54,8 @@ public class EnemyTutorial : MonoBehaviour {
 			TutorialManager.instance.step++;
 			MyPlaneController.instance.isFire = false;
 			TutorialManager.instance.targetNumber = 0;
-			ExplosionControl go = GameManager.Instance.explosionFix1Pool.New ();
-			go.SetInfo (transform.position);
+			ExplosionControl explosion = GameManager.Instance.explosionFix1Pool.New ();
+			explosion.SetInfo (transform.position);
 			gameObject.SetActive (false);
 			other.gameObject.SetActive (false);
 		}
